@@ -1,0 +1,20 @@
+namespace AntennaAndReceiver
+{
+    /// <summary>
+    /// North, east and up offsets kept as plain public fields.
+    /// </summary>
+    public class DNEU
+    {
+        public double n;
+        public double e;
+        public double u;
+
+        public DNEU(double N, double E, double U)
+        {
+        }
+
+        public DNEU()
+        {
+        }
+    }
+}

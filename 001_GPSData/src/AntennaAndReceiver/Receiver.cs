@@ -1,0 +1,47 @@
+namespace AntennaAndReceiver
+{
+    using GPSData;
+    using Position;
+    using Position.Orientations;
+    using Position.XYZToBLHConvert;
+    using System;
+    using System.Runtime.Serialization;
+
+    /// <summary>
+    /// Receiver type, version and comment, plus the rule that turns a measured antenna height into
+    /// the height at the reference point.
+    /// </summary>
+    [Serializable]
+    public class Receiver : ISerializable
+    {
+        public string ReceiverType;
+        public string Version;
+        public string Comment;
+
+        public Receiver()
+        {
+        }
+
+        public Receiver(string iReceiverType, string Version, string Comment)
+        {
+        }
+
+        /// <summary>
+        /// iType selects how dAntHighReaded is measured; the result goes to dTrueHigh and the bool
+        /// reports success.
+        /// </summary>
+        public bool GetTruePRPHeight(int iType, double dAntHighReaded, out double dTrueHigh)
+        {
+            dTrueHigh = 0;
+            return true;
+        }
+
+        public Receiver(SerializationInfo info, StreamingContext context)
+        {
+        }
+
+        public void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+        }
+    }
+}

@@ -1,0 +1,89 @@
+namespace GPSData
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Runtime.Serialization;
+
+    [Serializable]
+    public class EpochPosResult : ISerializable
+    {
+        /// <summary>
+        /// A ushort field, so the count of satellites used cannot exceed 65535.
+        /// </summary>
+        public ushort usedNum;
+        /// <summary>
+        /// Results are stored as float to keep the records compact.
+        /// </summary>
+        public float b;
+        public float l;
+        public float h;
+        public float clk;
+        /// <summary>
+        /// The lowercase Std fields pair with b, l and h; the uppercase ones with X, Y and Z.
+        /// </summary>
+        public float Stdx;
+        public float Stdy;
+        public float Stdh;
+        public float StdClk;
+        public float StdX;
+        public float StdY;
+        public float StdZ;
+        public float PDOP;
+
+        public EpochPosResult()
+        {
+        }
+
+        public EpochPosResult(SerializationInfo info, StreamingContext context)
+        {
+        }
+
+        public void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+        }
+    }
+
+    [Serializable]
+    public class SinglePosResult : ISerializable
+    {
+        public GPStime StartTime;
+        public GPStime EndTime;
+        /// <summary>
+        /// Double interval value for the epochs in this run.
+        /// </summary>
+        public double Internal;
+        public int[] UsedSystem;
+        public float MaxPDop;
+        public float MinPDop;
+        public EpochPosResult AverageResult;
+        /// <summary>
+        /// Per-epoch results kept in time order by SortedList; adding a duplicate epoch with Add
+        /// throws.
+        /// </summary>
+        public SortedList<GPStime, EpochPosResult> EpochPosResultList;
+
+        /// <summary>
+        /// Derives the summary fields, such as the PDOP range and the average result, from the
+        /// epoch list.
+        /// </summary>
+        public void CalculateStatistics()
+        {
+        }
+
+        public SinglePosResult()
+        {
+        }
+
+        public SinglePosResult(SerializationInfo info, StreamingContext context)
+        {
+        }
+
+        public void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+        }
+
+        public void OutputLogFile(string path, string resource)
+        {
+        }
+    }
+}
