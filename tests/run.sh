@@ -18,5 +18,5 @@ runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.conso
 MONO_IOMAP=all xvfb-run -a mono "$runner" "$out/DeformationMonitor.Tests.dll" -noshadow -xml "$out/results.xml" | tee "$out/results.txt"
 status=${PIPESTATUS[0]}
 # the closing line that CI reads: "N passed, N failed"
-awk -F'[:,] *' '/Total:/ { t += $3; e += $5; f += $7; s += $9 } END { print (t - e - f - s) " passed, " (e + f) " failed, " s " skipped" }' "$out/results.txt"
+awk -F'[:,] *' '/Total:/ { t += $2; e += $4; f += $6; s += $8 } END { print (t - e - f - s) " passed, " (e + f) " failed, " s " skipped" }' "$out/results.txt"
 exit $status
