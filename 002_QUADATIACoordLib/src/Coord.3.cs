@@ -134,7 +134,7 @@ namespace QUADATIA.CoordLib
 
                 // The projection uses the local ellipsoid here, since the grid shift has already
                 // moved the point into the local datum.
-                Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, datumPar.PPs, meridon2projB, meridon2projL, ref H, ref x, ref y, datumPar.PPs.North, datumPar.PPs.Eath);
+                Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.LocalEllips].Flattening, datumPar.PPs, meridon2projB, meridon2projL, ref H, ref x, ref y, datumPar.PPs.North, datumPar.PPs.Eath);
 
             }
             else
@@ -142,7 +142,7 @@ namespace QUADATIA.CoordLib
                 #region
                 // This projects on the source ellipsoid before any datum change. xx and yy feed
                 // the height fit in processing mode 0.
-                Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, datumPar.PPs, B, L, ref h, ref xx, ref yy, datumPar.PPs.North, datumPar.PPs.Eath);
+                Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.SouceEllips].Flattening, datumPar.PPs, B, L, ref h, ref xx, ref yy, datumPar.PPs.North, datumPar.PPs.Eath);
                 if (datumPar.ConvertModel != 3)//不是七参数模型
                 {
                     #region
@@ -151,7 +151,7 @@ namespace QUADATIA.CoordLib
                     double xVx = zz;
                     double xVy = 0;
                     double xVz = 0;
-                    Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, datumPar.PPs, B, L, ref xVx, ref xVy, ref xVz, datumPar.PPs.North, datumPar.PPs.Eath);
+                    Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.SouceEllips].Flattening, datumPar.PPs, B, L, ref xVx, ref xVy, ref xVz, datumPar.PPs.North, datumPar.PPs.Eath);
 
 
                     // Models 1 and 2 go through Cartesian XYZ: source BLH → XYZ, then the
@@ -160,15 +160,15 @@ namespace QUADATIA.CoordLib
                     if (datumPar.ConvertModel == 1 || datumPar.ConvertModel == 2)
                     {
                         //平面坐标需要转成空间直角坐标
-                        BtoX(tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, B, L, H, ref xx1, ref yy1, ref zz1);
+                        BlhToXyz(tempPar.pEllipser[datumPar.SouceEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.SouceEllips].Flattening, B, L, H, ref xx1, ref yy1, ref zz1);
 
                         //转换
                         XtoX((ConvertEnum)datumPar.ConvertModel, datumPar.SPs, ref xx1, ref yy1, ref zz1);
                         //空间直角坐标转为大地坐标
-                        XtoB(tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, xx1, yy1, zz1, ref B, ref L, ref H);
+                        XyzToBlh(tempPar.pEllipser[datumPar.LocalEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.LocalEllips].Flattening, xx1, yy1, zz1, ref B, ref L, ref H);
                         h = H;
                         //大地坐标再转为当地投影坐标
-                        Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, datumPar.PPs, B, L, ref H, ref x, ref y, datumPar.PPs.North, datumPar.PPs.Eath);
+                        Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.LocalEllips].Flattening, datumPar.PPs, B, L, ref H, ref x, ref y, datumPar.PPs.North, datumPar.PPs.Eath);
 
                         #region
                         // For user types 3 and above, the height is reported as zero after a datum
@@ -181,7 +181,7 @@ namespace QUADATIA.CoordLib
                         Malaysian.CalPolyRegForward(ref B, ref L, ref H, datumPar.PolyRegression);
                         //大地坐标再转为当地投影坐标
                         h = H;
-                        Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, datumPar.PPs, B, L, ref H, ref x, ref y, datumPar.PPs.North, datumPar.PPs.Eath);
+                        Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.LocalEllips].Flattening, datumPar.PPs, B, L, ref H, ref x, ref y, datumPar.PPs.North, datumPar.PPs.Eath);
                         #region
                         if (datumPar.UserType >= 3) { h = 0; }
                         #endregion
@@ -205,19 +205,19 @@ namespace QUADATIA.CoordLib
                             tpevenpara.Encrypt(datumPar.EncryptionPWD);
                         }
 
-                        BtoX(tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, B, L, H, ref xx1, ref yy1, ref zz1);
+                        BlhToXyz(tempPar.pEllipser[datumPar.SouceEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.SouceEllips].Flattening, B, L, H, ref xx1, ref yy1, ref zz1);
                         XtoX(ConvertEnum.Bursa, tpevenpara, ref xx1, ref yy1, ref zz1);
-                        XtoB(tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, xx1, yy1, zz1, ref B, ref L, ref H);
+                        XyzToBlh(tempPar.pEllipser[datumPar.LocalEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.LocalEllips].Flattening, xx1, yy1, zz1, ref B, ref L, ref H);
                         h = H;
                         //大地坐标再转为当地投影坐标
-                        Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, datumPar.PPs, B, L, ref h, ref x, ref y, datumPar.PPs.North, datumPar.PPs.Eath);
+                        Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.LocalEllips].Flattening, datumPar.PPs, B, L, ref h, ref x, ref y, datumPar.PPs.North, datumPar.PPs.Eath);
                         #region
                         if (datumPar.UserType >= 3) { h = 0; }
                         #endregion
                     }
                     else
                     {
-                        Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, datumPar.PPs, B, L, ref H, ref x, ref y, datumPar.PPs.North, datumPar.PPs.Eath);
+                        Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.SouceEllips].Flattening, datumPar.PPs, B, L, ref H, ref x, ref y, datumPar.PPs.North, datumPar.PPs.Eath);
                         h = H;
                     }
 
@@ -234,11 +234,11 @@ namespace QUADATIA.CoordLib
                             // replaces x and y.
                             if (processingmode == 1)
                             {
-                                xtox(datumPar.FPs, ref x, ref y);
+                                TransformFourParam(datumPar.FPs, ref x, ref y);
                             }
                             else
                             {
-                                xtox(datumPar.FPs, ref xVy, ref xVz);
+                                TransformFourParam(datumPar.FPs, ref xVy, ref xVz);
                                 x = xVy;
                                 y = xVz;
                             }
@@ -349,7 +349,7 @@ namespace QUADATIA.CoordLib
                 {
                     // Model 3 projects first and applies the seven parameters to the grid x, y, h
                     // directly as a triple, rather than to Cartesian XYZ.
-                    Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, datumPar.PPs, B, L, ref H, ref x, ref y, datumPar.PPs.North, datumPar.PPs.Eath);
+                    Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.SouceEllips].Flattening, datumPar.PPs, B, L, ref H, ref x, ref y, datumPar.PPs.North, datumPar.PPs.Eath);
                     h = H;
                     XtoX((ConvertEnum)datumPar.ConvertModel, datumPar.SPs, ref x, ref y, ref h);
                 }//七参数模型
@@ -501,7 +501,7 @@ namespace QUADATIA.CoordLib
                 // The inverse of the B/L grid branch unprojects on the local ellipsoid first, then
                 // adds the shifts. The shifts are looked up at the unshifted B and L, so the round
                 // trip matches only approximately where the grid varies.
-                xtoB((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, datumPar.PPs, x, y, h, ref B, ref L, ref H, datumPar.PPs.North, datumPar.PPs.Eath);
+                ConvertProjectedToGeodetic((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.LocalEllips].Flattening, datumPar.PPs, x, y, h, ref B, ref L, ref H, datumPar.PPs.North, datumPar.PPs.Eath);
 
                 string apppath = GetAppPath();
                 datumPar.pBFixGrid.Model = CSharpAlgorithmLib.eAlgorithm.GridFormatEnum.CHORD;
@@ -616,7 +616,7 @@ namespace QUADATIA.CoordLib
                                     double Btemp = 0;
                                     double Ltemp = 0;
 
-                                    Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, datumPar.PPs, B, L, ref H, ref Btemp, ref Ltemp, datumPar.PPs.North, datumPar.PPs.Eath);
+                                    Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.SouceEllips].Flattening, datumPar.PPs, B, L, ref H, ref Btemp, ref Ltemp, datumPar.PPs.North, datumPar.PPs.Eath);
                                     H = h + HFixCalus((HFixEnum)datumPar.HFixModel, datumPar.HPs, Btemp, Ltemp);
                                 }
                             }
@@ -646,10 +646,10 @@ namespace QUADATIA.CoordLib
 
                     if (datumPar.ConvertModel == 1 || datumPar.ConvertModel == 2)
                     {
-                        xtoB((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, datumPar.PPs, x, y, h, ref B, ref L, ref H, datumPar.PPs.North, datumPar.PPs.Eath);
+                        ConvertProjectedToGeodetic((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.LocalEllips].Flattening, datumPar.PPs, x, y, h, ref B, ref L, ref H, datumPar.PPs.North, datumPar.PPs.Eath);
                         // The Cartesian step uses h, the input height adjusted by the height
-                        // models, not the H returned by xtoB.
-                        BtoX(tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, B, L, h, ref xxA, ref yyA, ref hhA);
+                        // models, not the H returned by ConvertProjectedToGeodetic.
+                        BlhToXyz(tempPar.pEllipser[datumPar.LocalEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.LocalEllips].Flattening, B, L, h, ref xxA, ref yyA, ref hhA);
                         // The static helmertformula selects between the simple reversed Bursa and
                         // its full inverse.
                         if (helmertformula == 0)
@@ -661,28 +661,28 @@ namespace QUADATIA.CoordLib
                             X2XBursa_Inverse(datumPar.SPs, ref xxA, ref yyA, ref hhA);
                         }
 
-                        XtoB(tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, xxA, yyA, hhA, ref B, ref L, ref H);
+                        XyzToBlh(tempPar.pEllipser[datumPar.SouceEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.SouceEllips].Flattening, xxA, yyA, hhA, ref B, ref L, ref H);
 
                     }
                     else if (datumPar.ConvertModel == 4)//马来西亚多项式
                     {
-                        xtoB((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, datumPar.PPs, x, y, h, ref B, ref L, ref H, datumPar.PPs.North, datumPar.PPs.Eath);
+                        ConvertProjectedToGeodetic((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.LocalEllips].Flattening, datumPar.PPs, x, y, h, ref B, ref L, ref H, datumPar.PPs.North, datumPar.PPs.Eath);
                         Malaysian.CalPolyRegBackward(ref B, ref L, ref H, datumPar.PolyRegression);
                     }
                     else if (processingmode == 1)
                     {
                         //近代的七参数模式要求
-                        xtoB((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, datumPar.PPs, x, y, h, ref B, ref L, ref H, datumPar.PPs.North, datumPar.PPs.Eath);
+                        ConvertProjectedToGeodetic((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.LocalEllips].Flattening, datumPar.PPs, x, y, h, ref B, ref L, ref H, datumPar.PPs.North, datumPar.PPs.Eath);
 
-                        BtoX(tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, B, L, H, ref xxA, ref yyA, ref hhA);
-                        XtoB(tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, xxA, yyA, hhA, ref B, ref L, ref H);
+                        BlhToXyz(tempPar.pEllipser[datumPar.LocalEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.LocalEllips].Flattening, B, L, H, ref xxA, ref yyA, ref hhA);
+                        XyzToBlh(tempPar.pEllipser[datumPar.SouceEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.SouceEllips].Flattening, xxA, yyA, hhA, ref B, ref L, ref H);
                     }
                     else
                     {
                         double Htemp = 0;
                         // Without a datum change, the height from unprojecting is discarded, so H
                         // keeps the input height or the height-model result.
-                        xtoB((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, datumPar.PPs, x, y, h, ref B, ref L, ref Htemp, datumPar.PPs.North, datumPar.PPs.Eath);
+                        ConvertProjectedToGeodetic((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.SouceEllips].Flattening, datumPar.PPs, x, y, h, ref B, ref L, ref Htemp, datumPar.PPs.North, datumPar.PPs.Eath);
                     }
                 }
                 else
@@ -691,7 +691,7 @@ namespace QUADATIA.CoordLib
                     // grid triple first, then unprojects on the source ellipsoid.
                     XtoX_Bursa(datumPar.SPs, ref x, ref y, ref h);
                     H = h;
-                    xtoB((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, datumPar.PPs, x, y, h, ref B, ref L, ref H, datumPar.PPs.North, datumPar.PPs.Eath);
+                    ConvertProjectedToGeodetic((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.SouceEllips].Flattening, datumPar.PPs, x, y, h, ref B, ref L, ref H, datumPar.PPs.North, datumPar.PPs.Eath);
                 }
             }
             //求格网高程
@@ -718,11 +718,11 @@ namespace QUADATIA.CoordLib
             if (datumPar.PaneModel == 1)
                 xtox_false(datumPar.FPs, ref x, ref y);
 
-            xtoB((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, datumPar.PPs, x, y,h, ref B, ref L, ref H, datumPar.PPs.North, datumPar.PPs.Eath);
+            ConvertProjectedToGeodetic((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.LocalEllips].Flattening, datumPar.PPs, x, y,h, ref B, ref L, ref H, datumPar.PPs.North, datumPar.PPs.Eath);
             // H is reset to the given h, so the Cartesian result uses that height rather than the
             // one from unprojecting.
             H = h;
-            BtoX(tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, B, L, H, ref X, ref Y, ref Z);
+            BlhToXyz(tempPar.pEllipser[datumPar.LocalEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.LocalEllips].Flattening, B, L, H, ref X, ref Y, ref Z);
         }
         /// <summary>
         /// 84XYZ2LocalXYZ
@@ -733,7 +733,7 @@ namespace QUADATIA.CoordLib
             // The input XYZ is read on the source ellipsoid, passed through the full forward
             // conversion, and then re-expressed as local XYZ. A rejected parameter file propagates
             // -9999 into the second step.
-            XtoB(tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, X84, Y84, Z84, ref B0, ref L0, ref H0);
+            XyzToBlh(tempPar.pEllipser[datumPar.SouceEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.SouceEllips].Flattening, X84, Y84, Z84, ref B0, ref L0, ref H0);
             BLHtoxyh(datumPar, tempPar, B0, L0, H0, ref x1, ref y1, ref h1);
             xyh2LocalXYZBLH(datumPar, tempPar, x1, y1, h1, ref B, ref L, ref H, ref X, ref Y, ref Z);
         }

@@ -130,7 +130,7 @@ namespace QUADATIA.CoordLib
                 // The B/L grid path projects the corrected latitude and longitude straight on the
                 // local ellipsoid. It skips the datum, plane and height models below, but the
                 // second XY grid and the height grid at the end still apply.
-                Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, 
+                Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.LocalEllips].Flattening, 
                     datumPar.PPs, b0, l0, ref H, ref x, ref y, datumPar.PPs.North, datumPar.PPs.Eath);
 
             }
@@ -139,7 +139,7 @@ namespace QUADATIA.CoordLib
                 // m_X and m_Y are the source-ellipsoid projection of the input point. The
                 // polynomial height fix in processingmode 0 uses them as its evaluation
                 // coordinates.
-                Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F,
+                Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.SouceEllips].Flattening,
                     datumPar.PPs, B, L, ref h, ref m_X, ref m_Y, datumPar.PPs.North, datumPar.PPs.Eath);
                 if (datumPar.ConvertModel != 3)
                 {
@@ -151,18 +151,18 @@ namespace QUADATIA.CoordLib
                     // m_u and m_v are a second source-ellipsoid projection. Plane models 2 and 4,
                     // and model 1 when processingmode is not 1, work from these values rather than
                     // from the datum-transformed x and y.
-                    Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F,
+                    Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.SouceEllips].Flattening,
                         datumPar.PPs, B, L, ref m_h, ref m_u, ref m_v, datumPar.PPs.North, datumPar.PPs.Eath);
                     if (datumPar.ConvertModel == 1 || datumPar.ConvertModel == 2)
                     {
-                        BlhToXyz(tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, B, L, HHH, ref X_Q, ref Y_Q, ref Z_Q);
+                        BlhToXyz(tempPar.pEllipser[datumPar.SouceEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.SouceEllips].Flattening, B, L, HHH, ref X_Q, ref Y_Q, ref Z_Q);
                         XtoX((ConvertEnum)datumPar.ConvertModel, datumPar.SPs, ref X_Q, ref Y_Q, ref Z_Q);
-                        XyzToBlh(tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, X_Q, Y_Q, Z_Q, ref B, ref L, ref H);
+                        XyzToBlh(tempPar.pEllipser[datumPar.LocalEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.LocalEllips].Flattening, X_Q, Y_Q, Z_Q, ref B, ref L, ref H);
                         h = H;
                         Hellip = H;
 
 
-                        Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F,
+                        Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.LocalEllips].Flattening,
                             datumPar.PPs, B, L, ref H, ref x, ref y, datumPar.PPs.North, datumPar.PPs.Eath);
                         // For UserType 3 and above, the reported geodetic height is forced to 0
                         // after projection.
@@ -177,7 +177,7 @@ namespace QUADATIA.CoordLib
                         h = H;
                         Hellip = H;
 
-                        Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F,
+                        Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.LocalEllips].Flattening,
                             datumPar.PPs, B, L, ref H, ref x, ref y, datumPar.PPs.North, datumPar.PPs.Eath);
                         if (datumPar.UserType >= 3)
                         {
@@ -204,14 +204,14 @@ namespace QUADATIA.CoordLib
                         {
                             sPar.Encrypt(datumPar.EncryptionPWD);
                         }
-                        BlhToXyz(tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, B, L, H, ref X_Q, ref Y_Q, ref Z_Q);
+                        BlhToXyz(tempPar.pEllipser[datumPar.SouceEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.SouceEllips].Flattening, B, L, H, ref X_Q, ref Y_Q, ref Z_Q);
                         XtoX(ConvertEnum.Bursa, sPar, ref X_Q, ref Y_Q, ref Z_Q);
-                        XyzToBlh(tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, X_Q, Y_Q, Z_Q, ref B, ref L, ref H);
+                        XyzToBlh(tempPar.pEllipser[datumPar.LocalEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.LocalEllips].Flattening, X_Q, Y_Q, Z_Q, ref B, ref L, ref H);
                         h = H;
                         Hellip = H;
 
 
-                        Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F,
+                        Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.LocalEllips].Flattening,
                             datumPar.PPs, B, L, ref h, ref x, ref y, datumPar.PPs.North, datumPar.PPs.Eath);
                         if (datumPar.UserType >= 3)
                         {
@@ -220,7 +220,7 @@ namespace QUADATIA.CoordLib
                     }
                     else
                     {
-                        Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F,
+                        Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.SouceEllips].Flattening,
                             datumPar.PPs, B, L, ref H, ref x, ref y, datumPar.PPs.North, datumPar.PPs.Eath);
                         h = H;
                         Hellip = H;
@@ -231,11 +231,11 @@ namespace QUADATIA.CoordLib
                         {
                             if (processingmode == 1)
                             {
-                                xtox(datumPar.FPs, ref x, ref y);
+                                TransformFourParam(datumPar.FPs, ref x, ref y);
                             }
                             else
                             {
-                                xtox(datumPar.FPs, ref m_u, ref m_v);
+                                TransformFourParam(datumPar.FPs, ref m_u, ref m_v);
                                 x = m_u;
                                 y = m_v;
                             }
@@ -322,7 +322,7 @@ namespace QUADATIA.CoordLib
                 }
                 else
                 {
-                    Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F,
+                    Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.SouceEllips].Flattening,
                         datumPar.PPs, B, L, ref H, ref x, ref y, datumPar.PPs.North, datumPar.PPs.Eath);
                     h = H;
                     // ConvertModel 3 applies the three-dimensional transform to the projected x
@@ -952,7 +952,7 @@ namespace QUADATIA.CoordLib
             int N = 3;
             // A nonzero return takes the solved values from a. A zero return leaves X, Y and Z as
             // the shifted, unscaled values without the rotation removed.
-            int ret = n(A, M, N, a, B);
+            int ret = SolveCholeskySystem(A, M, N, a, B);
 
             if(ret != 0)
             {

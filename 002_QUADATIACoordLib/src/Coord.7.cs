@@ -20,11 +20,6 @@ namespace QUADATIA.CoordLib
         {
             None, Bursa, Modensky, Onetouch, PolynomialRegression
         }
-        public enum ProjectionEnum
-        {
-            Guas3, Guass6, Guass_Userdefine, Mecator, UTM, TM_South, Lambert_1CCP, Lambert_2CCP, Oblique_Stereo,
-            Mecator_Oblique, Mecator_Hotine_Oblique, Double_Stereographic, CassiniSoldner
-        }
 
         public struct PointXY
         {
