@@ -350,7 +350,7 @@ namespace QUADATIA.CoordLib
             B=B+Sin(2*B)*(0.50 * e2 + 0.20833333333333334 * e2 * e2 + 0.08333333333333333 * e2 * e2 * e2 + 0.03611111111111111 * e2*e2*e2*e2)+
             Sin(4 * B) * ( 0.14583333333333334 * e2*e2+  0.12083333333333333 * e2 * e2 * e2 + 0.07039930555555556 * e2 * e2 * e2 * e2)+Sin(6*B)* (  0.058333333333333334 * e2 * e2
                 * e2 + 0.07232142857142858 * e2 * e2 * e2 * e2)+Sin(8*B)* ( 0.026531498015873015 * e2 * e2 * e2 * e2);
-            L = u - Atan((F1 * Cos(B2) - H * Sin(B2)) / Cos(n * G / r)) / n;
+            L = u - Atan((F1 * Cos(t) - H * Sin(t)) / Cos(n * G / r)) / n;
         }
 
         /// <summary>
@@ -501,9 +501,6 @@ namespace QUADATIA.CoordLib
                 {
                     t = J / D1 * Atan(Sqrt(T * T - 1) / Cos(B1)) * Sign(B0);
                 }
-                // x and y are value parameters, so scaling by Kc changes only the local copies.
-                x=x*Kc;
-                y=y*Kc;
                 i = y * Cos(B2) - x * Sin(B2);
                 f0 = x * Cos(B2) + y * Sin(B2);
 
@@ -518,7 +515,7 @@ namespace QUADATIA.CoordLib
                 B = B + Sin(2 * B) * (0.50 * e2 + 0.20833333333333334 * e2 * e2 + 0.08333333333333333 * e2 * e2 * e2 + 0.03611111111111111 * e2 * e2 * e2 * e2) +
                 Sin(4 * B) * (0.14583333333333334 * e2 * e2 + 0.12083333333333333 * e2 * e2 * e2 + 0.07039930555555556 * e2 * e2 * e2 * e2) + Sin(6 * B) * (0.058333333333333334 * e2 * e2
                     * e2 + 0.07232142857142858 * e2 * e2 * e2 * e2) + Sin(8 * B) * (0.026531498015873015 * e2 * e2 * e2 * e2);
-                L = c - Atan((f2 * Cos(B2) - T * Sin(B2)) / Cos(D1 * f0 / J)) / D1;
+                L = c - Atan((f2 * Cos(E) - T * Sin(E)) / Cos(D1 * f0 / J)) / D1;
 
             }
         }

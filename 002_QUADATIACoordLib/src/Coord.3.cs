@@ -437,6 +437,8 @@ namespace QUADATIA.CoordLib
                 throw new Exception("Get execute path error.Can not run on this system.");
             }
             returnStr = r.Value + @"\";
+            // Mono: the match drops the root "/" of a Unix path.
+            if (Path.DirectorySeparatorChar == '/') returnStr = "/" + returnStr;
 
             return returnStr;
             #endregion
