@@ -26,10 +26,12 @@ namespace AntennaAndReceiver
 
         public BiasAndNOAZI(SerializationInfo info, StreamingContext context)
         {
+            GPSData.SerialFields.Load(this, info);
         }
 
         public void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            GPSData.SerialFields.Save(this, info);
         }
     }
 
@@ -77,10 +79,12 @@ namespace AntennaAndReceiver
         /// </summary>
         public Antenna(SerializationInfo info, StreamingContext context)
         {
+            GPSData.SerialFields.Load(this, info);
         }
 
         public void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            GPSData.SerialFields.Save(this, info);
         }
     }
 }

@@ -11,6 +11,9 @@ namespace AntennaAndReceiver
 
         public DNEU(double N, double E, double U)
         {
+            n = N;
+            e = E;
+            u = U;
         }
 
         public DNEU()

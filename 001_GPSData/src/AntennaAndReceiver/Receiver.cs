@@ -38,10 +38,12 @@ namespace AntennaAndReceiver
 
         public Receiver(SerializationInfo info, StreamingContext context)
         {
+            GPSData.SerialFields.Load(this, info);
         }
 
         public void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            GPSData.SerialFields.Save(this, info);
         }
     }
 }

@@ -170,7 +170,7 @@ namespace GPSData
         /// <param name="context"></param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public ObsFileHeader(SerializationInfo info, StreamingContext context)
-        { }
+        { SerialFields.Load(this, info); }
         /// <summary>
         /// 填充序列化对象的字段
         /// </summary>
@@ -178,7 +178,7 @@ namespace GPSData
         /// <param name="context"></param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void GetObjectData(SerializationInfo info, StreamingContext context)
-        { }
+        { SerialFields.Save(this, info); }
         #endregion
     }
     #endregion 
@@ -259,7 +259,7 @@ namespace GPSData
         /// <param name="context"></param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public CmpObsev(SerializationInfo info, StreamingContext context)
-        { }
+        { SerialFields.Load(this, info); }
         /// <summary>
         /// Cmp信号对象的填充方法
         /// </summary>
@@ -268,7 +268,7 @@ namespace GPSData
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
       
         public void GetObjectData(SerializationInfo info, StreamingContext context)
-        { }
+        { SerialFields.Save(this, info); }
     }
 
 
@@ -306,7 +306,7 @@ namespace GPSData
         /// <param name="context"></param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public CmpOneObserv(SerializationInfo info, StreamingContext context)
-        { }
+        { SerialFields.Load(this, info); }
 
         /// <summary>
         /// 填充序列化对象的字段
@@ -315,7 +315,7 @@ namespace GPSData
         /// <param name="context"></param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void GetObjectData(SerializationInfo info, StreamingContext context)
-        { }
+        { SerialFields.Save(this, info); }
         #endregion
     }
 
@@ -396,7 +396,7 @@ namespace GPSData
         /// <param name="context"></param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public GpsObsev(SerializationInfo info, StreamingContext context)
-        { }
+        { SerialFields.Load(this, info); }
         /// <summary>
         /// Gps信号对象的填充方法
         /// </summary>
@@ -404,7 +404,7 @@ namespace GPSData
         /// <param name="context"></param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void GetObjectData(SerializationInfo info, StreamingContext context)
-        { }
+        { SerialFields.Save(this, info); }
     }
     /// <summary>
     /// One epoch of GPS observations, laid out like CmpOneObserv. obsnum should match the used
@@ -439,7 +439,7 @@ namespace GPSData
         /// <param name="context"></param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public Observ(SerializationInfo info, StreamingContext context)
-        { }
+        { SerialFields.Load(this, info); }
         /// <summary>
         /// 填充序列化对象的字段
         /// </summary>
@@ -447,7 +447,7 @@ namespace GPSData
         /// <param name="context"></param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void GetObjectData(SerializationInfo info, StreamingContext context)
-        { }
+        { SerialFields.Save(this, info); }
         #endregion
     }
 
@@ -543,7 +543,7 @@ namespace GPSData
         /// <param name="context"></param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public GlonassObsev(SerializationInfo info, StreamingContext context)
-        { }
+        { SerialFields.Load(this, info); }
         /// <summary>
         /// Glonass方法与序列化方法的填充方法
         /// </summary>
@@ -551,7 +551,7 @@ namespace GPSData
         /// <param name="context"></param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void GetObjectData(SerializationInfo info, StreamingContext context)
-        { }
+        { SerialFields.Save(this, info); }
 
     }
     /// <summary>
@@ -586,7 +586,7 @@ namespace GPSData
         /// <param name="context"></param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public GloOneObserv(SerializationInfo info, StreamingContext context)
-        { }
+        { SerialFields.Load(this, info); }
         /// <summary>
         /// 填充序列化对象的字段
         /// </summary>
@@ -594,7 +594,7 @@ namespace GPSData
         /// <param name="context"></param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void GetObjectData(SerializationInfo info, StreamingContext context)
-        { }
+        { SerialFields.Save(this, info); }
         #endregion
     }
     /// <summary>
@@ -772,7 +772,7 @@ namespace GPSData
         /// <param name="context"></param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public CMPNav(SerializationInfo info, StreamingContext context)
-        { }
+        { SerialFields.Load(this, info); }
         /// <summary>
         /// 填充序列化对象的字段
         /// </summary>
@@ -780,7 +780,7 @@ namespace GPSData
         /// <param name="context"></param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void GetObjectData(SerializationInfo info, StreamingContext context)
-        { }
+        { SerialFields.Save(this, info); }
         #endregion
     }
 
@@ -959,7 +959,7 @@ namespace GPSData
         /// <param name="context"></param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public NavData(SerializationInfo info, StreamingContext context)
-        { }
+        { SerialFields.Load(this, info); }
         /// <summary>
         /// 填充序列化对象的字段
         /// </summary>
@@ -967,7 +967,7 @@ namespace GPSData
         /// <param name="context"></param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void GetObjectData(SerializationInfo info, StreamingContext context)
-        { }
+        { SerialFields.Save(this, info); }
         #endregion
     }
 
@@ -1070,7 +1070,7 @@ namespace GPSData
         /// <param name="context"></param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public GLONav(SerializationInfo info, StreamingContext context)
-        { }
+        { SerialFields.Load(this, info); }
         /// <summary>
         /// 填充序列化对象的字段
         /// </summary>
@@ -1078,7 +1078,7 @@ namespace GPSData
         /// <param name="context"></param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void GetObjectData(SerializationInfo info, StreamingContext context)
-        { }
+        { SerialFields.Save(this, info); }
         #endregion
     }
     #endregion
@@ -1097,12 +1097,10 @@ namespace GPSData
         /// </summary>
         public DateTime datetime
         {
-            // The getter returns default(DateTime) and does not read Week or Second.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get => default;
-            // The setter ignores its value, so assigning here leaves Week and Second as they were.
+            get => ConvertToDatetime();
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { }
+            set { GPStime t = new GPStime(value); Week = t.Week; Second = t.Second; }
         }
 
        
@@ -1123,7 +1121,7 @@ namespace GPSData
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public DateTime ConvertToDatetime()
         
-        {return default;
+        {return GpsStart.AddTicks((long)Math.Round((Week * 604800.0 + Second) * TimeSpan.TicksPerSecond));
         }
         /// <summary>
         /// 转换为CLI期日期时间
@@ -1134,10 +1132,9 @@ namespace GPSData
         public DateTime ConvertToDatetime(out double resSecond)
         
         {
-            // The out fraction is always 0 here.
-            resSecond = default;
-            // Returns default(DateTime) and never reads Week or Second.
-            return default;
+            double whole = Math.Floor(Second);
+            resSecond = Second - whole;
+            return GpsStart.AddSeconds(Week * 604800.0 + whole);
         }
         /// <summary>
         /// 返回一周中的某天
@@ -1146,8 +1143,8 @@ namespace GPSData
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public int GetDayofWeek()
         {
-            // Always returns 0, whatever Week and Second hold.
-            return default;
+            // 0 is Sunday
+            return (int)(Second / 86400);
         }
         /// <summary>
         /// 判断两个GPStime是否等效，即Week和Second均相等
@@ -1157,7 +1154,7 @@ namespace GPSData
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool Equals(GPStime gt)
 
-        {return true;
+        {return Week == gt.Week && Second == gt.Second;
         }
         #endregion
 
@@ -1171,7 +1168,7 @@ namespace GPSData
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool operator <=(GPStime t1, GPStime t2)
         
-        {return true;
+        {return t1 - t2 <= 0;
         }
         /// <summary>
         /// 时间比较
@@ -1182,7 +1179,7 @@ namespace GPSData
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool operator >=(GPStime t1, GPStime t2)
         
-        {return true;
+        {return t1 - t2 >= 0;
         }
         /// <summary>
         /// 返回两个GPStime的差值，结果以秒为单位
@@ -1193,7 +1190,7 @@ namespace GPSData
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static double operator -(GPStime t1, GPStime t2)
         
-        {return default;
+        {return (t1.Week - t2.Week) * 604800.0 + (t1.Second - t2.Second);
         }
         /// <summary>
         /// 返回一个时间减去second秒后的结果
@@ -1204,7 +1201,7 @@ namespace GPSData
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static GPStime operator -(GPStime t1, double second)
         
-        {return default;
+        {return new GPStime(t1.Week, t1.Second - second);
         }
         /// <summary>
         /// 返回一个时间加上second秒后的结果
@@ -1215,7 +1212,7 @@ namespace GPSData
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static GPStime operator +(GPStime t1, double second)
         
-        {return default;
+        {return new GPStime(t1.Week, t1.Second + second);
         }
         #endregion
         /// <summary>
@@ -1226,7 +1223,15 @@ namespace GPSData
         public GPStime(DateTime dt)
         
         {
+            long ticks = (dt - GpsStart).Ticks, perWeek = TimeSpan.TicksPerDay * 7;
+            Week = (int)(ticks / perWeek);
+            Second = (double)(ticks % perWeek) / TimeSpan.TicksPerSecond;
         }
+
+        /// <summary>
+        /// GPS时起点 1980-01-06 00:00:00
+        /// </summary>
+        static readonly DateTime GpsStart = new DateTime(1980, 1, 6);
         /// <summary>
         /// GPStime的缺省构造方法
         /// </summary>
@@ -1243,6 +1248,8 @@ namespace GPSData
         public GPStime(GPStime gt)
         
         {
+            Week = gt.Week;
+            Second = gt.Second;
         }
         /// <summary>
         /// 根据GPS周和周内秒新建一个实例
@@ -1253,6 +1260,10 @@ namespace GPSData
         public GPStime(int week, double second)
         
         {
+            // seconds outside 0..604800 roll over into the week
+            int w = (int)Math.Floor(second / 604800);
+            Week = week + w;
+            Second = second - w * 604800.0;
         }
         /// <summary>
         /// 根据年月日时分秒的值新建一个实例
@@ -1267,6 +1278,9 @@ namespace GPSData
         public GPStime(int year, int month, int day, int hour, int minute, double second)
         
         {
+            GPStime t = new GPStime(new DateTime(year, month, day, hour, minute, 0)) + second;
+            Week = t.Week;
+            Second = t.Second;
         }
         /// <summary>
         /// 返回代表周数与周内秒（以逗号分隔）的字符串
@@ -1275,37 +1289,35 @@ namespace GPSData
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override string ToString()
         {
-            // Returns null, not the comma-separated week and seconds that the summary describes.
-            return default;
+            return Week + "," + Second;
         }
 
         /// <summary>
-        /// Returns null, so a caller that dereferences the result will throw.
+        /// Returns a separate copy.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public GPStime Clone()
 
-        {return default;
+        {return new GPStime(this);
         }
 
 
         /// <summary>
-        /// Always returns 0, so sorting a list of GPStime by this method leaves the order
-        /// unchanged.
+        /// Orders by time: negative when this is earlier than obj (a GPStime), 0 when equal.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public int CompareTo(object obj)
 
-        {return default;
+        {return CompareTo((GPStime)obj);
         }
 
         /// <summary>
-        /// Typed overload. It also always returns 0.
+        /// Typed overload.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public int CompareTo(GPStime gt)
 
-        {return default;
+        {return (this - gt).CompareTo(0.0);
         }
 
 
@@ -1323,6 +1335,7 @@ namespace GPSData
         public GPStime(SerializationInfo info, StreamingContext context)
         
         {
+            SerialFields.Load(this, info);
         }
         /// <summary>
         /// 填充序列化对象的字段
@@ -1333,6 +1346,7 @@ namespace GPSData
         public void GetObjectData(SerializationInfo info, StreamingContext context)
         
         {
+            SerialFields.Save(this, info);
         }
     }
     #endregion

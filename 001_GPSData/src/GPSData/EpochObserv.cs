@@ -20,10 +20,12 @@ namespace GPSData
 
         public EpochObserv(SerializationInfo info, StreamingContext ctxt)
         {
+            SerialFields.Load(this, info);
         }
 
         public void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            SerialFields.Save(this, info);
         }
     }
 }

@@ -36,10 +36,12 @@ namespace GPSData
 
         public EpochPosResult(SerializationInfo info, StreamingContext context)
         {
+            SerialFields.Load(this, info);
         }
 
         public void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            SerialFields.Save(this, info);
         }
     }
 
@@ -76,10 +78,12 @@ namespace GPSData
 
         public SinglePosResult(SerializationInfo info, StreamingContext context)
         {
+            SerialFields.Load(this, info);
         }
 
         public void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            SerialFields.Save(this, info);
         }
 
         public void OutputLogFile(string path, string resource)

@@ -27,10 +27,12 @@ namespace GPSData
 
         public OneKinematic(SerializationInfo info, StreamingContext context)
         {
+            SerialFields.Load(this, info);
         }
 
         public void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            SerialFields.Save(this, info);
         }
 
         /// <summary>

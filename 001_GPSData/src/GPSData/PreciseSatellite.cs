@@ -28,10 +28,12 @@ namespace GPSData
 
         public SP3List(SerializationInfo info, StreamingContext context)
         {
+            SerialFields.Load(this, info);
         }
 
         public void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            SerialFields.Save(this, info);
         }
     }
 

@@ -6,8 +6,7 @@ namespace Position
 {
     #region 用于生成序列化的大地坐标类
     /// <summary>
-    /// Geodetic latitude b, longitude l and height h. The angle unit is fixed by the conversion
-    /// methods and not by this class.
+    /// Geodetic latitude b, longitude l (radians, WGS84 in the conversions) and height h.
     /// </summary>
     [Serializable]
     public class GeoPosition : ISerializable
@@ -33,7 +32,7 @@ namespace Position
         /// <param name="H">大地高</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public GeoPosition(double B, double L, double H)
-        { }
+        { b = B; l = L; h = H; }
         /// <summary>
         /// 大地坐标类的缺省构造方法
         /// </summary>
@@ -46,19 +45,19 @@ namespace Position
         /// <param name="pos">包含BLH属性的大地坐标类</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public GeoPosition(GeoPosition pos)
-        { }
+        { b = pos.b; l = pos.l; h = pos.h; }
         /// <summary>
         /// GeoPosition的拷贝方法
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public GeoPosition Clone()
-        { return null; }
+        { return new GeoPosition(this); }
         /// <summary>
         /// 创建为SpatialPosition的实例，即大地坐标BLH=》空间直角坐标XYZ
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public SpatialPosition ConvertToSpatialPosition()
-        { return null; }
+        { return PositionTransform.Geo2Spatial(this); }
         /// <summary>
         /// 将大地坐标类转换为平面坐标类
         /// </summary>
@@ -66,7 +65,7 @@ namespace Position
         /// <returns>平面坐标结构</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public PlanePosition ConvertToZxdp(SpatialPosition carPosition0)
-        { return null; }
+        { return PositionTransform.Geo2Zxdp(this, carPosition0); }
 
         /// <summary>
         /// 反序列化对象时需要实现的构造函数
@@ -75,7 +74,7 @@ namespace Position
         /// <param name="context"></param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public GeoPosition(SerializationInfo info, StreamingContext context)
-        { }
+        { GPSData.SerialFields.Load(this, info); }
         /// <summary>
         /// 填充序列化对象的字段
         /// </summary>
@@ -83,7 +82,7 @@ namespace Position
         /// <param name="context"></param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void GetObjectData(SerializationInfo info, StreamingContext context)
-        { }
+        { GPSData.SerialFields.Save(this, info); }
     }
     #endregion
 }

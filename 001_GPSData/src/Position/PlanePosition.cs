@@ -18,6 +18,9 @@ namespace Position
 
         public PlanePosition(double N, double E, double U)
         {
+            n = N;
+            e = E;
+            u = U;
         }
 
         public PlanePosition()
@@ -27,13 +30,13 @@ namespace Position
         /// <summary>
         /// Copy constructor; changes to the copy do not reach pos.
         /// </summary>
-        public PlanePosition(PlanePosition pos)
+        public PlanePosition(PlanePosition pos) : this(pos.n, pos.e, pos.u)
         {
         }
 
         public PlanePosition Clone()
         {
-            return null;
+            return new PlanePosition(this);
         }
 
         /// <summary>
@@ -41,15 +44,18 @@ namespace Position
         /// </summary>
         public static double Distance(PlanePosition pos1, PlanePosition pos2)
         {
-            return 0;
+            double dn = pos1.n - pos2.n, de = pos1.e - pos2.e, du = pos1.u - pos2.u;
+            return Math.Sqrt(dn * dn + de * de + du * du);
         }
 
         public PlanePosition(SerializationInfo info, StreamingContext context)
         {
+            GPSData.SerialFields.Load(this, info);
         }
 
         public void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            GPSData.SerialFields.Save(this, info);
         }
     }
 }

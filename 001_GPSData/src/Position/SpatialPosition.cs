@@ -18,6 +18,9 @@ namespace Position
 
         public SpatialPosition(double X, double Y, double Z)
         {
+            x = X;
+            y = Y;
+            z = Z;
         }
 
         public SpatialPosition()
@@ -27,13 +30,13 @@ namespace Position
         /// <summary>
         /// Copy constructor; Clone below also returns a separate instance.
         /// </summary>
-        public SpatialPosition(SpatialPosition pos)
+        public SpatialPosition(SpatialPosition pos) : this(pos.x, pos.y, pos.z)
         {
         }
 
         public GeoPosition ConvertToGeoPosition()
         {
-            return null;
+            return PositionTransform.Spatial2Geo(this);
         }
 
         /// <summary>
@@ -41,7 +44,7 @@ namespace Position
         /// </summary>
         public PlanePosition ConvertToZxdp(SpatialPosition carPosition0)
         {
-            return null;
+            return PositionTransform.Spatial2Zxdp(this, carPosition0);
         }
 
         /// <summary>
@@ -49,20 +52,22 @@ namespace Position
         /// </summary>
         public static double Distance(SpatialPosition a, SpatialPosition b)
         {
-            return 0;
+            return Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y) + (a.z - b.z) * (a.z - b.z));
         }
 
         public SpatialPosition Clone()
         {
-            return null;
+            return new SpatialPosition(this);
         }
 
         public SpatialPosition(SerializationInfo info, StreamingContext context)
         {
+            GPSData.SerialFields.Load(this, info);
         }
 
         public void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            GPSData.SerialFields.Save(this, info);
         }
     }
 }
