@@ -24,16 +24,20 @@ namespace AntennaAndReceiver
 
         public Receiver(string iReceiverType, string Version, string Comment)
         {
+            ReceiverType = iReceiverType;
+            this.Version = Version;
+            this.Comment = Comment;
         }
 
         /// <summary>
         /// iType selects how dAntHighReaded is measured; the result goes to dTrueHigh and the bool
-        /// reports success.
+        /// reports success. Only kind 0 (measured vertically to the antenna reference point) can be
+        /// resolved: the other kinds need antenna dimensions this receiver does not hold.
         /// </summary>
         public bool GetTruePRPHeight(int iType, double dAntHighReaded, out double dTrueHigh)
         {
-            dTrueHigh = 0;
-            return true;
+            dTrueHigh = iType == 0 ? dAntHighReaded : 0;
+            return iType == 0;
         }
 
         public Receiver(SerializationInfo info, StreamingContext context)

@@ -2,6 +2,8 @@ namespace GPSData
 {
     using System;
     using System.Collections.Generic;
+    using System.IO;
+    using System.Reflection;
     using System.Runtime.Serialization;
 
     [Serializable]
@@ -70,6 +72,21 @@ namespace GPSData
         /// </summary>
         public void CalculateStatistics()
         {
+            FieldInfo[] fields = typeof(EpochPosResult).GetFields();
+            double[] sum = new double[fields.Length];
+            MaxPDop = float.MinValue;
+            MinPDop = float.MaxValue;
+            foreach (EpochPosResult r in EpochPosResultList.Values)
+            {
+                MaxPDop = Math.Max(MaxPDop, r.PDOP);
+                MinPDop = Math.Min(MinPDop, r.PDOP);
+                for (int i = 0; i < fields.Length; i++) sum[i] += Convert.ToDouble(fields[i].GetValue(r));
+            }
+            AverageResult = new EpochPosResult();
+            for (int i = 0; i < fields.Length; i++)
+                fields[i].SetValue(AverageResult, Convert.ChangeType(sum[i] / EpochPosResultList.Count, fields[i].FieldType));
+            StartTime = EpochPosResultList.Keys[0];
+            EndTime = EpochPosResultList.Keys[EpochPosResultList.Count - 1];
         }
 
         public SinglePosResult()
@@ -86,8 +103,22 @@ namespace GPSData
             SerialFields.Save(this, info);
         }
 
+        /// <summary>
+        /// Writes resource as a title line, then one line per epoch and the average (fields in
+        /// EpochPosResult order, tab separated) to the text file path.
+        /// </summary>
         public void OutputLogFile(string path, string resource)
         {
+            FieldInfo[] fields = typeof(EpochPosResult).GetFields();
+            using (StreamWriter w = new StreamWriter(path))
+            {
+                w.WriteLine(resource);
+                w.WriteLine("Start\t" + StartTime + "\tEnd\t" + EndTime + "\tInterval\t" + Internal + "\tPDOP\t" + MinPDop + "\t" + MaxPDop);
+                w.WriteLine("Week,Second\t" + string.Join("\t", Array.ConvertAll(fields, f => f.Name)));
+                foreach (KeyValuePair<GPStime, EpochPosResult> e in EpochPosResultList)
+                    w.WriteLine(e.Key + "\t" + string.Join("\t", Array.ConvertAll(fields, f => f.GetValue(e.Value))));
+                w.WriteLine("Average\t" + string.Join("\t", Array.ConvertAll(fields, f => f.GetValue(AverageResult))));
+            }
         }
     }
 }

@@ -41,7 +41,8 @@ namespace GPSData
         /// </summary>
         public int CompareTo(object obj)
         {
-            return 0;
+            // by start time
+            return starttime.CompareTo(((OneKinematic)obj).starttime);
         }
     }
 }

@@ -20,6 +20,8 @@ namespace GPSData
 
         public void AddPrnValue(int prn, GPStime gt, double value)
         {
+            if (!datas.ContainsKey(prn)) datas.Add(prn, new SortedList<GPStime, double>());
+            datas[prn][gt] = value;
         }
 
         public SP3List()
