@@ -436,7 +436,8 @@ namespace QUADATIA.CoordLib
                 // fails loudly instead.
                 throw new Exception("Get execute path error.Can not run on this system.");
             }
-            returnStr = r.Value + @"\";
+            // Mono gives file:///dir/..., whose leading "/" the pattern drops.
+            returnStr = (Path.DirectorySeparatorChar == '/' ? "/" : "") + r.Value + @"\";
 
             return returnStr;
             #endregion
