@@ -74,8 +74,10 @@ namespace QUADATIA.CoordSetCE
                     par.HPs.DataTextOut(null, sr, version, false);
                     par.THPs.DataTextOut(null, sr, version, false);
                     par.FHPs.DataTextOut(null, sr, version, false);
+                    par.PolyRegression.DataTextOut(null, sr, version, false);
+                    par.PolyFit.DataTextOut(null, sr, version, false);
                 }
-                // The sets are stored encrypted with the datum's key; Coord decrypts each with its own.
+                // Encrypted sets are stored encrypted; Coord decrypts each with its own key.
                 par.PPs.EncryptionPWD = par.SPs.EncryptionPWD = par.FPs.EncryptionPWD = par.HPs.EncryptionPWD = par.EncryptionPWD;
                 ReadGridHead(appPath, par.BGridFile, 4, par.pBFixGrid, false);
                 ReadGridHead(appPath, par.LGridFile, 4, par.pLFixGrid, false);

@@ -24,6 +24,7 @@ namespace DeformationMonitor.Tests
         public void Dispose()
         {
             Coord.processingmode = 0;
+            Coord.IsEncrypted = 0;
             Directory.Delete(dir, true);
         }
 
@@ -44,6 +45,8 @@ namespace DeformationMonitor.Tests
                 p.HPs.DataTextOut(sw, null, 1, true);
                 p.THPs.DataTextOut(sw, null, 1, true);
                 p.FHPs.DataTextOut(sw, null, 1, true);
+                p.PolyRegression.DataTextOut(sw, null, 1, true);
+                p.PolyFit.DataTextOut(sw, null, 1, true);
             }
             return file;
         }
@@ -110,21 +113,51 @@ namespace DeformationMonitor.Tests
             }
         }
 
-        [Fact]
-        public void SevenFourAndHeightFitFromFileRoundTrip()
+        // WGS84 to Beijing54 by Bursa, four parameters, plane height fit; "- R1,R2" fills the
+        // encryption fields (IsEncrypted, key, expiry, device limit, devices).
+        const string SevenFourH = "0 0 1 1 1 1 2 0 0 0 0 - - - - - ";
+
+        static QUADATIADatumPar SevenFourHPar()
         {
             QUADATIADatumPar p = Gauss117();
             p.SPs.DX = -120; p.SPs.DY = 45; p.SPs.DZ = 80;
             p.SPs.WxSeconds = 1.2; p.SPs.WySeconds = -2; p.SPs.WzSeconds = 0.5; p.SPs.K = 3;
             p.FPs.TranslationX = 10; p.FPs.TranslationY = -20; p.FPs.Rotation = 1e-5; p.FPs.Scale = 1.00001;
             p.HPs.A = 1.5; p.HPs.B = 1e-6; p.HPs.C = -2e-6;
-            // WGS84 to Beijing54, Bursa, four parameters, plane height fit
-            QUADATIADatumPar d = Read(WriteDam(p, "0 0 1 1 1 1 2 0 0 0 0 - - - - - 0 0 2000 1 1 0 -"));
+            return p;
+        }
+
+        [Fact]
+        public void SevenFourAndHeightFitFromFileRoundTrip()
+        {
+            QUADATIADatumPar d = Read(WriteDam(SevenFourHPar(), SevenFourH + "0 0 2000 1 1 0 -"));
             Assert.Equal(-120, d.SPs.DX, 9);
             Assert.Equal(1.00001, d.FPs.Scale, 12);
             Assert.Equal(-2e-6, d.HPs.C, 15);
             Coord.processingmode = 1;
             RoundTrip(d, 31.5 * Deg, 117.3 * Deg, 50, 4);
+        }
+
+        [Fact]
+        public void EncryptedDatumRefusesOtherDeviceAndDecryptsWithItsKey()
+        {
+            QUADATIADatumPar q = SevenFourHPar();
+            q.PPs.Encrypt(5); q.SPs.Encrypt(5); q.FPs.Encrypt(5); q.HPs.Encrypt(5);
+            QUADATIADatumPar enc = Read(WriteDam(q, SevenFourH + "1 5 2000 1 1 1 R1,R2"));
+            Coord.processingmode = 1;
+            Coord.ReceiverID = "R3";
+            double x = 0, y = 0, h = 0;
+            Coord.BLHtoxyh(enc, temp, 31.5 * Deg, 117.3 * Deg, 50, ref x, ref y, ref h);
+            Assert.Equal(-9999, x);
+            Assert.Equal(-9999, h);
+
+            // The inverse has no checks: the encrypted sets give the plain datum's result.
+            double B = 0, L = 0, H = 0, B2 = 0, L2 = 0, H2 = 0;
+            Coord.xyhtoBLH(Read(WriteDam(SevenFourHPar(), SevenFourH + "0 0 2000 1 1 0 -")), temp, 3486000, 528000, 40, ref B, ref L, ref H);
+            Coord.xyhtoBLH(enc, temp, 3486000, 528000, 40, ref B2, ref L2, ref H2);
+            Assert.Equal(B, B2, 10);
+            Assert.Equal(L, L2, 10);
+            Assert.Equal(H, H2, 4);
         }
 
         [Fact]
@@ -147,17 +180,6 @@ namespace DeformationMonitor.Tests
             Coord.BLHtoxyh(d, temp, B, L, 50, ref x, ref y, ref h);
             Assert.Equal(47.5, h, 4);
             Assert.True(Directory.Exists(Coord.GetAppPath()));
-        }
-
-        [Fact]
-        public void EncryptedDatumRefusesOtherDevice()
-        {
-            Coord.ReceiverID = "R3";
-            QUADATIADatumPar d = Read(WriteDam(Gauss117(), "0 0 0 0 0 0 0 0 0 0 0 - - - - - 1 5 2000 1 1 1 R1,R2"));
-            double x = 0, y = 0, h = 0;
-            Coord.BLHtoxyh(d, temp, 31.5 * Deg, 117.3 * Deg, 50, ref x, ref y, ref h);
-            Assert.Equal(-9999, x);
-            Assert.Equal(-9999, h);
         }
     }
 }
