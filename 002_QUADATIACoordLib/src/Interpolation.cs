@@ -61,15 +61,22 @@ namespace QUADATIA.CoordLib
                         ff[4 * j + i + 1] = Math.Pow(fx - c1, i) * Math.Pow(fy - r1, j);
                 for (int k = 0; k < nDim; k++)
                 {
-                    // 4×4 nodes around the cell, edge nodes repeated at the grid border.
+                    // 4×4 nodes around the cell; beyond the border a node is extrapolated
+                    // linearly from the two nearest inside it.
+                    Func<int, int, double> node = null;
+                    node = (r, c) =>
+                    {
+                        if (r < 0) return 2 * node(0, c) - node(1, c);
+                        if (r >= rows) return 2 * node(rows - 1, c) - node(rows - 2, c);
+                        if (c < 0) return 2 * node(r, 0) - node(r, 1);
+                        if (c >= cols) return 2 * node(r, cols - 1) - node(r, cols - 2);
+                        br.BaseStream.Seek(48 + ((r * cols + c) * nDim + k) * 4, SeekOrigin.Begin);
+                        return br.ReadSingle();
+                    };
                     double[] az = new double[17];
                     for (int j = 0; j < 4; j++)
                         for (int i = 0; i < 4; i++)
-                        {
-                            int r = Math.Max(0, Math.Min(rows - 1, r1 - 1 + j)), c = Math.Max(0, Math.Min(cols - 1, c1 - 1 + i));
-                            br.BaseStream.Seek(48 + ((r * cols + c) * nDim + k) * 4, SeekOrigin.Begin);
-                            az[4 * j + i + 1] = br.ReadSingle();
-                        }
+                            az[4 * j + i + 1] = node(r1 - 1 + j, c1 - 1 + i);
                     BSplineInterpolation bs = new BSplineInterpolation();
                     bs.doBSInterpolation(ff, az);
                     dbShift[k] = bs.getShift_value();
