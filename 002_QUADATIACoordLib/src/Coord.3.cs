@@ -436,8 +436,9 @@ namespace QUADATIA.CoordLib
                 // fails loudly instead.
                 throw new Exception("Get execute path error.Can not run on this system.");
             }
-            // Mono gives file:///dir/..., whose leading "/" the pattern drops.
-            returnStr = (Path.DirectorySeparatorChar == '/' ? "/" : "") + r.Value + @"\";
+            returnStr = r.Value + @"\";
+            // Mono: the match drops the root "/" of a Unix path.
+            if (Path.DirectorySeparatorChar == '/') returnStr = "/" + returnStr;
 
             return returnStr;
             #endregion
