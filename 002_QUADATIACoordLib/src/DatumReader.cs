@@ -77,7 +77,7 @@ namespace QUADATIA.CoordSetCE
                     par.PolyRegression.DataTextOut(null, sr, version, false);
                     par.PolyFit.DataTextOut(null, sr, version, false);
                 }
-                // Encrypted sets are stored encrypted; Coord decrypts each with its own key.
+                // An encrypted datum stores its sets encrypted; Coord decrypts each with the set's own key.
                 par.PPs.EncryptionPWD = par.SPs.EncryptionPWD = par.FPs.EncryptionPWD = par.HPs.EncryptionPWD = par.EncryptionPWD;
                 ReadGridHead(appPath, par.BGridFile, 4, par.pBFixGrid, false);
                 ReadGridHead(appPath, par.LGridFile, 4, par.pLFixGrid, false);
