@@ -93,6 +93,7 @@ namespace EvteTro
                 isConnected = false;
                 try
                 {
+                    mycon.Close();
                     mycon = null;
                 }
                 catch (Exception err)

@@ -29,7 +29,7 @@ namespace EvteTro
             String fileName = "ErrorLog.txt";
 
             String FilePath = Assembly.GetExecutingAssembly().GetName().CodeBase.ToString();
-            FilePath = FilePath.Substring("file:///".Length);//无文件种类标识
+            FilePath = new Uri(FilePath).LocalPath;//无文件种类标识
             FilePath = Path.GetDirectoryName(FilePath);//无文件名称
             FilePath = FilePath + "\\" + fileName;
 

@@ -101,6 +101,7 @@ namespace EvteTro
 
                 try
                 {
+                    mycon.Close();
                     mycon = null;
                 }
                 catch (System.Exception ex)

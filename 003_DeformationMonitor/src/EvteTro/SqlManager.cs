@@ -95,6 +95,7 @@ namespace EvteTro
                 isConnected = false;
                 try
                 {
+                    mycon.Close();
                     mycon = null;
                 }
                 catch (Exception err)
