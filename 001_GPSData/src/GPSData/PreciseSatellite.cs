@@ -20,6 +20,8 @@ namespace GPSData
 
         public void AddPrnValue(int prn, GPStime gt, double value)
         {
+            if (!datas.ContainsKey(prn)) datas.Add(prn, new SortedList<GPStime, double>());
+            datas[prn][gt] = value;
         }
 
         public SP3List()
@@ -28,10 +30,12 @@ namespace GPSData
 
         public SP3List(SerializationInfo info, StreamingContext context)
         {
+            SerialFields.Load(this, info);
         }
 
         public void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            SerialFields.Save(this, info);
         }
     }
 
