@@ -57,7 +57,8 @@ namespace DeformationMonitor.Tests
                 {
                     object x = f.GetValue(a[i]), y = f.GetValue(b[i]);
                     if (x is GPStime) { x = x.ToString(); y = y.ToString(); }
-                    Assert.True(x.Equals(y), typeof(T).Name + "." + f.Name + ": " + x + " != " + y);
+                    bool eq = x is double ? Math.Abs((double)x - (double)y) <= 1e-12 * Math.Abs((double)x) : x.Equals(y);
+                    Assert.True(eq, typeof(T).Name + "." + f.Name + ": " + x + " != " + y);
                 }
         }
 
@@ -138,7 +139,7 @@ namespace DeformationMonitor.Tests
         }
 
         [Fact]
-        public void GlonassRecordIsUtcWithNegatedTauN()
+        public void GlonassRecordIsUtcInKmWithNegatedTauN()
         {
             string text = "     2.11           G: GLONASS NAV DATA                     RINEX VERSION / TYPE\n"
                 + "DeformationMonitor                      20010810 001700 UTC PGM / RUN BY / DATE\n"
@@ -159,7 +160,8 @@ namespace DeformationMonitor.Tests
             Assert.Equal(-0.163525342941e-3, g.TauN);
             Assert.Equal(0.363797880709e-11, g.GammaN);
             Assert.Equal(10800, g.Tk);
-            Assert.Equal(-0.944422070313e4, g.y);
+            Assert.Equal(-9444220.70313, g.y, 5);
+            Assert.Equal(-1.86264514923e-6, g.zls, 15);
             Assert.Equal(1, g.channel);
             Assert.Equal(3, g.rundays);
         }

@@ -8,7 +8,8 @@ using GPSData;
 namespace GeodesyApp
 {
     /// <summary>
-    /// RINEX navigation files: GPS (2.11 N), BDS (3.04 N, PRNs Cnn) and GLONASS (2.11 G).
+    /// RINEX navigation files: GPS (2.11 N), BDS (3.04 N, PRNs Cnn, epoch and weeks in BDT) and
+    /// GLONASS (2.11 G, epoch in UTC; GLONav holds GPST and m, m/s, m/s^2).
     /// </summary>
     public class Code
     {
@@ -37,8 +38,11 @@ namespace GeodesyApp
         static readonly string[] Keps = { "dAf0", "dAf1", "dAf2", "iIODE", "dCrs", "dDlta_N", "dM0", "dCuc", "dE", "dCus", "dSqr_A",
             "lToe", "dCic", "dOmega", "dCis", "dI", "dCrc", "dW", "dOmegaDot", "dIdot", "iL2", "lWeek", "iL2p",
             "dSatPrec", "iSatHealth", "dTGD", "dIODC", "tom", "Fit_Interval" };
-        // GLONASS: the file holds -TauN; x/y/z in km as in RINEX.
-        static readonly string[] Glo = { "-TauN", "GammaN", "Tk", "x", "u", "xls", "status", "y", "v", "yls", "channel", "z", "w", "zls", "rundays" };
+        // GLONASS: "-" the file holds the negated value, "*" the file holds km where the field holds m.
+        static readonly string[] Glo = { "-TauN", "GammaN", "Tk", "*x", "*u", "*xls", "status", "*y", "*v", "*yls", "channel", "*z", "*w", "*zls", "rundays" };
+
+        // File value = field value / Scale(name)
+        static double Scale(string name) { return name[0] == '-' ? -1 : name[0] == '*' ? 1000 : 1; }
 
         const string RecV2 = "{0,2} {1:00} {2,2} {3,2} {4,2} {5,2}{6,5:0.0}", RecV3 = "C{0:00} {1} {2:00} {3:00} {4:00} {5:00} {6:00}";
 
@@ -105,9 +109,8 @@ namespace GeodesyApp
                             for (int i = 1; i <= names.Length; i++)
                             {
                                 if (i % 4 == 0) l = sr.ReadLine();
-                                FieldInfo f = typeof(T).GetField(names[i - 1].TrimStart('-'));
-                                double v = D(l, col - 19 + 19 * (i % 4), 19);
-                                f.SetValue(r, Convert.ChangeType(names[i - 1][0] == '-' ? -v : v, f.FieldType, C));
+                                FieldInfo f = typeof(T).GetField(names[i - 1].TrimStart('-', '*'));
+                                f.SetValue(r, Convert.ChangeType(D(l, col - 19 + 19 * (i % 4), 19) * Scale(names[i - 1]), f.FieldType, C));
                             }
                             set(r, int.Parse(e[0].TrimStart('C')), d);
                             list.Add(r);
@@ -161,8 +164,8 @@ namespace GeodesyApp
                         for (int i = 1; i <= names.Length; i++)
                         {
                             if (i % 4 == 0) { sw.WriteLine(); sw.Write(fmt == RecV2 ? "   " : "    "); }
-                            double v = Convert.ToDouble(typeof(T).GetField(names[i - 1].TrimStart('-')).GetValue(r), C);
-                            sw.Write(E(names[i - 1][0] == '-' ? -v : v, 12, 19));
+                            double v = Convert.ToDouble(typeof(T).GetField(names[i - 1].TrimStart('-', '*')).GetValue(r), C);
+                            sw.Write(E(v / Scale(names[i - 1]), 12, 19));
                         }
                         sw.WriteLine();
                     }
