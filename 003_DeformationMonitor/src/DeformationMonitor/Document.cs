@@ -129,8 +129,8 @@ namespace DeformationMonitor
         public static void LoadDatum()
         {
             string appPath = Application.ExecutablePath;
-            // Cut after the last backslash, keeping it: C:\App\Moni.exe gives C:\App\.
-            appPath = appPath.Substring(0, appPath.LastIndexOf("\\") + 1);
+            // Cut after the last separator, keeping it: C:\App\Moni.exe gives C:\App\ (/app/ under mono).
+            appPath = appPath.Substring(0, appPath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
             // When the .dam file is missing, myDatumPar and ProcessConfig are left unchanged.
             if (File.Exists(appPath + "/" + DatumName + ".dam"))
@@ -214,7 +214,7 @@ namespace DeformationMonitor
         public static bool Read()
         {
             string appPath = Application.ExecutablePath;
-            appPath = appPath.Substring(0, appPath.LastIndexOf("\\") + 1);
+            appPath = appPath.Substring(0, appPath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
             if (File.Exists(appPath + "Settings.txt"))
             {
@@ -241,7 +241,7 @@ namespace DeformationMonitor
         public static List<GPSData.NavData> ReadNavfile()
         {
             string appPath = Application.ExecutablePath;
-            appPath = appPath.Substring(0, appPath.LastIndexOf("\\") + 1);
+            appPath = appPath.Substring(0, appPath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
             string filename = appPath + "GPSNav.txt";
             List<GPSData.NavData> list = new List<NavData>();
@@ -257,7 +257,7 @@ namespace DeformationMonitor
         public static void SaveNavFile(List<NavData> list)
         {
             string appPath = Application.ExecutablePath;
-            appPath = appPath.Substring(0, appPath.LastIndexOf("\\") + 1);
+            appPath = appPath.Substring(0, appPath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
             string filename = appPath + "GPSNav.txt";
             // Writes with a new default header, not one read from the file.
@@ -270,7 +270,7 @@ namespace DeformationMonitor
         public static List<GPSData.CMPNav> ReadCMPNavfile()
         {
             string appPath = Application.ExecutablePath;
-            appPath = appPath.Substring(0, appPath.LastIndexOf("\\") + 1);
+            appPath = appPath.Substring(0, appPath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
             string filename = appPath + "CMPNav.txt";
             List<GPSData.CMPNav> list = new List<CMPNav>();
@@ -286,7 +286,7 @@ namespace DeformationMonitor
         public static void SaveCMPNavFile(List<CMPNav> list)
         {
             string appPath = Application.ExecutablePath;
-            appPath = appPath.Substring(0, appPath.LastIndexOf("\\") + 1);
+            appPath = appPath.Substring(0, appPath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
             string filename = appPath + "CMPNav.txt";
             Code.RinexBuilder.SaveRinexCfile(filename, list.ToArray(), new Code.NFileHeader());
@@ -298,7 +298,7 @@ namespace DeformationMonitor
         public static List<GLONav> ReadGLoNavFile()
         {
             string appPath = Application.ExecutablePath;
-            appPath = appPath.Substring(0, appPath.LastIndexOf("\\") + 1);
+            appPath = appPath.Substring(0, appPath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
             string filename = appPath + "GloNav.txt";
             List<GLONav> list = new List<GLONav>();
@@ -315,7 +315,7 @@ namespace DeformationMonitor
         public static void SaveGLONavFile(List<GLONav> list)
         {
             string appPath = Application.ExecutablePath;
-            appPath = appPath.Substring(0, appPath.LastIndexOf("\\") + 1);
+            appPath = appPath.Substring(0, appPath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
             string filename = appPath + "GloNav.txt";
             Code.RinexBuilder.SaveRinexGfile(filename, list.ToArray(), new Code.NFileHeader());
