@@ -7,7 +7,7 @@ using QUADATIA.CoordLib;
 
 namespace DeformationMonitor
 {
-    static class Program
+    public static class Program
     {
         /// <summary>
         /// 应用程序的主入口点。
