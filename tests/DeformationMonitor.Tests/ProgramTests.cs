@@ -44,7 +44,7 @@ namespace DeformationMonitor.Tests
             string binDir = Path.GetDirectoryName(typeof(Program).Assembly.Location);
             string exeDir = Path.GetDirectoryName(Application.ExecutablePath);
             List<string> copied = new List<string>();
-            foreach (string name in new string[] { "Settings.txt", "AntType.txt", "Ellipse.txt", "unamed.dam" })
+            foreach (string name in new string[] { "Settings.txt", "AntType.txt", "Ellipsoid.txt", "unamed.dam" })
             {
                 Assert.True(File.Exists(Path.Combine(binDir, name)), name + " shipped");
                 if (!File.Exists(Path.Combine(exeDir, name)))
