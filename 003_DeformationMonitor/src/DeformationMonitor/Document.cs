@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using GPSData;
-using GPSData.Sat;
 using GeodesyApp;
 using QUADATIA.CoordSetCE;
 using QUADATIA.CoordLib;
