@@ -1376,37 +1376,123 @@ namespace GPSData
         public double[] G, I, T;//每个流动站的G,I,T
 
         /// <summary>
-        /// Takes the orbit type, the satellite systems to use and the troposphere model. The body
-        /// assigns none of them.
+        /// Takes the orbit type (0 broadcast, otherwise the SP3 tables), the satellite systems to use
+        /// (0 GPS, 1 GLONASS, 2 BDS) and the troposphere model.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
         public UdObsData(int orbtype, int[] usedsys, TropAndIon.TropType troptype)
         
         {
+            OrbitType = orbtype;
+            UsedSystem = usedsys;
+            Troptype = troptype;
         }
+
+        // Station position given to UpdateDetailInfo, the start of GetSinglePosition
+        private SpatialPosition stationPos;
 
         /// <summary>
         /// 根据原始数据生成计算所用的数据结构
+        /// prnAll holds system*100+PRN (GPS 1-32, GLONASS 101-124, BDS 201-263); CA is C1, CY is P2.
         /// </summary>
         /// <param name="rawobs">原始数据</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void GetFromRaw(EpochObserv rawobs)
         
         {
+            EpochTime = rawobs.EpochTime;
+            prnAll = new List<int>();
+            List<double> ca = new List<double>(), cy = new List<double>(), l1 = new List<double>(), l2 = new List<double>();
+            Action<int, double, double, double, double> add = (prn, c1, p2, p1, p3) => { prnAll.Add(prn); ca.Add(c1); cy.Add(p2); l1.Add(p1); l2.Add(p3); };
+            foreach (int sys in UsedSystem)
+            {
+                if (sys == 0 && rawobs.Gps != null)
+                    for (int i = 0; i < rawobs.Gps.obsnum; i++)
+                    {
+                        GpsObsev o = rawobs.Gps.GpsObsevN[i];
+                        add(o.Prn, o.C1, o.P2, o.L1, o.L2);
+                    }
+                if (sys == 1 && rawobs.Glo != null)
+                    for (int i = 0; i < rawobs.Glo.obsnum; i++)
+                    {
+                        GlonassObsev o = rawobs.Glo.GlonassObsevN[i];
+                        add(100 + o.Prn, o.C1, o.P2, o.L1, o.L2);
+                    }
+                if (sys == 2 && rawobs.Cmp != null)
+                    for (int i = 0; i < rawobs.Cmp.obsnum; i++)
+                    {
+                        CmpObsev o = rawobs.Cmp.CmpObsevN[i];
+                        add(200 + o.Prn, o.C1, o.P2, o.L1, o.L2);
+                    }
+            }
+            CA = ca.ToArray();
+            CY = cy.ToArray();
+            L1 = l1.ToArray();
+            L2 = l2.ToArray();
+        }
+
+        // Satellite position and clock by system (OrbitType 0: broadcast, otherwise SP3 for GPS)
+        private bool GetSatellite(int prn, GPStime t, out SpatialPosition pos, out double clk)
+        {
+            if (prn / 100 == 1)
+                return GloSatellite.GetGloSatPosInPZ90(prn % 100, t, out pos, out clk);
+            if (prn / 100 == 2)
+                return CmpSatellite.GetPositionBRDC(t, prn % 100, out pos, out clk);
+            return OrbitType == 0 ? Satellite.GetPositionBRDC(t, prn, out pos, out clk) : PreciseSatellite.GetPrecisePositionAndClk(t, prn, out pos, out clk);
         }
 
         /// <summary>
-        /// Refreshes the satellite-dependent values for a station position. cutAngleMin is the
-        /// minimum elevation below which satellites are meant to be dropped.
+        /// Refreshes the satellite-dependent values for a station position: satellite position at
+        /// emission time (rotated by the Earth's turn during the signal's flight) and clock (s),
+        /// Ele/Azi (rad), G (geometric range), I (Klobuchar scaled to the frequency) and T (m).
+        /// cutAngleMin (degrees) is the minimum elevation for the three cut-angle lists; PRNs
+        /// without orbit are left out of them.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void UpdateDetailInfo(SpatialPosition StationPos, double cutAngleMin)
         {
+            const double c = 299792458.0, we = 7.2921151467e-5;
+            int n = prnAll.Count;
+            stationPos = StationPos;
+            SatePos = new SpatialPosition[n];
+            SateClk = new double[n];
+            Ele = new double[n];
+            Azi = new double[n];
+            G = new double[n];
+            I = new double[n];
+            T = new double[n];
+            prnForL1AboveCutAngle = new List<int>();
+            prnForL2AboveCutAngle = new List<int>();
+            prnForL1L2AboveCutAngle = new List<int>();
+            for (int i = 0; i < n; i++)
+            {
+                SpatialPosition p;
+                double clk;
+                GPStime t = EpochTime - (CA[i] != 0 ? CA[i] : CY[i]) / c;
+                if (!GetSatellite(prnAll[i], t, out p, out clk) || !GetSatellite(prnAll[i], t - clk, out p, out clk))
+                    continue;
+                double a = we * SpatialPosition.Distance(p, StationPos) / c;
+                SatePos[i] = new SpatialPosition(p.x * Math.Cos(a) + p.y * Math.Sin(a), p.y * Math.Cos(a) - p.x * Math.Sin(a), p.z);
+                SateClk[i] = clk;
+                G[i] = SpatialPosition.Distance(SatePos[i], StationPos);
+                Position.Orientations.Orientation.GetEleAzi(StationPos, SatePos[i], out Ele[i], out Azi[i]);
+                double f = prnAll[i] / 100 == 1 ? 1602.0 : prnAll[i] / 100 == 2 ? 1561.098 : 1575.42;
+                I[i] = TropAndIon.IonDelay.GetIon(StationPos, EpochTime.Second, Ele[i], Azi[i]) * (1575.42 / f) * (1575.42 / f);
+                T[i] = TropAndIon.TropDelay.GetTropDelay(Troptype, StationPos, Ele[i]);
+                if (Ele[i] < cutAngleMin * Math.PI / 180)
+                    continue;
+                if (CA[i] != 0) prnForL1AboveCutAngle.Add(prnAll[i]);
+                if (CY[i] != 0) prnForL2AboveCutAngle.Add(prnAll[i]);
+                if (CA[i] != 0 && CY[i] != 0) prnForL1L2AboveCutAngle.Add(prnAll[i]);
+            }
         }
 
         /// <summary>
         /// 计算出来的流动站单点定位位置
+        /// Least squares on the CA codes of prnForL1AboveCutAngle from the UpdateDetailInfo station
+        /// (one receiver clock): b, l in radians, h less trueAntiHeight, clk in s. False with fewer
+        /// than four satellites.
         /// </summary>
         /// <param name="trueAntiHeight"></param>
         /// <param name="siglePosResult"></param>
@@ -1415,10 +1501,53 @@ namespace GPSData
         public bool GetSinglePosition(double trueAntiHeight, out EpochPosResult siglePosResult)
 
         {
-            // The result is null.
-            siglePosResult = default;
-            // Always false, so a caller must not read siglePosResult as a usable solution.
-            return default;
+            const double c = 299792458.0;
+            siglePosResult = null;
+            int n = prnForL1AboveCutAngle.Count;
+            if (n < 4)
+                return false;
+            double[] x = { stationPos.x, stationPos.y, stationPos.z, 0 }, dx;
+            double[,] Q;
+            double s0;
+            for (int it = 0; it < 10; it++)
+            {
+                double[,] A = new double[n, 4];
+                double[] l = new double[n];
+                for (int k = 0; k < n; k++)
+                {
+                    int i = prnAll.IndexOf(prnForL1AboveCutAngle[k]);
+                    SpatialPosition s = SatePos[i];
+                    double r = Math.Sqrt((x[0] - s.x) * (x[0] - s.x) + (x[1] - s.y) * (x[1] - s.y) + (x[2] - s.z) * (x[2] - s.z));
+                    A[k, 0] = (x[0] - s.x) / r;
+                    A[k, 1] = (x[1] - s.y) / r;
+                    A[k, 2] = (x[2] - s.z) / r;
+                    A[k, 3] = 1;
+                    l[k] = CA[i] - (r + x[3] - c * SateClk[i] + I[i] + T[i]);
+                }
+                if (!LeastSquare.Solve(A, l, null, out dx, out Q, out s0))
+                    return false;
+                for (int j = 0; j < 4; j++)
+                    x[j] += dx[j];
+                if (Math.Abs(dx[0]) + Math.Abs(dx[1]) + Math.Abs(dx[2]) < 1e-4)
+                {
+                    GeoPosition g = new SpatialPosition(x[0], x[1], x[2]).ConvertToGeoPosition();
+                    double[,] R = Position.Orientations.Orientation.NEURotation(g.b, g.l);
+                    double[] neu = new double[3];
+                    for (int r = 0; r < 3; r++)
+                        for (int j = 0; j < 3; j++)
+                            for (int k = 0; k < 3; k++)
+                                neu[r] += R[r, j] * Q[j, k] * R[r, k];
+                    siglePosResult = new EpochPosResult
+                    {
+                        usedNum = (ushort)n, b = (float)g.b, l = (float)g.l, h = (float)(g.h - trueAntiHeight), clk = (float)(x[3] / c),
+                        Stdx = (float)(s0 * Math.Sqrt(neu[0])), Stdy = (float)(s0 * Math.Sqrt(neu[1])), Stdh = (float)(s0 * Math.Sqrt(neu[2])),
+                        StdClk = (float)(s0 * Math.Sqrt(Q[3, 3]) / c), StdX = (float)(s0 * Math.Sqrt(Q[0, 0])), StdY = (float)(s0 * Math.Sqrt(Q[1, 1])),
+                        StdZ = (float)(s0 * Math.Sqrt(Q[2, 2])), PDOP = (float)Math.Sqrt(Q[0, 0] + Q[1, 1] + Q[2, 2])
+                    };
+                    return true;
+                }
+            }
+            return false;
         }
     }
 
@@ -1431,11 +1560,19 @@ namespace GPSData
     public class SatelliteSerializeChange
     {   
         /// <summary>
-        /// Static entry point taking the path of the ephemeris binary data. The body does nothing.
+        /// Static entry point taking the path of the ephemeris binary data: writes the GPS, BDS and
+        /// GLONASS broadcast lists, in that order, with one BinaryFormatter.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void SerializeChangeTo(string EphBindataPath)
         {
+            using (System.IO.FileStream fs = System.IO.File.Create(EphBindataPath))
+            {
+                System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                bf.Serialize(fs, Satellite.broadcastEphemeris);
+                bf.Serialize(fs, CmpSatellite.broadcastEphemeris);
+                bf.Serialize(fs, GloSatellite.EphemerisLists);
+            }
         }
 
         /// <summary>

@@ -16,13 +16,11 @@ namespace GPSData
         /// </summary>
         public int RefSV
         {
-            // The getter returns 0 and does not read refSV.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get => default;
+            get => refSV;
 
-            // The setter ignores its value and does not write refSV.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { }
+            set { refSV = value; }
         }
 
         /// <summary>

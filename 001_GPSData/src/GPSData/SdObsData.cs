@@ -34,24 +34,56 @@ namespace GPSData
 
         public SdObsData(TropType tropdelaytype)
         {
+            tropType = tropdelaytype;
         }
 
         /// <summary>
         /// The first argument feeds the A arrays and the second the B arrays, so passing them in
-        /// the other order swaps the stations.
+        /// the other order swaps the stations. Keeps the satellites common to both (both after
+        /// UpdateDetailInfo); CA, CY, L1, L2, SdG, SdI and SdT are A minus B.
         /// </summary>
         public void GetDataFromUdObsData(UdObsData AUdData, UdObsData BUdData)
         {
+            EpochTime = AUdData.EpochTime;
+            prnAll = AUdData.prnAll.FindAll(BUdData.prnAll.Contains);
+            prnForL1AboveCutAngle = AUdData.prnForL1AboveCutAngle.FindAll(BUdData.prnForL1AboveCutAngle.Contains);
+            prnForL2AboveCutAngle = AUdData.prnForL2AboveCutAngle.FindAll(BUdData.prnForL2AboveCutAngle.Contains);
+            prnForL1L2AboveCutAngle = AUdData.prnForL1L2AboveCutAngle.FindAll(BUdData.prnForL1L2AboveCutAngle.Contains);
+            int[] a = prnAll.ConvertAll(AUdData.prnAll.IndexOf).ToArray(), b = prnAll.ConvertAll(BUdData.prnAll.IndexOf).ToArray();
+            Func<double[], double[], double[]> sd = (x, y) =>
+            {
+                double[] r = new double[a.Length];
+                for (int k = 0; k < a.Length; k++)
+                    r[k] = x[a[k]] - y[b[k]];
+                return r;
+            };
+            CA = sd(AUdData.CA, BUdData.CA);
+            CY = sd(AUdData.CY, BUdData.CY);
+            L1 = sd(AUdData.L1, BUdData.L1);
+            L2 = sd(AUdData.L2, BUdData.L2);
+            SdG = sd(AUdData.G, BUdData.G);
+            SdI = sd(AUdData.I, BUdData.I);
+            SdT = sd(AUdData.T, BUdData.T);
+            AEle = Array.ConvertAll(a, i => AUdData.Ele[i]);
+            AAzi = Array.ConvertAll(a, i => AUdData.Azi[i]);
+            ASatePos = Array.ConvertAll(a, i => AUdData.SatePos[i]);
+            BEle = Array.ConvertAll(b, i => BUdData.Ele[i]);
+            BAzi = Array.ConvertAll(b, i => BUdData.Azi[i]);
+            BSatePos = Array.ConvertAll(b, i => BUdData.SatePos[i]);
         }
 
         /// <summary>
-        /// Returns partial derivatives in dPartS and the modelled value in dS, scaled by the given
-        /// ionospheric coefficient.
+        /// Modelled single difference (m) of satellite Prn for stations at PosA and PosB:
+        /// range A - range B, troposphere by tropType, minus dIonoCoef times SdI (phase advance);
+        /// dPartS holds its partial derivatives for the coordinates of PosB.
         /// </summary>
         public void GetPhaseModSdf(double dIonoCoef, int Prn, SpatialPosition PosA, SpatialPosition PosB, out double[] dPartS, out double dS)
         {
-            dPartS = null;
-            dS = 0;
+            int k = prnAll.IndexOf(Prn);
+            SpatialPosition sa = ASatePos[k], sb = BSatePos[k];
+            double ra = SpatialPosition.Distance(sa, PosA), rb = SpatialPosition.Distance(sb, PosB);
+            dPartS = new double[] { (sb.x - PosB.x) / rb, (sb.y - PosB.y) / rb, (sb.z - PosB.z) / rb };
+            dS = ra - rb + TropDelay.GetTropDelay(tropType, PosA, AEle[k]) - TropDelay.GetTropDelay(tropType, PosB, BEle[k]) - dIonoCoef * SdI[k];
         }
     }
 
