@@ -15,6 +15,7 @@ namespace DeformationMonitor.Tests
     /// The program's start, the station list and the dialogs it opens. One class, so the tests
     /// that set Document's static paths run one after another.
     /// </summary>
+    [Collection("Coord")]
     public class ProgramTests
     {
         static T Find<T>(Form f, string name) where T : Control { return (T)f.Controls.Find(name, true)[0]; }
@@ -43,19 +44,21 @@ namespace DeformationMonitor.Tests
             // Document reads its files beside the running executable, so the shipped ones are put there.
             string binDir = Path.GetDirectoryName(typeof(Program).Assembly.Location);
             string exeDir = Path.GetDirectoryName(Application.ExecutablePath);
-            List<string> copied = new List<string>();
-            foreach (string name in new string[] { "Settings.txt", "AntType.txt", "Ellipsoid.txt", "unamed.dam" })
-            {
+            string[] names = { "Settings.txt", "AntType.txt", "Ellipsoid.txt", "unamed.dam" };
+            foreach (string name in names)
                 Assert.True(File.Exists(Path.Combine(binDir, name)), name + " shipped");
-                if (!File.Exists(Path.Combine(exeDir, name)))
-                {
-                    File.Copy(Path.Combine(binDir, name), Path.Combine(exeDir, name));
-                    copied.Add(Path.Combine(exeDir, name));
-                }
-            }
+            List<string> copied = new List<string>();
             CultureInfo ui = Thread.CurrentThread.CurrentUICulture;
             try
             {
+                foreach (string name in names)
+                {
+                    if (!File.Exists(Path.Combine(exeDir, name)))
+                    {
+                        File.Copy(Path.Combine(binDir, name), Path.Combine(exeDir, name));
+                        copied.Add(Path.Combine(exeDir, name));
+                    }
+                }
                 ProcessConfig.myDatumPar = null;
                 Document.elevationmask = 15;
                 Document.StaticGap = 1.0;
@@ -68,6 +71,7 @@ namespace DeformationMonitor.Tests
                 Assert.NotEmpty(Document.myTempPar.pEllipser);
                 Assert.Same(Document.myDatumPar, ProcessConfig.myDatumPar);
                 Assert.Same(Document.myTempPar, ProcessConfig.myTempPar);
+                Assert.Equal(Rad(117), ProcessConfig.myDatumPar.PPs.Lo, 12);
                 Assert.Equal(Rad(15), ProcessConfig.cutAngleMin, 12);
                 Assert.Equal(1.2, ProcessConfig.StaticGap_Max, 12);
                 Assert.Equal(Document.QUADATIAHeaderTime, ProcessConfig.QUADATIAHeaderTime);
