@@ -285,8 +285,6 @@ namespace QUADATIA.CoordLib
             // Rotates (xm, ya) by B2 into y and x.
             y = xm * Cos(B2) + ya * Sin(B2);
             x = ya * Cos(B2) - xm * Sin(B2);
-            x = x / Kc;
-            y = y / Kc;
         }
 
         /// <summary>
@@ -331,8 +329,8 @@ namespace QUADATIA.CoordLib
                 E = r / n * Atan(Sqrt(xk * xk - 1) / Cos(B1)) * Sign(B0);
             }
             double dx, dy, C, G, F1, F2, F3, H, F0, D1;
-            dx = x * Kc;
-            dy = y * Kc;
+            dx = x;
+            dy = y;
       
             // Undoes the B2 rotation of Mecator_Oblique_Btox, then adds back the centre offset E.
             C= dy * Cos(B2) - dx * Sin(B2);
