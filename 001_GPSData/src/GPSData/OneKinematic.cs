@@ -27,10 +27,12 @@ namespace GPSData
 
         public OneKinematic(SerializationInfo info, StreamingContext context)
         {
+            SerialFields.Load(this, info);
         }
 
         public void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            SerialFields.Save(this, info);
         }
 
         /// <summary>
@@ -39,7 +41,8 @@ namespace GPSData
         /// </summary>
         public int CompareTo(object obj)
         {
-            return 0;
+            // by start time
+            return starttime.CompareTo(((OneKinematic)obj).starttime);
         }
     }
 }
