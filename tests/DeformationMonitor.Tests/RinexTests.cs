@@ -2,12 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Windows.Forms;
 using GeodesyApp;
 using GPSData;
 using Xunit;
 
 namespace DeformationMonitor.Tests
 {
+    // ProgramTests' start reads the same nav files: the two belong in one collection.
+    [Collection("NavFiles")]
     public class RinexTests
     {
         const string Hdr = "     2.10           N: GPS NAV DATA                         RINEX VERSION / TYPE\n"
@@ -87,10 +90,11 @@ namespace DeformationMonitor.Tests
             Same(gps, DeformationMonitor.Document.ReadNavfile());
             Same(bds, DeformationMonitor.Document.ReadCMPNavfile());
             Same(glo, DeformationMonitor.Document.ReadGLoNavFile());
-            // leave header-only files, which read as empty lists
-            DeformationMonitor.Document.SaveNavFile(new List<NavData>());
-            DeformationMonitor.Document.SaveCMPNavFile(new List<CMPNav>());
-            DeformationMonitor.Document.SaveGLONavFile(new List<GLONav>());
+            // absent files read as empty lists
+            foreach (string n in new[] { "GPSNav.txt", "CMPNav.txt", "GloNav.txt" })
+                File.Delete(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), n));
+            Assert.Empty(DeformationMonitor.Document.ReadNavfile());
+            Assert.Empty(DeformationMonitor.Document.ReadCMPNavfile());
             Assert.Empty(DeformationMonitor.Document.ReadGLoNavFile());
         }
 

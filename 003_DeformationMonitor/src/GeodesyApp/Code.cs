@@ -78,12 +78,13 @@ namespace GeodesyApp
                 });
             }
 
-            // Reads the header into h and the records into list; a malformed record ends the reading.
+            // Reads the header into h and the records into list; a malformed record or an unreadable file ends the reading.
             static double Load<T>(string file, List<T> list, NFileHeader h, int col, string[] names, Action<T, int, DateTime> set) where T : new()
             {
                 DateTime save = new DateTime();
-                using (StreamReader sr = new StreamReader(file))
-                    try
+                try
+                {
+                    using (StreamReader sr = new StreamReader(file))
                     {
                         string l;
                         while (!(l = sr.ReadLine()).Contains("END OF HEADER"))
@@ -116,7 +117,8 @@ namespace GeodesyApp
                             list.Add(r);
                         }
                     }
-                    catch (Exception) { }
+                }
+                catch (Exception) { }
                 return save.ToOADate();
             }
 
