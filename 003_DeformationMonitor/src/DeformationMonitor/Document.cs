@@ -128,8 +128,8 @@ namespace DeformationMonitor
         public static void LoadDatum()
         {
             string appPath = Application.ExecutablePath;
-            // Cut after the last backslash, keeping it: C:\App\Moni.exe gives C:\App\.
-            appPath = appPath.Substring(0, appPath.LastIndexOf("\\") + 1);
+            // Cut after the last separator, keeping it: C:\App\Moni.exe gives C:\App\ (/app/ under mono).
+            appPath = appPath.Substring(0, appPath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
             // When the .dam file is missing, myDatumPar and ProcessConfig are left unchanged.
             if (File.Exists(appPath + "/" + DatumName + ".dam"))
@@ -213,7 +213,7 @@ namespace DeformationMonitor
         public static bool Read()
         {
             string appPath = Application.ExecutablePath;
-            appPath = appPath.Substring(0, appPath.LastIndexOf("\\") + 1);
+            appPath = appPath.Substring(0, appPath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
             if (File.Exists(appPath + "Settings.txt"))
             {
@@ -240,7 +240,7 @@ namespace DeformationMonitor
         public static List<GPSData.NavData> ReadNavfile()
         {
             string appPath = Application.ExecutablePath;
-            appPath = appPath.Substring(0, appPath.LastIndexOf("\\") + 1);
+            appPath = appPath.Substring(0, appPath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
             string filename = appPath + "GPSNav.txt";
             List<GPSData.NavData> list = new List<NavData>();
@@ -256,7 +256,7 @@ namespace DeformationMonitor
         public static void SaveNavFile(List<NavData> list)
         {
             string appPath = Application.ExecutablePath;
-            appPath = appPath.Substring(0, appPath.LastIndexOf("\\") + 1);
+            appPath = appPath.Substring(0, appPath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
             string filename = appPath + "GPSNav.txt";
             // Writes with a new default header, not one read from the file.
@@ -269,7 +269,7 @@ namespace DeformationMonitor
         public static List<GPSData.CMPNav> ReadCMPNavfile()
         {
             string appPath = Application.ExecutablePath;
-            appPath = appPath.Substring(0, appPath.LastIndexOf("\\") + 1);
+            appPath = appPath.Substring(0, appPath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
             string filename = appPath + "CMPNav.txt";
             List<GPSData.CMPNav> list = new List<CMPNav>();
@@ -285,7 +285,7 @@ namespace DeformationMonitor
         public static void SaveCMPNavFile(List<CMPNav> list)
         {
             string appPath = Application.ExecutablePath;
-            appPath = appPath.Substring(0, appPath.LastIndexOf("\\") + 1);
+            appPath = appPath.Substring(0, appPath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
             string filename = appPath + "CMPNav.txt";
             Code.RinexBuilder.SaveRinexCfile(filename, list.ToArray(), new Code.NFileHeader());
@@ -297,7 +297,7 @@ namespace DeformationMonitor
         public static List<GLONav> ReadGLoNavFile()
         {
             string appPath = Application.ExecutablePath;
-            appPath = appPath.Substring(0, appPath.LastIndexOf("\\") + 1);
+            appPath = appPath.Substring(0, appPath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
             string filename = appPath + "GloNav.txt";
             List<GLONav> list = new List<GLONav>();
@@ -314,7 +314,7 @@ namespace DeformationMonitor
         public static void SaveGLONavFile(List<GLONav> list)
         {
             string appPath = Application.ExecutablePath;
-            appPath = appPath.Substring(0, appPath.LastIndexOf("\\") + 1);
+            appPath = appPath.Substring(0, appPath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
             string filename = appPath + "GloNav.txt";
             Code.RinexBuilder.SaveRinexGfile(filename, list.ToArray(), new Code.NFileHeader());
