@@ -127,30 +127,30 @@ namespace QUADATIA.CoordLib.Properties {
             }
         }
 
-        // Hidden strings: each looks up the resource of its own name, which has no entry.
+        // Hidden strings: each looks up the resource of its own name, which has no entry, so a report prints its value unlabelled.
 
         internal static string kW47HYgnk() {
-            return ResourceManager.GetString("kW47HYgnk", resourceCulture);
+            return ResourceManager.GetString("kW47HYgnk", resourceCulture) ?? "";
         }
 
         internal static string bx() {
-            return ResourceManager.GetString("bx", resourceCulture);
+            return ResourceManager.GetString("bx", resourceCulture) ?? "";
         }
 
         internal static string uC4lPbTkV() {
-            return ResourceManager.GetString("uC4lPbTkV", resourceCulture);
+            return ResourceManager.GetString("uC4lPbTkV", resourceCulture) ?? "";
         }
 
         internal static string ICoCgxRjQ() {
-            return ResourceManager.GetString("ICoCgxRjQ", resourceCulture);
+            return ResourceManager.GetString("ICoCgxRjQ", resourceCulture) ?? "";
         }
 
         internal static string SFTB2gouF() {
-            return ResourceManager.GetString("SFTB2gouF", resourceCulture);
+            return ResourceManager.GetString("SFTB2gouF", resourceCulture) ?? "";
         }
 
         internal static string bw() {
-            return ResourceManager.GetString("bw", resourceCulture);
+            return ResourceManager.GetString("bw", resourceCulture) ?? "";
         }
     }
 }
