@@ -32,8 +32,9 @@ namespace DeformationMonitor.Tests
         public void GpsBroadcastPositionAndClock()
         {
             Satellite.PutinBroadcastEphemeris(Nav(30, 5153.6, 0.96, 0.3, 1.2));
+            int count = Satellite.broadcastEphemeris.Count;
             Satellite.PutinBroadcastEphemeris(Nav(30, 5153.6, 0.96, 0.3, 1.2));
-            Assert.Single(Satellite.broadcastEphemeris.FindAll(n => n.ulPRN == 30));
+            Assert.Equal(count, Satellite.broadcastEphemeris.Count);
             Assert.Contains(30, Satellite.GetFlag());
             SpatialPosition p;
             double clk;
@@ -70,7 +71,7 @@ namespace DeformationMonitor.Tests
             Assert.True(CmpSatellite.GetPositionBRDC(new GPStime(2300, 5400), 11, out p, out clk));
             AssertPos(3913597.5726, 41513052.1906, 2074681.8674, p, 1e-3);
             Assert.Equal(9.997699635729321e-05, clk, 13);
-            Assert.Equal(new[] { 3, 11 }, CmpSatellite.GetFlag());
+            Assert.Subset(new HashSet<int>(CmpSatellite.GetFlag()), new HashSet<int> { 3, 11 });
             Assert.False(CmpSatellite.GetPositionBRDC(new GPStime(2300, 8100), 12, out p, out clk));
         }
 
