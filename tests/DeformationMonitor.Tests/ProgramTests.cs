@@ -15,7 +15,7 @@ namespace DeformationMonitor.Tests
     /// The program's start, the station list and the dialogs it opens. One class, so the tests
     /// that set Document's static paths run one after another.
     /// </summary>
-    [Collection("Coord")]
+    [Collection("NavFiles")]
     public class ProgramTests
     {
         static T Find<T>(Form f, string name) where T : Control { return (T)f.Controls.Find(name, true)[0]; }

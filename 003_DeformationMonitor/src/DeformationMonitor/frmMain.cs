@@ -49,12 +49,12 @@ namespace DeformationMonitor
             this.lvStations.HideSelection = false;
             this.lvStations.MultiSelect = false;
             foreach (string col in new string[] { "测站名", "类型", "IP", "端口", "坐标类型", "B/X/x", "L/Y/y", "H/Z/h", "天线类型", "名称" })
-                this.lvStations.Columns.Add(col, 100);
+                this.lvStations.Columns.Add(col, 110);
             this.lvStations.DoubleClick += btEdit_Click;
             // 
             // frmMain
             // 
-            this.ClientSize = new System.Drawing.Size(1000, 500);
+            this.ClientSize = new System.Drawing.Size(1110, 500);
             this.Controls.Add(this.lvStations);
             this.Controls.Add(this.toolStrip1);
             this.Name = "frmMain";
