@@ -121,6 +121,51 @@ namespace DeformationMonitor.Tests
         }
 
         [Fact]
+        public void MainWindow_ShowsStationsBlhAsDms()
+        {
+            string dir = NewProject();
+            try
+            {
+                List<string[]> list = new List<string[]>();
+                list.Add(Station("B1", true, "BLH", Rad(30.5), Rad(114.25), 20));
+                list.Add(Station("M1", false, "XYZ", -2313205.5879, 4958425.7867, 3266869.5637));
+                frmMain.SaveStations(list);
+                // Disposed, not closed: closing saves the shared nav lists, which other tests fill.
+                using (frmMain f = new frmMain())
+                {
+                    f.Show();
+                    ListView lv = Find<ListView>(f, "lvStations");
+                    Assert.Equal(2, lv.Items.Count);
+                    Assert.Equal(Coord.RadianStrOut(3, Rad(30.5), true), lv.Items[0].SubItems[5].Text);
+                    Assert.Equal("-2313205.5879", lv.Items[1].SubItems[5].Text);
+                }
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void DB_OkWritesDocumentAndCancelKeepsIt()
+        {
+            string ip = Document.dbIP, name = Document.dbName;
+            frmDB f = new frmDB();
+            f.Show();
+            Assert.Equal(ip, f.tbIP.Text);
+            f.tbIP.Text = "127.0.0.1";
+            f.tbName.Text = "monitor_test";
+            Click(f, "btCancel");
+            Assert.Equal(ip, Document.dbIP);
+            Click(f, "btOk");
+            Assert.Equal("127.0.0.1", Document.dbIP);
+            Assert.Equal("monitor_test", Document.dbName);
+            f.Close();
+            Document.dbIP = ip;
+            Document.dbName = name;
+        }
+
+        [Fact]
         public void StationDetails_BlhStationThroughDmsGivesSameRadians()
         {
             frmStationDetails f = new frmStationDetails();

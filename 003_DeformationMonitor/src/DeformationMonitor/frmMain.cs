@@ -43,6 +43,7 @@ namespace DeformationMonitor
             // 
             // lvStations
             // 
+            this.lvStations.Name = "lvStations";
             this.lvStations.Dock = DockStyle.Fill;
             this.lvStations.View = View.Details;
             this.lvStations.FullRowSelect = true;
