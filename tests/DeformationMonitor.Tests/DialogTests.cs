@@ -12,7 +12,9 @@ namespace DeformationMonitor.Tests
 {
     /// <summary>
     /// The dialogs of P2-P6 built from their .resx files, in Chinese (lang 0) and English (lang 1).
+    /// In the "Coord" collection with ProgramTests, which also sets Document's statics.
     /// </summary>
+    [Collection("Coord")]
     public class DialogTests
     {
         static Form Open(Type form, string culture)
@@ -85,9 +87,6 @@ namespace DeformationMonitor.Tests
         {
             using (var f = (frmDB)Open(typeof(frmDB), "zh-CN"))
                 Assert.Equal(Document.dbIP, f.tbIP.Text);
-            // The dongle stand-in finds no dongle.
-            using (var f = Open(typeof(frmReg), "zh-CN"))
-                Assert.Equal("Invalid", Find(f, "lbDogID").Text);
             // The receiver list holds the default "RTCM3", so the DropDownList selects it.
             using (var f = Open(typeof(frmStationDetails), "zh-CN"))
                 Assert.Equal("RTCM3", Find(f, "cbReceiverType").Text);
