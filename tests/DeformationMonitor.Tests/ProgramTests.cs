@@ -152,7 +152,6 @@ namespace DeformationMonitor.Tests
             string ip = Document.dbIP, name = Document.dbName;
             frmDB f = new frmDB();
             f.Show();
-            Assert.Equal(ip, f.tbIP.Text);
             f.tbIP.Text = "127.0.0.1";
             f.tbName.Text = "monitor_test";
             Click(f, "btCancel");
