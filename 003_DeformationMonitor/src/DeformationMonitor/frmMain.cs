@@ -31,15 +31,15 @@ namespace DeformationMonitor
         {
             this.toolStrip1 = new ToolStrip();
             this.lvStations = new ListView();
-            this.toolStrip1.Items.Add("添加测站", null, btAdd_Click);
-            this.toolStrip1.Items.Add("编辑测站", null, btEdit_Click);
-            this.toolStrip1.Items.Add("删除测站", null, btDel_Click);
+            this.toolStrip1.Items.Add(T("添加测站", "Add station"), null, btAdd_Click);
+            this.toolStrip1.Items.Add(T("编辑测站", "Edit station"), null, btEdit_Click);
+            this.toolStrip1.Items.Add(T("删除测站", "Delete station"), null, btDel_Click);
             this.toolStrip1.Items.Add(new ToolStripSeparator());
-            this.toolStrip1.Items.Add("基线设置", null, delegate { new frmLineConfig().ShowDialog(); });
-            this.toolStrip1.Items.Add("解算设置", null, delegate { new frmSetting().ShowDialog(); });
-            this.toolStrip1.Items.Add("数据库设置", null, delegate { new frmDB().ShowDialog(); });
-            this.toolStrip1.Items.Add("注册", null, delegate { new frmReg().ShowDialog(); });
-            this.toolStrip1.Items.Add("静态解算", null, delegate { frmStaticAdjust.Instance.Show(); frmStaticAdjust.Instance.Activate(); });
+            this.toolStrip1.Items.Add(T("基线设置", "Baselines"), null, delegate { new frmLineConfig().ShowDialog(); });
+            this.toolStrip1.Items.Add(T("解算设置", "Processing settings"), null, delegate { new frmSetting().ShowDialog(); });
+            this.toolStrip1.Items.Add(T("数据库设置", "Database"), null, delegate { new frmDB().ShowDialog(); });
+            this.toolStrip1.Items.Add(T("注册", "Registration"), null, delegate { new frmReg().ShowDialog(); });
+            this.toolStrip1.Items.Add(T("静态解算", "Static adjustment"), null, delegate { frmStaticAdjust.Instance.Show(); frmStaticAdjust.Instance.Activate(); });
             // 
             // lvStations
             // 
@@ -49,7 +49,7 @@ namespace DeformationMonitor
             this.lvStations.FullRowSelect = true;
             this.lvStations.HideSelection = false;
             this.lvStations.MultiSelect = false;
-            foreach (string col in new string[] { "测站名", "类型", "IP", "端口", "坐标类型", "B/X/x", "L/Y/y", "H/Z/h", "天线类型", "名称" })
+            foreach (string col in T("测站名,类型,IP,端口,坐标类型,B/X/x,L/Y/y,H/Z/h,天线类型,名称", "Station,Type,IP,Port,Coordinates,B/X/x,L/Y/y,H/Z/h,Antenna,Name").Split(','))
                 this.lvStations.Columns.Add(col, 110);
             this.lvStations.DoubleClick += btEdit_Click;
             // 
@@ -59,9 +59,17 @@ namespace DeformationMonitor
             this.Controls.Add(this.lvStations);
             this.Controls.Add(this.toolStrip1);
             this.Name = "frmMain";
-            this.Text = "GNSS变形监测 - " + Document.ProjectName;
+            this.Text = T("GNSS变形监测 - ", "GNSS deformation monitoring - ") + Document.ProjectName;
             this.Load += new EventHandler(this.frmMain_Load);
             this.FormClosing += new FormClosingEventHandler(this.frmMain_FormClosing);
+        }
+
+        /// <summary>
+        /// The text in the language of Document.lang (0 Chinese, otherwise English), like the dialogs.
+        /// </summary>
+        private static string T(string zh, string en)
+        {
+            return Document.lang == 0 ? zh : en;
         }
 
         public static string StationFile
@@ -149,7 +157,7 @@ namespace DeformationMonitor
             foreach (string[] d in listStation)
             {
                 ListViewItem item = new ListViewItem(d[0]);
-                item.SubItems.Add(bool.Parse(d[1]) ? "基准站" : "监测站");
+                item.SubItems.Add(bool.Parse(d[1]) ? T("基准站", "Base") : T("监测站", "Monitor"));
                 item.SubItems.Add(d[2]);
                 item.SubItems.Add(d[3]);
                 item.SubItems.Add(d[5]);
