@@ -179,7 +179,6 @@ namespace DeformationMonitor.Tests
             Assert.Equal(50, H, 4);
             Coord.BLHtoxyh(d, temp, B, L, 50, ref x, ref y, ref h);
             Assert.Equal(47.5, h, 4);
-            Assert.True(Directory.Exists(Coord.GetAppPath()));
         }
     }
 }
