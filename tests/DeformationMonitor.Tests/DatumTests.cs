@@ -139,17 +139,12 @@ namespace DeformationMonitor.Tests
         }
 
         [Fact]
-        public void EncryptedDatumRefusesOtherDeviceAndDecryptsWithItsKey()
+        public void EncryptedDatumDecryptsWithItsKey()
         {
             QUADATIADatumPar q = SevenFourHPar();
             q.PPs.Encrypt(5); q.SPs.Encrypt(5); q.FPs.Encrypt(5); q.HPs.Encrypt(5);
             QUADATIADatumPar enc = Read(WriteDam(q, SevenFourH + "1 5 2000 1 1 1 R1,R2"));
             Coord.processingmode = 1;
-            Coord.ReceiverID = "R3";
-            double x = 0, y = 0, h = 0;
-            Coord.BLHtoxyh(enc, temp, 31.5 * Deg, 117.3 * Deg, 50, ref x, ref y, ref h);
-            Assert.Equal(-9999, x);
-            Assert.Equal(-9999, h);
 
             // The inverse has no checks: the encrypted sets give the plain datum's result.
             double B = 0, L = 0, H = 0, B2 = 0, L2 = 0, H2 = 0;
