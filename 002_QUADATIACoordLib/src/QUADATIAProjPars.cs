@@ -8,7 +8,6 @@ namespace QUADATIA.CoordLib
     /// </summary>
     public class QUADATIAProjPars
     {
-        public int IsEncrypted = 0;
         /// <summary>
         /// 加密密钥
         /// </summary>
