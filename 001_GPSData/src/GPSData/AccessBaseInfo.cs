@@ -1538,7 +1538,7 @@ namespace GPSData
                     A[k, 3] = 1;
                     l[k] = CA[i] - (r + x[3] - c * SateClk[i] + I[i] + T[i]);
                 }
-                if (!LeastSquare.Solve(A, l, null, out dx, out Q, out s0))
+                if (!LeastSquare.Solve(A, l, out dx, out Q, out s0))
                     return false;
                 for (int j = 0; j < 4; j++)
                     x[j] += dx[j];

@@ -11,7 +11,7 @@ namespace GPSData
     {
         static FieldInfo[] Fields(object o)
         {
-            return System.Array.FindAll(o.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance), f => f.FieldType.IsSerializable || f.FieldType.IsInterface);
+            return System.Array.FindAll(o.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance), f => f.FieldType.IsSerializable);
         }
 
         public static void Save(object o, SerializationInfo info)

@@ -3,16 +3,15 @@ namespace Position.DataAlgorithm
     using System;
 
     /// <summary>
-    /// Weighted least squares on plain arrays.
+    /// Least squares on plain arrays.
     /// </summary>
     public static class LeastSquare
     {
         /// <summary>
-        /// Solves A x = l for x minimizing v'Pv, P = diag(p) (p null: unit weights). Q is the
-        /// cofactor matrix (A'PA)^-1 and sigma0 the unit-weight RMS (0 when no redundancy).
-        /// Returns false when A'PA is singular.
+        /// Solves A x = l for x minimizing v'v. Q is the cofactor matrix (A'A)^-1 and sigma0 the
+        /// unit-weight RMS (0 when no redundancy). Returns false when A'A is singular.
         /// </summary>
-        public static bool Solve(double[,] A, double[] l, double[] p, out double[] x, out double[,] Q, out double sigma0)
+        public static bool Solve(double[,] A, double[] l, out double[] x, out double[,] Q, out double sigma0)
         {
             int n = A.GetLength(0), m = A.GetLength(1);
             Q = new double[m, m];
@@ -20,14 +19,11 @@ namespace Position.DataAlgorithm
             x = new double[m];
             sigma0 = 0;
             for (int k = 0; k < n; k++)
-            {
-                double pk = p == null ? 1 : p[k];
                 for (int i = 0; i < m; i++)
                 {
-                    w[i] += A[k, i] * pk * l[k];
-                    for (int j = 0; j < m; j++) Q[i, j] += A[k, i] * pk * A[k, j];
+                    w[i] += A[k, i] * l[k];
+                    for (int j = 0; j < m; j++) Q[i, j] += A[k, i] * A[k, j];
                 }
-            }
             if (!Inverse(Q)) return false;
             for (int i = 0; i < m; i++)
                 for (int j = 0; j < m; j++) x[i] += Q[i, j] * w[j];
@@ -35,7 +31,7 @@ namespace Position.DataAlgorithm
             {
                 double v = -l[k];
                 for (int i = 0; i < m; i++) v += A[k, i] * x[i];
-                sigma0 += (p == null ? 1 : p[k]) * v * v;
+                sigma0 += v * v;
             }
             sigma0 = n > m ? Math.Sqrt(sigma0 / (n - m)) : 0;
             return true;
