@@ -105,7 +105,7 @@ namespace DeformationMonitor.Tests
             {
                 double t = 900 * k;
                 lines.Add(string.Format("*  2024  1  1 {0,2} {1,2}  0.00000000", k / 4, k % 4 * 15));
-                lines.Add(string.Format(System.Globalization.CultureInfo.InvariantCulture, "PG05{0,14:F6}{1,14:F6}{2,14:F6}{3,14:F6}",
+                lines.Add(string.Format(System.Globalization.CultureInfo.InvariantCulture, "PG05{0,14:F6}{1,14:F6}{2,14:F6}{3,14:F6}  7  6  9 111       P",
                     R * Math.Cos(w * t), R * Math.Sin(w * t), 1000 + 0.01 * t, 10 + 0.001 * t));
                 lines.Add("PG07  10000.000000  10000.000000  10000.000000 999999.999999");
             }

@@ -52,7 +52,8 @@ namespace GPSData
 
         /// <summary>
         /// Reads the GPS records of an SP3 (a/c) file into the four tables: positions in m, clocks in
-        /// s; zero positions and 999999 clocks are left out. Returns the PRNs read, in order.
+        /// s (columns 5-60; the deviations and flags after them are not read); zero positions and
+        /// 999999 clocks are left out. Returns the PRNs read, in order.
         /// </summary>
         public static List<int> LoadSp3File(string fileName)
         {
@@ -69,7 +70,7 @@ namespace GPSData
                 else if (gt != null && line.Length > 4 && line[0] == 'P' && (line[1] == 'G' || line[1] == ' '))
                 {
                     int prn = int.Parse(line.Substring(2, 2));
-                    double[] v = Array.ConvertAll(line.Substring(4).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries),
+                    double[] v = Array.ConvertAll(line.Substring(4, Math.Min(56, line.Length - 4)).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries),
                         t => double.Parse(t, System.Globalization.CultureInfo.InvariantCulture));
                     if (v[0] != 0 || v[1] != 0 || v[2] != 0)
                     {
