@@ -176,6 +176,8 @@ namespace DeformationMonitor.Tests
                 {
                     sb.Append(Label("   G0" + f, "START OF FREQUENCY")).Append(Label("      1.2" + f + "     -0.30     64.7" + f, "NORTH / EAST / UP"));
                     sb.Append("   NOAZI    0.00   -0.1" + f + "   -0.50\n").Append(Label("   G0" + f, "END OF FREQUENCY"));
+                    sb.Append(Label("   G0" + f, "START OF FREQ RMS")).Append(Label("      0.10      0.10      0.20", "NORTH / EAST / UP"));
+                    sb.Append("   NOAZI    0.00    0.01    0.02\n").Append(Label("   G0" + f, "END OF FREQ RMS"));
                 }
                 sb.Append(Label("", "END OF ANTENNA"));
             }

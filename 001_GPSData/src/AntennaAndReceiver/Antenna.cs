@@ -80,7 +80,8 @@ namespace AntennaAndReceiver
 
         /// <summary>
         /// Reads the ANTEX block whose TYPE / SERIAL NO type (columns 1-20) is type (null: the
-        /// first block) and closes the reader; isHaveAntaData tells whether it was found.
+        /// first block; its FREQ RMS blocks are skipped) and closes the reader; isHaveAntaData tells
+        /// whether it was found.
         /// </summary>
         private void Read(string type)
         {
@@ -101,6 +102,7 @@ namespace AntennaAndReceiver
                 }
                 else if (!isHaveAntaData) continue;
                 else if (label == "END OF ANTENNA") break;
+                else if (label == "START OF FREQ RMS") while (!reader.ReadLine().Contains("END OF FREQ RMS")) { }
                 else if (label == "DAZI") DAZI = double.Parse(v[0]);
                 else if (label == "ZEN1 / ZEN2 / DZEN")
                 {
