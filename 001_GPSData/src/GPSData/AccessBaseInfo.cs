@@ -1491,7 +1491,7 @@ namespace GPSData
                 SateClk[i] = clk;
                 G[i] = SpatialPosition.Distance(SatePos[i], StationPos);
                 Position.Orientations.Orientation.GetEleAzi(StationPos, SatePos[i], out Ele[i], out Azi[i]);
-                double f = prnAll[i] / 100 == 1 ? 1602.0 : prnAll[i] / 100 == 2 ? 1561.098 : 1575.42;
+                double f = prnAll[i] / 100 == 1 ? 1602.0 + 0.5625 * GloSatellite.GetChannel(prnAll[i] % 100) : prnAll[i] / 100 == 2 ? 1561.098 : 1575.42;
                 I[i] = TropAndIon.IonDelay.GetIon(StationPos, EpochTime.Second, Ele[i], Azi[i]) * (1575.42 / f) * (1575.42 / f);
                 T[i] = TropAndIon.TropDelay.GetTropDelay(Troptype, StationPos, Ele[i]);
                 if (Ele[i] < cutAngleMin * Math.PI / 180)
