@@ -225,7 +225,7 @@ namespace DeformationMonitor.Tests
             double dS;
             sd.GetPhaseModSdf(1, 6, Station, b, out part, out dS);
             Assert.Equal(sd.SdG[1], dS, 6);
-            Assert.Equal(1, Math.Sqrt(part[0] * part[0] + part[1] * part[1] + part[2] * part[2]), 9);
+            Assert.Equal((sd.BSatePos[1].z - b.z) / B.G[1], part[2], 9);
             Assert.Equal(sd.SdG[1] - C * 1e-6, sd.CA[1], 2);
         }
 
