@@ -105,7 +105,7 @@ namespace DeformationMonitor.Tests
             {
                 double t = 900 * k;
                 lines.Add(string.Format("*  2024  1  1 {0,2} {1,2}  0.00000000", k / 4, k % 4 * 15));
-                lines.Add(string.Format(System.Globalization.CultureInfo.InvariantCulture, "PG05{0,14:F6}{1,14:F6}{2,14:F6}{3,14:F6}",
+                lines.Add(string.Format(System.Globalization.CultureInfo.InvariantCulture, "PG05{0,14:F6}{1,14:F6}{2,14:F6}{3,14:F6}  7  6  9 111       P",
                     R * Math.Cos(w * t), R * Math.Sin(w * t), 1000 + 0.01 * t, 10 + 0.001 * t));
                 lines.Add("PG07  10000.000000  10000.000000  10000.000000 999999.999999");
             }
@@ -225,7 +225,7 @@ namespace DeformationMonitor.Tests
             double dS;
             sd.GetPhaseModSdf(1, 6, Station, b, out part, out dS);
             Assert.Equal(sd.SdG[1], dS, 6);
-            Assert.Equal(1, Math.Sqrt(part[0] * part[0] + part[1] * part[1] + part[2] * part[2]), 9);
+            Assert.Equal((sd.BSatePos[1].z - b.z) / B.G[1], part[2], 9);
             Assert.Equal(sd.SdG[1] - C * 1e-6, sd.CA[1], 2);
         }
 
