@@ -140,14 +140,7 @@ namespace DeformationMonitor
 
         private void frmMain_Load(object sender, EventArgs e)
         {
-            try
-            {
-                listStation = ReadStations();
-            }
-            catch (Exception exp)
-            {
-                MessageBox.Show(exp.Message);
-            }
+            listStation = ReadStations();
             ShowStations();
         }
 
