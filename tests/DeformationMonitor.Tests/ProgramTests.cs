@@ -5,6 +5,7 @@ using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using DeformationMonitor;
+using GPSData;
 using MointorProcessing;
 using QUADATIA.CoordLib;
 using Xunit;
@@ -59,6 +60,10 @@ namespace DeformationMonitor.Tests
                         copied.Add(Path.Combine(exeDir, name));
                     }
                 }
+                // P8: a nav file beside the exe goes into the GPS library at start.
+                NavData nav = new NavData();
+                nav.ulPRN = 31; nav.lToe = 4321; nav.referenceTime = new GPStime(2449, 4321);
+                Document.SaveNavFile(new List<NavData> { nav });
                 ProcessConfig.myDatumPar = null;
                 Document.elevationmask = 15;
                 Document.StaticGap = 1.0;
@@ -76,11 +81,21 @@ namespace DeformationMonitor.Tests
                 Assert.Equal(1.2, ProcessConfig.StaticGap_Max, 12);
                 Assert.Equal(Document.QUADATIAHeaderTime, ProcessConfig.QUADATIAHeaderTime);
                 Assert.Equal(Document.AutoAdjustPos, ProcessConfig.AutoAdjustMoniPos);
+                Assert.Contains(Satellite.broadcastEphemeris, n => n.ulPRN == 31 && n.lToe == 4321);
+
+                // Closing the main window writes the library's ephemerides back.
+                File.Delete(Path.Combine(exeDir, "GPSNav.txt"));
+                frmMain f = new frmMain();
+                f.Show();
+                f.Close();
+                Assert.Contains(Document.ReadNavfile(), n => n.ulPRN == 31 && n.lToe == 4321);
             }
             finally
             {
                 Thread.CurrentThread.CurrentUICulture = ui;
                 Document.elevationmask = 10;
+                Satellite.broadcastEphemeris.RemoveAll(n => n.ulPRN == 31 && n.lToe == 4321);
+                foreach (string n in new[] { "GPSNav.txt", "CMPNav.txt", "GloNav.txt" }) File.Delete(Path.Combine(exeDir, n));
                 foreach (string f in copied) File.Delete(f);
             }
         }
