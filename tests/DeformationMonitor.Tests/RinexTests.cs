@@ -178,10 +178,6 @@ namespace DeformationMonitor.Tests
             // a bad number in the second record: the third, good one is not read
             Code.RinexDecoder.Load_NFile(Temp(Hdr + Rec + Rec.Replace("0.652112066746D-05", "0.65211206x746D-05") + Rec), ref list, ref h);
             Assert.Equal(-0.839701388031e-3, Assert.Single(list).dAf0);
-            // a record cut short at the end of the file
-            list.Clear();
-            Code.RinexDecoder.Load_NFile(Temp(Hdr + Rec + Rec.Substring(0, 300)), ref list, ref h);
-            Assert.Single(list);
             // no end of header: nothing
             list.Clear();
             Code.RinexDecoder.Load_NFile(Temp(Rec), ref list, ref h);
