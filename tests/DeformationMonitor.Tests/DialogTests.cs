@@ -12,9 +12,7 @@ namespace DeformationMonitor.Tests
 {
     /// <summary>
     /// The dialogs of P2-P6 built from their .resx files, in Chinese (lang 0) and English (lang 1).
-    /// In the "Coord" collection with ProgramTests, which also sets Document's statics.
     /// </summary>
-    [Collection("Coord")]
     public class DialogTests
     {
         static Form Open(Type form, string culture)
