@@ -64,6 +64,8 @@ namespace DeformationMonitor.Tests
                 NavData nav = new NavData();
                 nav.ulPRN = 31; nav.lToe = 4321; nav.referenceTime = new GPStime(2449, 4321);
                 Document.SaveNavFile(new List<NavData> { nav });
+                // A new process starts with empty ephemeris lists; other tests leave records in them.
+                Satellite.broadcastEphemeris.Clear(); CmpSatellite.broadcastEphemeris.Clear(); GloSatellite.EphemerisLists.Clear();
                 ProcessConfig.myDatumPar = null;
                 Document.elevationmask = 15;
                 Document.StaticGap = 1.0;
@@ -94,7 +96,7 @@ namespace DeformationMonitor.Tests
             {
                 Thread.CurrentThread.CurrentUICulture = ui;
                 Document.elevationmask = 10;
-                Satellite.broadcastEphemeris.RemoveAll(n => n.ulPRN == 31 && n.lToe == 4321);
+                Satellite.broadcastEphemeris.Clear();
                 foreach (string n in new[] { "GPSNav.txt", "CMPNav.txt", "GloNav.txt" }) File.Delete(Path.Combine(exeDir, n));
                 foreach (string f in copied) File.Delete(f);
             }
