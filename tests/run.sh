@@ -14,7 +14,7 @@ GRANT ALL ON monitor_test.* TO 'monitor'@'127.0.0.1';
 SQL
 dotnet build DeformationMonitor.slnx -c Release
 out=tests/DeformationMonitor.Tests/bin/Release/net48
-runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+runner="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 MONO_IOMAP=all xvfb-run -a mono "$runner" "$out/DeformationMonitor.Tests.dll" -noshadow -xml "$out/results.xml" | tee "$out/results.txt"
 status=${PIPESTATUS[0]}
 # the closing line that CI reads: "N passed, N failed"
