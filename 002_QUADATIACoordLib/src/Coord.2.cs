@@ -38,7 +38,7 @@ namespace QUADATIA.CoordLib
             }
             // Raises EulerNumber to At1 by the same base change.
             At1 = System.Math.Pow(10, At1 * System.Math.Log10(EulerNumber));
-            FindLatitudeRoots(e, At1, 0, System.Math.PI / 2.0, 0.2, Epsilon, Btemp, 1);
+            FindLatitudeRoots(e, At1, -System.Math.PI / 2.0, System.Math.PI / 2.0, 0.2, Epsilon, Btemp, 1);
             m_B = Btemp[0];
         }
         /// <summary>

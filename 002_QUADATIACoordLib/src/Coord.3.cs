@@ -459,7 +459,7 @@ namespace QUADATIA.CoordLib
 
             double xxA = 0, yyA = 0, hhA = 0;
             // xx and yy keep the input grid before the corrections, for the processing-mode-1
-            // height fit.
+            // height fit and the TGO height fit.
             double xx = x, yy = y;
             H = h;
 
@@ -635,13 +635,19 @@ namespace QUADATIA.CoordLib
                         #endregion
                     }
 
+                    // The height fits are evaluated where the forward call evaluated them: the TGO
+                    // fit at the grid the forward produced, the free fit at the latitude and
+                    // longitude the forward held, unprojected here on the same ellipsoid.
                     if (datumPar.HeightModel == 2)
                     {
-                        H = h + TGOHFixCalus(datumPar.THPs, x, y);
+                        H = h + TGOHFixCalus(datumPar.THPs, xx, yy);
                     }
 
                     if (datumPar.HeightModel == 4)
                     {
+                        int ellips = datumPar.ConvertModel == 0 && processingmode == 0 ? datumPar.SouceEllips : datumPar.LocalEllips;
+                        double Htemp = 0;
+                        ConvertProjectedToGeodetic((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[ellips].SemiMajorAxis, tempPar.pEllipser[ellips].Flattening, datumPar.PPs, x, y, h, ref B, ref L, ref Htemp, datumPar.PPs.North, datumPar.PPs.Eath);
                         h += FreeHFixCalus(datumPar.FHPs, B, L);
                         H = h;
                     }

@@ -130,7 +130,7 @@ namespace QUADATIA.CoordLib
                     nM = (int)((dbLength - nD) * 60);
                     nS = (int)(((dbLength - nD) * 60 - nM) * 60);
                     nSS = (int)((((dbLength - nD) * 60 - nM) * 60 - nS) * Math.Pow(10, 6) + 0.5);
-                    if (nSS >= Math.Pow(10, 6) - 1)
+                    if (nSS >= Math.Pow(10, 6))
                     {
                         nSS = 0;
                         nS = nS + 1;
@@ -158,7 +158,7 @@ namespace QUADATIA.CoordLib
                     nM = (int)((dbLength - nD) * 60);
                     nS = (int)(((dbLength - nD) * 60 - nM) * 60);
                     nSS = (int)((((dbLength - nD) * 60 - nM) * 60 - nS) * Math.Pow(10, 6) + 0.5);
-                    if (nSS >= Math.Pow(10, 6) - 1)
+                    if (nSS >= Math.Pow(10, 6))
                     {
                         nSS = 0;
                         nS = nS + 1;

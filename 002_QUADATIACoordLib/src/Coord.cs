@@ -198,9 +198,10 @@ namespace QUADATIA.CoordLib
 				{
 					bGauss = true;
 
-					// Add is recomputed on every forward call from Lo in degrees, truncated: 117°
-					// / 3 gives 39. It is only used when par.bAdd requests the zone prefix.
-					par.Add = (int)((par.Lo * 180 / Math.PI) / 3);
+					// Add is recomputed on every forward call from Lo in degrees, rounded to the
+					// nearest zone: 117° / 3 gives 39. It is only used when par.bAdd requests the
+					// zone prefix.
+					par.Add = (int)Math.Round((par.Lo * 180 / Math.PI) / 3);
 					Gauss_Btox(ea, ef, par.PH, par.Bc, dB, dL, ref H, par.Lo, ref dx, ref dy);
 				}
 					break;
@@ -208,9 +209,9 @@ namespace QUADATIA.CoordLib
 				{
 					bGauss = true;
 
-					// (int)(degrees + 3) is divided by 6 in integer arithmetic. For example, 117°
-					// gives 120 / 6 = 20.
-					par.Add = (int)((par.Lo * 180 / Math.PI) + 3) / 6;
+					// (degrees + 3) / 6 is rounded to the nearest zone. For example, 117° gives
+					// 120 / 6 = 20.
+					par.Add = (int)Math.Round(((par.Lo * 180 / Math.PI) + 3) / 6);
 					Gauss_Btox(ea, ef, par.PH, par.Bc, dB, dL, ref H, par.Lo, ref dx, ref dy);
 				}
 					break;
@@ -353,7 +354,7 @@ namespace QUADATIA.CoordLib
 					// later calls.
 					if (par.Add == 0)
 					{
-						par.Add = (int)((par.Lo * 180 / Math.PI) / 3);
+						par.Add = (int)Math.Round((par.Lo * 180 / Math.PI) / 3);
 						par.Lo = par.Add * 3 * Math.PI / 180;
 					}
 				}
@@ -363,11 +364,10 @@ namespace QUADATIA.CoordLib
 					bGauss = true;
 					if (par.Add == 0)
 					{
-						// The cast applies to (degrees + 3), followed by integer division by 6.
-						// For example, 117° gives 120 / 6 = 20. The result is truncated toward
-						// zero, so a value a hair below a whole degree drops one.
-						par.Add = (int)((par.Lo * 180 / Math.PI) + 3) / 6;
-						par.Lo = par.Add * 6 * Math.PI / 180;
+						// (degrees + 3) / 6 is rounded to the nearest zone, whose meridian is
+						// Add × 6° − 3°. For example, 117° gives 120 / 6 = 20.
+						par.Add = (int)Math.Round(((par.Lo * 180 / Math.PI) + 3) / 6);
+						par.Lo = (par.Add * 6 - 3) * Math.PI / 180;
 					}
 				}
 					break;
@@ -978,7 +978,7 @@ namespace QUADATIA.CoordLib
 			double E		= (e2/(1-e2))*(Math.Pow(Math.Cos(Bf), 2));
 			double W		= a/Math.Sqrt(1-e2*(Math.Pow(Math.Sin(Bf),2)));
 			double cal		= Math.Sqrt(1 + E);
-			m_B = Bf - 0.5 * (Math.Pow(cal, 2)) * U * Math.Pow((y/W), 2) + 1.0/24 * (5+3*(Math.Pow(U, 2)) + E - 9*(Math.Pow(E, 2))) * (Math.Pow(cal, 2))*U*(Math.Pow((y/W), 4)) 
+			m_B = Bf - 0.5 * (Math.Pow(cal, 2)) * U * Math.Pow((y/W), 2) + 1.0/24 * (5+3*(Math.Pow(U, 2)) + E - 9*E*(Math.Pow(U, 2))) * (Math.Pow(cal, 2))*U*(Math.Pow((y/W), 4)) 
 				- 1.0/720 * (61+90*(Math.Pow(U,2)) + 45*(Math.Pow(E,2))) * (Math.Pow(cal, 2))*U*(Math.Pow((y/W), 6));
 
 			double l = 1/Math.Cos(Bf)*y/W - 1.0/6*(1 + 2*(Math.Pow(U, 2)) + E)*(1/Math.Cos(Bf))*Math.Pow((y/W), 3) + 1.0/120 

@@ -138,6 +138,23 @@ namespace DeformationMonitor.Tests
             RoundTrip(d, 31.5 * Deg, 117.3 * Deg, 50, 4);
         }
 
+        // TGO plane fit with the TGO height fit (2) or the free height fit (4): xyhtoBLH evaluates
+        // the fit where BLHtoxyh did, though it is handed no latitude or longitude.
+        [Theory]
+        [InlineData(2)]
+        [InlineData(4)]
+        public void TgoPlaneWithHeightFitRoundTrip(int heightModel)
+        {
+            QUADATIADatumPar p = Gauss117();
+            p.TFPs.TranslationX = 100; p.TFPs.TranslationY = -200; p.TFPs.Rotation = 1e-4; p.TFPs.Scale = 1.00002;
+            p.TFPs.OriginX = 3486000; p.TFPs.OriginY = 528000;
+            p.THPs.H0 = 1.5; p.THPs.Kb = 20; p.THPs.Kl = -30; p.THPs.N0 = 3486000; p.THPs.E0 = 528000;
+            p.FHPs.H0 = 1.5; p.FHPs.Kb = 100; p.FHPs.Kl = -50; p.FHPs.B0 = 31.4 * Deg; p.FHPs.L0 = 117.2 * Deg;
+            QUADATIADatumPar d = Read(WriteDam(p, "0 0 0 0 2 " + heightModel + " 0 0 0 0 0 - - - - - 0 0 2000 1 1 0 -"));
+            double[] xyh = RoundTrip(d, 31.5 * Deg, 117.3 * Deg, 50, 1e-4);
+            Assert.NotEqual(50, xyh[2], 1);
+        }
+
         [Fact]
         public void EncryptedDatumDecryptsWithItsKey()
         {
