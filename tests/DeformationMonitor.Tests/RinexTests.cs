@@ -79,9 +79,9 @@ namespace DeformationMonitor.Tests
                 CMPNav c = Make<CMPNav>(i * 40 + 3, new GPStime(2449, 3600 * (i + 1)));
                 c.lToc = 3600 * (i + 1); c.ulRefWeek = (ulong)c.lWeek;
                 bds.Add(c);
-                // GPST 00:15:18 is 00:15:00 UTC, 03:15:00 Moscow time
-                GLONav g = Make<GLONav>(i * 40 + 5, new GPStime(2449, 86400 * i + 918));
-                g.leapseconds = 18; g.Tb = 11700;
+                // read from a file with 17 leap seconds: GPST 00:15:17 is 00:15:00 UTC, 03:15:00 Moscow time
+                GLONav g = Make<GLONav>(i * 40 + 5, new GPStime(2449, 86400 * i + 917));
+                g.leapseconds = 17; g.Tb = 11700;
                 glo.Add(g);
             }
             DeformationMonitor.Document.SaveNavFile(gps);
@@ -90,6 +90,9 @@ namespace DeformationMonitor.Tests
             Same(gps, DeformationMonitor.Document.ReadNavfile());
             Same(bds, DeformationMonitor.Document.ReadCMPNavfile());
             Same(glo, DeformationMonitor.Document.ReadGLoNavFile());
+            string gloText = File.ReadAllText(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "GloNav.txt"));
+            Assert.Equal("    17", gloText.Substring(gloText.IndexOf("LEAP SECONDS") - 60, 6));
+            Assert.Contains(" 0 15  0.0", gloText);
             // absent files read as empty lists
             foreach (string n in new[] { "GPSNav.txt", "CMPNav.txt", "GloNav.txt" })
                 File.Delete(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), n));

@@ -147,11 +147,12 @@ namespace GeodesyApp
             }
 
             /// <summary>
-            /// The epoch is written in UTC: referenceTime less the header's leap seconds.
+            /// The epoch is written in UTC: referenceTime less the leap seconds the record was read with,
+            /// which the LEAP SECONDS line gives too (the header's own when there is no record).
             /// </summary>
             public static void SaveRinexGfile(string file, GLONav[] navs, NFileHeader h)
             {
-                Save(file, navs, Head("2.11", "G: GLONASS NAV DATA", h, ""), RecV2, Glo, r => r.prn, r => r.referenceTime.ConvertToDatetime().AddSeconds(-h.LeapSeconds));
+                Save(file, navs, Head("2.11", "G: GLONASS NAV DATA", navs.Length > 0 ? new NFileHeader { LeapSeconds = navs[0].leapseconds } : h, ""), RecV2, Glo, r => r.prn, r => r.referenceTime.ConvertToDatetime().AddSeconds(-r.leapseconds));
             }
 
             static void Save<T>(string file, T[] recs, string head, string fmt, string[] names, Func<T, object> prn, Func<T, DateTime> time)
