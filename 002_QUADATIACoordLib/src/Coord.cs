@@ -979,7 +979,7 @@ namespace QUADATIA.CoordLib
 			double W		= a/Math.Sqrt(1-e2*(Math.Pow(Math.Sin(Bf),2)));
 			double cal		= Math.Sqrt(1 + E);
 			m_B = Bf - 0.5 * (Math.Pow(cal, 2)) * U * Math.Pow((y/W), 2) + 1.0/24 * (5+3*(Math.Pow(U, 2)) + E - 9*E*(Math.Pow(U, 2))) * (Math.Pow(cal, 2))*U*(Math.Pow((y/W), 4)) 
-				- 1.0/720 * (61+90*(Math.Pow(U,2)) + 45*(Math.Pow(E,2))) * (Math.Pow(cal, 2))*U*(Math.Pow((y/W), 6));
+				- 1.0/720 * (61+90*(Math.Pow(U,2)) + 45*(Math.Pow(U,4))) * (Math.Pow(cal, 2))*U*(Math.Pow((y/W), 6));
 
 			double l = 1/Math.Cos(Bf)*y/W - 1.0/6*(1 + 2*(Math.Pow(U, 2)) + E)*(1/Math.Cos(Bf))*Math.Pow((y/W), 3) + 1.0/120 
 				* (5+28*(Math.Pow(U,2)) + 24*(Math.Pow(U,4)) + 6*E + 8*E*(Math.Pow(U, 2)))* (1/Math.Cos(Bf))*Math.Pow((y/W), 5);
