@@ -605,21 +605,11 @@ namespace QUADATIA.CoordLib
                             if (processingmode == 0)
                             {
                                 // With ConvertModel 0 the height fit is evaluated at the grid
-                                // after the plane correction. Otherwise B and L are projected on
-                                // the source ellipsoid to get the fit's coordinates. B and L are
-                                // whatever the caller passed in, because they are not yet computed
-                                // here.
+                                // after the plane correction. Otherwise it needs the source
+                                // latitude and longitude, so it is evaluated after the datum step.
                                 if (datumPar.ConvertModel == 0)
                                 {
                                     H = h + HFixCalus((HFixEnum)datumPar.HFixModel, datumPar.HPs, x, y);
-                                }
-                                else
-                                {
-                                    double Btemp = 0;
-                                    double Ltemp = 0;
-
-                                    Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.SouceEllips].Flattening, datumPar.PPs, B, L, ref H, ref Btemp, ref Ltemp, datumPar.PPs.North, datumPar.PPs.Eath);
-                                    H = h + HFixCalus((HFixEnum)datumPar.HFixModel, datumPar.HPs, Btemp, Ltemp);
                                 }
                             }
                             else
@@ -641,6 +631,10 @@ namespace QUADATIA.CoordLib
                     if (datumPar.HeightModel == 2)
                     {
                         H = h + TGOHFixCalus(datumPar.THPs, xx, yy);
+                        // Mode 1 fitted the height after the datum step, which therefore takes
+                        // the corrected height here.
+                        if (processingmode == 1)
+                            h = H;
                     }
 
                     if (datumPar.HeightModel == 4)
@@ -691,6 +685,18 @@ namespace QUADATIA.CoordLib
                         // Without a datum change, the height from unprojecting is discarded, so H
                         // keeps the input height or the height-model result.
                         ConvertProjectedToGeodetic((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.SouceEllips].Flattening, datumPar.PPs, x, y, h, ref B, ref L, ref Htemp, datumPar.PPs.North, datumPar.PPs.Eath);
+                    }
+                    // In mode 0 the forward call replaced the height by its input height less the
+                    // fit at the source grid, so after a datum change the fit at the source
+                    // latitude and longitude, projected on the source ellipsoid, replaces the
+                    // datum step's height.
+                    if (processingmode == 0 && datumPar.ConvertModel != 0 && ((datumPar.HeightModel == 1 && datumPar.HFixModel != 0) || datumPar.HeightModel == 2))
+                    {
+                        double Btemp = 0;
+                        double Ltemp = 0;
+
+                        Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.SouceEllips].Flattening, datumPar.PPs, B, L, ref H, ref Btemp, ref Ltemp, datumPar.PPs.North, datumPar.PPs.Eath);
+                        H = h + (datumPar.HeightModel == 1 ? HFixCalus((HFixEnum)datumPar.HFixModel, datumPar.HPs, Btemp, Ltemp) : TGOHFixCalus(datumPar.THPs, Btemp, Ltemp));
                     }
                 }
                 else

@@ -520,7 +520,7 @@ namespace QUADATIA.CoordLib
                 }
                 else if (a == 6378140 && f == 298.257)
                 {
-                    e2 = 0.006693421622965862;
+                    e2 = 0.006694384999588;
                 }
                 else
                 {
@@ -573,7 +573,7 @@ namespace QUADATIA.CoordLib
                 }
                 else if (A == 6378140 && f == 298.257)
                 {
-                    e1 = 0.006693421622965862;
+                    e1 = 0.006694384999588;
                 }
                 else
                 {

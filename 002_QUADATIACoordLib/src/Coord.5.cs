@@ -596,20 +596,20 @@ namespace QUADATIA.CoordLib
         private static void ComputeSplineRows(float[] X, float[] Y, float[,] dataM, int datahei, int datawid, float[,] Y2m)
         {
             int count;
-            float[] Y1 = new float[datahei + 1];
-            float[] Y2d = new float[datahei + 1];
+            float[] Y1 = new float[datawid + 1];
+            float[] Y2d = new float[datawid + 1];
             // Each row of dataM is splined along Y with natural ends; Y2m must be filled this way
             // before InterpolateSplineGrid.
             for (count = 1; count <= datahei; ++count)
             {
-                for (int i = 0; i < datahei + 1; i++)
+                for (int i = 0; i < datawid + 1; i++)
                 {
                     Y1[i] = dataM[count, i];
                     Y2d[i] = Y2m[count, i];
                 }
 
                 ComputeSplineSecondDerivatives(Y, Y1, datawid, 1.0e30, 1.0e30, Y2d);
-                for (int i = 0; i < datahei + 1; i++)
+                for (int i = 0; i < datawid + 1; i++)
                 {
                     Y2m[count, i] = Y2d[i];
                 }
@@ -624,21 +624,21 @@ namespace QUADATIA.CoordLib
             float myt;
             float[] Y1 = new float[datahei + 1];
             float[] Y3d = new float[datahei + 1];
-            float[] Y2d = new float[datahei + 1];
-            float[] Y4d = new float[datahei + 1];
+            float[] Y2d = new float[datawid + 1];
+            float[] Y4d = new float[datawid + 1];
             // Each row is evaluated at mlrd, then a natural spline through those values along X is
             // evaluated at mtby.
             for (myt = 1; myt <= datahei; ++myt)
             {
 
-                for (int i = 0; i < datahei + 1; i++)
+                for (int i = 0; i < datawid + 1; i++)
                 {
                     Y2d[i] = dataM[(int)myt, i];
                     Y4d[i] = Y2m[(int)myt, i];
 
                 }
                 EvaluateSplineSegment(Y, Y2d, Y4d, datawid, mlrd, ref Y3d[(int)myt]);
-                for (int i = 0; i < datahei + 1; i++)
+                for (int i = 0; i < datawid + 1; i++)
                 {
                     dataM[(int)myt, i] = Y2d[i];
                     Y2m[(int)myt, i] = Y4d[i];
@@ -899,11 +899,11 @@ namespace QUADATIA.CoordLib
 
                     case 5:
                         // Packed ddd.mmss: 30.1530 gives 30 degrees, 15 minutes and about 30
-                        // seconds; floating point can leave the seconds slightly below the written
-                        // value.
+                        // seconds. The product by 100 can fall just below the whole minutes (1.13
+                        // gives 112.99999999999999), so 1e-9 is added before it is truncated.
                         int ddd7 = (int)double.Parse(strDMS);
-                        int mm7 = (int)(double.Parse(strDMS) * 100) - ddd7 * 100;
-                        double ss7 = double.Parse(strDMS) * 100 - (int)(double.Parse(strDMS) * 100);
+                        int mm7 = (int)(double.Parse(strDMS) * 100 + 1e-9) - ddd7 * 100;
+                        double ss7 = double.Parse(strDMS) * 100 - (int)(double.Parse(strDMS) * 100 + 1e-9);
                         ss7 = ss7 * 100;
                         B = ddd7 + mm7 / 60.0 + ss7 / 3600;
                         B = flag * B / 180 * Math.PI;

@@ -687,8 +687,8 @@ namespace QUADATIA.CoordLib
                             return value;
 
                         }
-                        int[] candidateRows = new int[3];
-                        int[] candidateCols = new int[3];
+                        int[] candidateRows = new int[9];
+                        int[] candidateCols = new int[9];
                         int candidateCount = 0;
                         for (int i = 1; i < 4; i++)
                         {
@@ -908,6 +908,9 @@ namespace QUADATIA.CoordLib
                 break;
              
             }           
+            // A model with coefficients fails when the solver does.
+            if (nK > 0 && IFLAG == 0)
+                return false;
             // A NaN in any coefficient resets par to a new instance and reports failure.
             if(double.IsNaN(par.A) || double.IsNaN(par.B) || double.IsNaN(par.C)
                 || double.IsNaN(par.D) || double.IsNaN(par.E) || double.IsNaN(par.F))
@@ -967,7 +970,7 @@ namespace QUADATIA.CoordLib
                     par.E0 = AverageY;
 
 			}   
-			return true;
+			return IFLAG != 0;
         }
         /// <summary>
         /// Fits H0 plus linear terms in latitude/longitude about a reference rounded to a whole

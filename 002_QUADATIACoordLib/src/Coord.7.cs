@@ -78,11 +78,12 @@ namespace QUADATIA.CoordLib
             FM = SdY_SdX - SdX_SdY;
             FD = SdX_SdX + SdY_SdY;
             S2 = SdY_SdX2 + SdX_SdY2;
-            // Coincident source points (S2 is 0), or a zero dot-product sum, end the fit here with
-            // true and fPar unchanged.
-            if (FD == 0 || S2 == 0)
+            // Coincident source points (S2 is 0), or coincident destination points (FM and FD
+            // both 0), end the fit here with false and fPar unchanged. FD alone is 0 for a
+            // quarter turn, which atan2 handles.
+            if ((FD == 0 && FM == 0) || S2 == 0)
             {
-                return true;
+                return false;
             }
             double T = Math.Atan2(FM, FD);
             double K = Math.Sqrt(FM * FM + FD * FD) / S2;
@@ -171,10 +172,10 @@ namespace QUADATIA.CoordLib
             FD = SdX_SdX + SdY_SdY;
             S2 = SdY_SdX2 + SdX_SdY2;
 
-            // A degenerate case returns true with h untouched.
-            if (FD == 0 || S2 == 0)
+            // A degenerate case returns false with h untouched.
+            if ((FD == 0 && FM == 0) || S2 == 0)
             {
-                return true;
+                return false;
             }
             double T = Math.Atan2(FM, FD);
             double K = Math.Sqrt(FM * FM + FD * FD) / S2;
@@ -252,9 +253,9 @@ namespace QUADATIA.CoordLib
             FD = SdX_SdX + SdY_SdY;
             S2 = SdY_SdX2 + SdX_SdY2;
 
-            if (FD == 0 || S2 == 0)
+            if ((FD == 0 && FM == 0) || S2 == 0)
             {
-                return true;
+                return false;
             }
             double T = Math.Atan2(FM, FD);
             double K = Math.Sqrt(FM * FM + FD * FD) / S2;
@@ -393,7 +394,8 @@ namespace QUADATIA.CoordLib
             }
             // The fit runs from the turned destination points (ptPT) to the projected source
             // points (pt1).
-            SolveSixParameters(N, ptPT, pt1, ref sevenPar);
+            if (!SolveSixParameters(N, ptPT, pt1, ref sevenPar))
+                return false;
             // -newT equals the plane rotation from GetFourPar, which puts that rotation back as
             // WZ.
             sevenPar.WZ = -newT;
@@ -461,8 +463,8 @@ namespace QUADATIA.CoordLib
 
             int k1 = N * 3;
             int IsJ1 = 7;
-            // Parameters are written only when the solver returns nonzero, but true is returned
-            // either way.
+            // Parameters are written only when the solver returns nonzero, and the fit fails
+            // otherwise.
             int i2 = SolveCholeskySystem(a, k1, IsJ1, l, DaaTa_DaTaa);//计算转换参数
             if (i2 != 0)
             {
@@ -476,7 +478,7 @@ namespace QUADATIA.CoordLib
                 // becomes K 2.5.
                 sevenPar.K = l[6] * 1000000;
             }
-            return true;
+            return i2 != 0;
         }
         /// <summary>
         /// Identity rows per point, so a least-squares solution is the mean coordinate difference.
@@ -522,7 +524,7 @@ namespace QUADATIA.CoordLib
                 sevenPar.WZ = 0;
                 sevenPar.K = 0;
             }
-            return true;
+            return i2 != 0;
         }
 
         /// <summary>
@@ -577,7 +579,7 @@ namespace QUADATIA.CoordLib
                 sevenPar.WZ = 0;
                 sevenPar.K = l[5] * 1000000;
             }
-            return true;
+            return i2 != 0;
         }
         #endregion
 

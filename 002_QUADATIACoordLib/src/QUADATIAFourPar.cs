@@ -204,16 +204,19 @@ namespace QUADATIA.CoordLib
 		}
 
 		/// <summary>
-		/// Compares only the four parameters; encryption state is ignored. A null operand throws.
+		/// Compares only the four parameters; encryption state is ignored. A null operand equals
+		/// only null.
 		/// </summary>
 		public static bool operator ==(QUADATIAFourPar par1, QUADATIAFourPar par2)
 		{
+			if ((object)par1 == null || (object)par2 == null) return (object)par1 == (object)par2;
 			bool result = par1.translationX == par2.translationX && par1.translationY == par2.translationY && par1.scale == par2.scale && par1.rotation == par2.rotation;
 			return result;
 		}
 
 		public static bool operator !=(QUADATIAFourPar par1, QUADATIAFourPar par2)
 		{
+			if ((object)par1 == null || (object)par2 == null) return (object)par1 != (object)par2;
 			bool result = par1.translationX != par2.translationX || par1.translationY != par2.translationY || par1.scale != par2.scale || par1.rotation != par2.rotation;
 			return result;
 		}

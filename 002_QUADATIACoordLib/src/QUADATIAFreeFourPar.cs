@@ -155,6 +155,7 @@ namespace QUADATIA.CoordLib
         }
         public static bool operator == (QUADATIAFreeFourPar par1, QUADATIAFreeFourPar par2)
         {
+            if ((object)par1 == null || (object)par2 == null) return (object)par1 == (object)par2;
             if (par1.dDX == par2.dDX &&
                 par1.dDY == par2.dDY &&
                 par1.dK == par2.dK &&
@@ -168,6 +169,7 @@ namespace QUADATIA.CoordLib
         public static bool operator != (QUADATIAFreeFourPar par1, QUADATIAFreeFourPar par2)
 
         {
+            if ((object)par1 == null || (object)par2 == null) return (object)par1 != (object)par2;
             if (par1.dDX != par2.dDX ||
                 par1.dDY != par2.dDY ||
                 par1.dK != par2.dK ||

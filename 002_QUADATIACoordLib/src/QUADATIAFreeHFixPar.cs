@@ -149,6 +149,7 @@ namespace QUADATIA.CoordLib
     
         public static bool operator ==(QUADATIAFreeHFixPar par1, QUADATIAFreeHFixPar par2)
         {
+            if ((object)par1 == null || (object)par2 == null) return (object)par1 == (object)par2;
             if (par1.dB0 == par2.dB0 &&
                 par1.dL0 == par2.dL0 &&
                 par1.dKb == par2.dKb &&
@@ -163,6 +164,7 @@ namespace QUADATIA.CoordLib
         }
         public static bool operator !=(QUADATIAFreeHFixPar par1, QUADATIAFreeHFixPar par2)  
         {
+            if ((object)par1 == null || (object)par2 == null) return (object)par1 != (object)par2;
             if (par1.dB0 != par2.dB0 ||
                 par1.dL0 != par2.dL0 ||
                 par1.dKb != par2.dKb ||

@@ -246,6 +246,7 @@ namespace QUADATIA.CoordLib
 
         public static bool operator == (QUADATIASevenPar par1, QUADATIASevenPar par2)
         {
+            if ((object)par1 == null || (object)par2 == null) return (object)par1 == (object)par2;
             if (par1.dDX == par2.dDX && 
                 par1.dDY == par2.dDY && 
                 par1.dDZ == par2.dDZ && 
@@ -277,6 +278,7 @@ namespace QUADATIA.CoordLib
 
         public static bool operator !=(QUADATIASevenPar par1, QUADATIASevenPar par2)
         {
+            if ((object)par1 == null || (object)par2 == null) return (object)par1 != (object)par2;
             if (par1.dDX == par2.dDX &&
                 par1.dDY == par2.dDY &&
                 par1.dDZ == par2.dDZ &&

@@ -530,16 +530,18 @@ namespace QUADATIA.CoordLib
 
 		/// <summary>
 		/// Buffers compare by reference, so two heads with equal but separate buffers are unequal,
-		/// and a clone with a buffer never equals its source. A null operand throws.
+		/// and a clone with a buffer never equals its source. A null operand equals only null.
 		/// </summary>
 		public static bool operator ==(ZHDBINHead par1, ZHDBINHead par2)
 		{
+			if ((object)par1 == null || (object)par2 == null) return (object)par1 == (object)par2;
 			bool result = par1.buffer == par2.buffer && par1.FilePath == par2.FilePath && par1.latitudeStep == par2.latitudeStep && par1.longitudeStep == par2.longitudeStep && par1.minLatitude == par2.minLatitude && par1.maxLatitude == par2.maxLatitude && par1.minLongitude == par2.minLongitude && par1.maxLongitude == par2.maxLongitude && par1.kind == par2.kind && par1.model == par2.model && par1.move == par2.move && par1.name == par2.name && par1.rowCount == par2.rowCount && par1.columnCount == par2.columnCount;
 			return result;
 		}
 
 		public static bool operator !=(ZHDBINHead par1, ZHDBINHead par2)
 		{
+			if ((object)par1 == null || (object)par2 == null) return (object)par1 != (object)par2;
 			bool result = par1.buffer != par2.buffer || par1.FilePath != par2.FilePath || par1.latitudeStep != par2.latitudeStep || par1.longitudeStep != par2.longitudeStep || par1.minLatitude != par2.minLatitude || par1.maxLatitude != par2.maxLatitude || par1.minLongitude != par2.minLongitude || par1.maxLongitude != par2.maxLongitude || par1.kind != par2.kind || par1.model != par2.model || par1.move != par2.move || par1.name != par2.name || par1.rowCount != par2.rowCount || par1.columnCount != par2.columnCount;
 			return result;
 		}

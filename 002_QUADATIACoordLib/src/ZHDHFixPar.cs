@@ -193,6 +193,7 @@ namespace QUADATIA.CoordLib
         }
         public static bool operator ==(ZHDHFixPar par1, ZHDHFixPar par2)
         {
+            if ((object)par1 == null || (object)par2 == null) return (object)par1 == (object)par2;
             if (par1.dA == par2.dA && par1.dB == par2.dB && par1.dC == par2.dC && par1.dD == par2.dD  && par1.dE == par2.dE  && par1.dF == par2.dF)
                 return true;
             else 
@@ -202,6 +203,7 @@ namespace QUADATIA.CoordLib
         }
         public static bool operator !=(ZHDHFixPar par1, ZHDHFixPar par2)
         {
+            if ((object)par1 == null || (object)par2 == null) return (object)par1 != (object)par2;
             if (par1.dA != par2.dA || par1.dB != par2.dB || par1.dC != par2.dC || par1.dD != par2.dD || par1.dE != par2.dE || par1.dF != par2.dF)
                 return true;
             else

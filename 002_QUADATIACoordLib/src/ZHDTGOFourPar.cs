@@ -194,16 +194,18 @@ namespace QUADATIA.CoordLib
 		}
 
 		/// <summary>
-		/// Compares all six parameters; a null operand throws.
+		/// Compares all six parameters; a null operand equals only null.
 		/// </summary>
 		public static bool operator ==(ZHDTGOFourPar par1, ZHDTGOFourPar par2)
 		{
+			if ((object)par1 == null || (object)par2 == null) return (object)par1 == (object)par2;
 			bool result = par1.translationX == par2.translationX && par1.translationY == par2.translationY && par1.scale == par2.scale && par1.rotation == par2.rotation && par1.originX == par2.originX && par1.originY == par2.originY;
 			return result;
 		}
 
 		public static bool operator !=(ZHDTGOFourPar par1, ZHDTGOFourPar par2)
 		{
+			if ((object)par1 == null || (object)par2 == null) return (object)par1 != (object)par2;
 			bool result = par1.translationX != par2.translationX || par1.translationY != par2.translationY || par1.scale != par2.scale || par1.rotation != par2.rotation || par1.originX != par2.originX || par1.originY != par2.originY;
 			return result;
 		}

@@ -131,6 +131,7 @@ namespace QUADATIA.CoordLib
 
         public static bool operator ==(ZHDTGOHFixPar par1, ZHDTGOHFixPar par2)
         {
+            if ((object)par1 == null || (object)par2 == null) return (object)par1 == (object)par2;
             if (par1.dE0 == par2.dE0 && par1.dH0 == par2.dH0 && par1.dKb == par2.dKb && par1.dKl == par2.dKl && par1.dN0 == par2.dN0)
                 return true;
             else
@@ -140,6 +141,7 @@ namespace QUADATIA.CoordLib
         }
         public static bool operator !=(ZHDTGOHFixPar par1, ZHDTGOHFixPar par2)
         {
+            if ((object)par1 == null || (object)par2 == null) return (object)par1 != (object)par2;
             if (par1.dE0 != par2.dE0 || par1.dH0 != par2.dH0 || par1.dKb != par2.dKb || par1.dKl != par2.dKl || par1.dN0 != par2.dN0)
                 return true;
             else

@@ -138,6 +138,28 @@ namespace DeformationMonitor.Tests
             RoundTrip(d, 31.5 * Deg, 117.3 * Deg, 50, 4);
         }
 
+        // Seven parameters with the plane height fit (1) or the TGO height fit (2): in mode 0 the
+        // fit replaces the height at the source grid, in mode 1 it corrects the local height.
+        [Theory]
+        [InlineData(1, 0)]
+        [InlineData(2, 0)]
+        [InlineData(2, 1)]
+        public void SevenWithHeightFitRoundTrip(int heightModel, int mode)
+        {
+            QUADATIADatumPar p = SevenFourHPar();
+            p.THPs.H0 = 1.5; p.THPs.Kb = 20; p.THPs.Kl = -30; p.THPs.N0 = 3486000; p.THPs.E0 = 528000;
+            QUADATIADatumPar d = Read(WriteDam(p, "0 0 1 1 0 " + heightModel + " 2 0 0 0 0 - - - - - 0 0 2000 1 1 0 -"));
+            Coord.processingmode = mode;
+            double x = 0, y = 0, h = 0, B = 0, L = 0, H = 0;
+            Coord.BLHtoxyh(d, temp, 31.5 * Deg, 117.3 * Deg, 50, ref x, ref y, ref h);
+            Coord.xyhtoBLH(d, temp, x, y, h, ref B, ref L, ref H);
+            // Mode 0 hands the datum step the fitted height, not the local one, which moves the
+            // point by about 1e-10 rad.
+            Assert.Equal(31.5 * Deg, B, mode == 0 ? 2e-10 : 5e-11);
+            Assert.Equal(117.3 * Deg, L, mode == 0 ? 2e-10 : 5e-11);
+            Assert.Equal(50, H, 1e-4);
+        }
+
         // TGO plane fit with the TGO height fit (2) or the free height fit (4): xyhtoBLH evaluates
         // the fit where BLHtoxyh did, though it is handed no latitude or longitude.
         [Theory]
