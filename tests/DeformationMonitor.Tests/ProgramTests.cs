@@ -249,6 +249,14 @@ namespace DeformationMonitor.Tests
                 Assert.Equal(6, lines.Items.Count);
                 Assert.Equal("B2-M3", lines.Items[5].SubItems[1].Text);
                 f.Close();
+
+                // No reference station: the nearest-station line is skipped, not a crash.
+                frmMain.SaveStations(list.GetRange(2, 1));
+                f = new frmLineConfig();
+                f.Show();
+                Click(f, "btMakeSingle");
+                Assert.Equal(0, Find<ListView>(f, "lvLines").Items.Count);
+                f.Close();
             }
             finally
             {

@@ -166,6 +166,11 @@ namespace DeformationMonitor
             for (int i = 0; i < listMoni.Count; i++)
             {
                 int index = findNearestStation(listMoni[i]);
+                // -1: there is no reference station to join, so no line is made.
+                if (index < 0)
+                {
+                    continue;
+                }
                 // Lines are numbered from 1 in monitoring-station order, replacing any list loaded
                 // from file.
                 ListViewItem item = new ListViewItem((i + 1).ToString()); //新建一个listview
@@ -180,7 +185,7 @@ namespace DeformationMonitor
             double minDis = double.MaxValue;
             int index = -1;
             // Starts at -1, so with no reference stations the loop never runs and -1 comes back;
-            // callers then index listBase with it.
+            // btMakeSingle_Click then makes no line for that station.
             for (int i = 0; i < listBase.Count; i++)
             {
                 // Plain planar distance on N and E. For XYZ rows these hold latitude and longitude
