@@ -32,6 +32,24 @@ namespace DeformationMonitor.Tests
             return f.Controls.Find(name, true)[0];
         }
 
+        // Runs a and closes the message box it shows, from a timer that ticks in the box's own
+        // loop; gives the box's caption, or null when none was shown.
+        static string Notice(Action a)
+        {
+            string caption = null;
+            using (var t = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                t.Tick += delegate
+                {
+                    foreach (Form m in Application.OpenForms.Cast<Form>().Where(o => o.GetType().Name == "MessageBoxForm").ToList())
+                    { caption = m.Text; m.Close(); }
+                };
+                t.Start();
+                a();
+            }
+            return caption;
+        }
+
         // Value fields of Document, the ones the dialogs read and write.
         static List<FieldInfo> DocumentFields()
         {
@@ -99,6 +117,25 @@ namespace DeformationMonitor.Tests
             {
                 ((Button)Find(f, "btOk")).PerformClick();
                 Assert.Equal(DialogResult.OK, f.DialogResult);
+            }
+            Assert.Equal(before, fields.Select(fi => fi.GetValue(null)).ToList());
+        }
+
+        /// <summary>
+        /// OK with a value that does not parse is reported, keeps the dialog open and changes
+        /// nothing, here an earlier valid field before the bad one.
+        /// </summary>
+        [Fact]
+        public void OkWithBadNumberIsReportedAndChangesNothing()
+        {
+            var fields = DocumentFields();
+            var before = fields.Select(fi => fi.GetValue(null)).ToList();
+            using (var f = Open(typeof(frmSetting), "en"))
+            {
+                ((ComboBox)Find(f, "cbElevationMask")).Text = "12";
+                ((ComboBox)Find(f, "cbObsStd")).Text = "abc";
+                Assert.Equal("Notice", Notice(() => ((Button)Find(f, "btOk")).PerformClick()));
+                Assert.Equal(DialogResult.None, f.DialogResult);
             }
             Assert.Equal(before, fields.Select(fi => fi.GetValue(null)).ToList());
         }

@@ -108,10 +108,25 @@ namespace DeformationMonitor
 
         private void btOk_Click(object sender, EventArgs e)
         {
-            // Fields are written one at a time. A parse failure (FormatException or
-            // OverflowException) leaves the earlier fields already changed and skips
-            // Apply2ProcessConfig and DialogResult. double.Parse uses the current culture's
-            // decimal separator.
+            // Every typed value is parsed before any field is written, so a value that does not
+            // parse (FormatException or OverflowException) is reported, no setting changes and the
+            // dialog stays open.
+            try
+            {
+                foreach (ComboBox cb in new ComboBox[] { cbElevationMask, cbPosChangeLimit, cbMoniInfoWindow, cbStaticGap, cbWritedbinterval, cbajustDeformLimit, cbajustRatio, cbajustRMS, cbRovDataInternal, cbRMSLimit, cbObsStd, cbGapTwoStatic })
+                    double.Parse(cb.Text);
+                foreach (ComboBox cb in new ComboBox[] { cbFilterWindow, cbRobustMaxIteration, cbAmSearchNum, cbInitialMinutes })
+                    int.Parse(cb.Text);
+                foreach (ComboBox cb in new ComboBox[] { cbWritedatabase, cbOutputProcessmsg, cbissavebindata })
+                    bool.Parse(cb.Text);
+            }
+            catch (Exception exp)
+            {
+                MessageBox.Show(exp.Message, Properties.Resources.strNotice);
+                return;
+            }
+            // Fields are written one at a time. double.Parse uses the current culture's decimal
+            // separator.
             Document.elevationmask = double.Parse(cbElevationMask.Text);
             Document.MoniFilerWindow = int.Parse(cbFilterWindow.Text);
             Document.FilterMode = cbIsApplyFilter.SelectedIndex;
