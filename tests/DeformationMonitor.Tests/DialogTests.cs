@@ -122,8 +122,9 @@ namespace DeformationMonitor.Tests
         }
 
         /// <summary>
-        /// OK with a value that does not parse is reported, keeps the dialog open and changes
-        /// nothing, here an earlier valid field before the bad one.
+        /// OK with a value that does not parse is reported and keeps the dialog open: in the
+        /// settings, with an earlier valid field before the bad one, no setting changes; in the
+        /// station dialog an empty port.
         /// </summary>
         [Fact]
         public void OkWithBadNumberIsReportedAndChangesNothing()
@@ -138,6 +139,12 @@ namespace DeformationMonitor.Tests
                 Assert.Equal(DialogResult.None, f.DialogResult);
             }
             Assert.Equal(before, fields.Select(fi => fi.GetValue(null)).ToList());
+            using (var f = (frmStationDetails)Open(typeof(frmStationDetails), "en"))
+            {
+                f.tbPort.Text = "";
+                Assert.Equal("Notice", Notice(() => ((Button)Find(f, "btOK")).PerformClick()));
+                Assert.Equal(DialogResult.None, f.DialogResult);
+            }
         }
 
         /// <summary>

@@ -737,8 +737,18 @@ namespace DeformationMonitor
       stName2 = tbstName2.Text;
       stComment = tbComment.Text;
       IP = tbIP.Text;
-      Port = int.Parse(tbPort.Text);
-      Port2 = int.Parse(tbPort2.Text);
+      // A port that does not parse is reported and the dialog stays open; the caller reads the
+      // fields only after OK.
+      try
+      {
+        Port = int.Parse(tbPort.Text);
+        Port2 = int.Parse(tbPort2.Text);
+      }
+      catch (Exception exp)
+      {
+        MessageBox.Show(exp.Message, Properties.Resources.strNotice);
+        return;
+      }
       
       // CoordType is saved in the same spelling that frmStations_Load tests for, so a round trip
       // keeps the chosen system.
