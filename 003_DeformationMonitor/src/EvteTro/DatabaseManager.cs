@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Data;
+using System.Globalization;
 
 namespace EvteTro
 {
@@ -68,7 +69,7 @@ namespace EvteTro
             if (_sStyle == 1)
             {
                 // EscapeName doubles "]", so station "a]b" is addressed as [Stationa]]b].
-                String strInsert = String.Format("insert into {0}.dbo.[Station{1}]"
+                String strInsert = String.Format(CultureInfo.InvariantCulture, "insert into {0}.dbo.[Station{1}]"
                     + "(GPSIndex,GPSExIndex,GPSDate,GPSTime,X,Y,Height,dltaX,dltaY,dltaH)" + " values("
                     + "{2},{3},{4},{5},{6},{7},{8},{9},{10},{11})", m_dbName, EscapeName(_stationName), _gpsIndex, _gpsExIndex, _gpsDate, _gpsTime, _x, _y, _h, _dltax, _dltay, _dltah);
 
@@ -257,7 +258,8 @@ namespace EvteTro
                 // Numbers are written into the text, while the four string fields go as
                 // parameters.
                 String insertsql = "insert into " + m_dbName + ".dbo.station(sName,sStatus,sSn,sComment,sx,sy,sh,sB,sL,sHeight,sCoorName,sSpeedName,sStyle)"
-                    + " values(@sName," + _status + "," + _sSn + ",@sComment," + _sx + "," + _sy + "," + _sh + "," + _sB + "," + _sL + "," + _sHeight + ",@sCoorName,@sSpeedName"
+                    + " values(@sName," + _status + "," + _sSn + ",@sComment," + _sx.ToString(CultureInfo.InvariantCulture) + "," + _sy.ToString(CultureInfo.InvariantCulture) + "," + _sh.ToString(CultureInfo.InvariantCulture)
+                    + "," + _sB.ToString(CultureInfo.InvariantCulture) + "," + _sL.ToString(CultureInfo.InvariantCulture) + "," + _sHeight.ToString(CultureInfo.InvariantCulture) + ",@sCoorName,@sSpeedName"
                     + "," + _sStyle + ")";
                 
                 if (ExecuteSqlString(insertsql, TextParameter("@sName", "Station" + _sName), TextParameter("@sComment", _sComment),
@@ -313,7 +315,7 @@ namespace EvteTro
         public bool SetBaseCoordinate(String _sName,double _x,double _y,double _h,int _style)
         {
             // This also overwrites sStyle. It returns false when no station row matches.
-            String sql = "update " + m_dbName + ".dbo.station set sx=" + _x + ",sy=" + _y + ",sh=" + _h + ",sStyle=" + _style
+            String sql = "update " + m_dbName + ".dbo.station set sx=" + _x.ToString(CultureInfo.InvariantCulture) + ",sy=" + _y.ToString(CultureInfo.InvariantCulture) + ",sh=" + _h.ToString(CultureInfo.InvariantCulture) + ",sStyle=" + _style
                 +  " where sName=@sName";
 
             if (ExecuteSqlString(sql, TextParameter("@sName", "Station" + _sName)) > 0)
@@ -327,7 +329,7 @@ namespace EvteTro
         //设定基准站BLH坐标
         public bool SetStationBLH(String _sName, double _b, double _l, double _h)
         {
-            String sql = "update " + m_dbName + ".dbo.station set sB=" + _b + ",sL=" + _l + ",sHeight=" + _h
+            String sql = "update " + m_dbName + ".dbo.station set sB=" + _b.ToString(CultureInfo.InvariantCulture) + ",sL=" + _l.ToString(CultureInfo.InvariantCulture) + ",sHeight=" + _h.ToString(CultureInfo.InvariantCulture)
                 + " where sName=@sName";
 
             // It returns false when no station row matches.
@@ -418,7 +420,7 @@ namespace EvteTro
         public bool InsertGpsInfo(String _gpsId, String _name, String _location, double _x, double _y, double _h, int _flag)
         {
             //流水号，CHAR，LOGGERNAME，LOCATION，X，Y，H, FLAG(0表示normal，1表示abnormal)
-            String insertsql = String.Format("insert into {0}.dbo.GPSINFO(GPSID,NAME,LOCATION,X,Y,H,FLAG)"
+            String insertsql = String.Format(CultureInfo.InvariantCulture, "insert into {0}.dbo.GPSINFO(GPSID,NAME,LOCATION,X,Y,H,FLAG)"
                     + " values(@gpsId,@name,@location,{1},{2},{3},{4})", m_dbName, _x, _y, _h, _flag);
 
             // Only the three text fields are parameters; coordinates and flag are written into the
@@ -506,8 +508,8 @@ namespace EvteTro
         {
             // The time is sent as 24-hour text to the second, so 2:05:09 PM becomes 14:05:09 and
             // milliseconds are dropped.
-            String insertsql = String.Format("insert into {0}.dbo.TEMPGPS(GPSID,X,Y,H,DX,DH,StartCount,FLAG,UPDATIME)"
-                    + " values(@gpsId,{1},{2},{3},{4},{5},{6},{7},'{8}')", m_dbName,_x,_y,_h,_dx,_dh,_sCount, _flag,_dt.ToString("yyyy-MM-dd HH:mm:ss"));
+            String insertsql = String.Format(CultureInfo.InvariantCulture, "insert into {0}.dbo.TEMPGPS(GPSID,X,Y,H,DX,DH,StartCount,FLAG,UPDATIME)"
+                    + " values(@gpsId,{1},{2},{3},{4},{5},{6},{7},'{8}')", m_dbName,_x,_y,_h,_dx,_dh,_sCount, _flag,_dt.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
 
             if (ExecuteSqlString(insertsql, TextParameter("@gpsId", _gpsId)) > 0)//插入记录成功
             {
