@@ -93,7 +93,7 @@ namespace DeformationMonitor
         public static void ReadAntType(string antFileName)
         {
             listAntType.Clear();
-            FileStream fs = new FileStream(antFileName, FileMode.Open, FileAccess.ReadWrite, FileShare.Read, 1024, true);
+            FileStream fs = new FileStream(antFileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1024, true);
             StreamReader sr = new StreamReader(fs);
             string StrData;
             while ((StrData = sr.ReadLine()) != null)
