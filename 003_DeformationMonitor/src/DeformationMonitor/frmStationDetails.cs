@@ -757,11 +757,11 @@ namespace DeformationMonitor
         CoordType = "BLH";
 
         c1 = Coord.GetRadian(3, tbcoord1.Text.Trim(), true);
-        c2 = Coord.GetRadian(3, tbcoord2.Text.Trim(), true);
+        c2 = Coord.GetRadian(3, tbcoord2.Text.Trim(), false);
         c3 = MydoubleParse(tbcoord3.Text);
 
         c4 = Coord.GetRadian(3, tbcoord4.Text.Trim(), true);
-        c5 = Coord.GetRadian(3, tbcoord5.Text.Trim(), true);
+        c5 = Coord.GetRadian(3, tbcoord5.Text.Trim(), false);
         c6 = MydoubleParse(tbcoord6.Text);
       }
       else if (rbXYZ.Checked)
