@@ -7,8 +7,8 @@ namespace DeformationMonitor
     public partial class frmStaticAdjust : Form
     {
         /// <summary>
-        /// One shared window, created on first access and reused afterwards; closing only hides it,
-        /// so the instance stays valid.
+        /// One shared window, created on first access and reused afterwards; a user's close only
+        /// hides it, so the instance stays valid.
         /// </summary>
         private static frmStaticAdjust s_Instance = null;
         public static frmStaticAdjust Instance
@@ -109,8 +109,12 @@ namespace DeformationMonitor
 
         private void frmStaticAdjust_FormClosing(object sender, FormClosingEventArgs e)
         {
-            e.Cancel = true;
-            this.Hide();
+            // An application exit or system shutdown is let through.
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+                this.Hide();
+            }
         }
     }
 }
