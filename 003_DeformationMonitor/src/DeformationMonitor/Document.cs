@@ -87,8 +87,8 @@ namespace DeformationMonitor
 
         /// <summary>
         /// Keeps the text between the first two double quotes of every line, e.g. ANT "AB12" X
-        /// gives AB12. Each line must hold two quotes, otherwise Substring throws. The list is
-        /// cleared first, so a call replaces the previous types.
+        /// gives AB12. Each line must hold two quotes, otherwise Substring throws (the file is
+        /// closed all the same). The list is cleared first, so a call replaces the previous types.
         /// </summary>
         public static void ReadAntType(string antFileName)
         {
@@ -96,15 +96,21 @@ namespace DeformationMonitor
             FileStream fs = new FileStream(antFileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1024, true);
             StreamReader sr = new StreamReader(fs);
             string StrData;
-            while ((StrData = sr.ReadLine()) != null)
+            try
             {
-                int n = StrData.IndexOf("\"");
-                int n1 = StrData.IndexOf("\"", n + 1);
-                string antType = StrData.Substring(n + 1, n1 - n - 1);
-                listAntType.Add(antType);
+                while ((StrData = sr.ReadLine()) != null)
+                {
+                    int n = StrData.IndexOf("\"");
+                    int n1 = StrData.IndexOf("\"", n + 1);
+                    string antType = StrData.Substring(n + 1, n1 - n - 1);
+                    listAntType.Add(antType);
+                }
             }
-            sr.Close();
-            fs.Close();
+            finally
+            {
+                sr.Close();
+                fs.Close();
+            }
         }
 
         /// <summary>
