@@ -304,7 +304,7 @@ namespace DeformationMonitor.Tests
             f.Show();
             f.Refresh(info);
             DataGridView grid = Find<DataGridView>(f, "dataGridView1");
-            Assert.Equal("02:05:00", Find<TextBox>(f, "tbAdjustTimeSpan").Text);
+            Assert.Equal("26:05:00", Find<TextBox>(f, "tbAdjustTimeSpan").Text);
             Assert.Equal(2, grid.Rows.Count);
             Assert.Equal("M1", grid.Rows[0].Cells[0].Value);
             Assert.Equal("合格", grid.Rows[0].Cells[2].Value);

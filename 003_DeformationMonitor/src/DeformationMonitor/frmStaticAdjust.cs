@@ -49,9 +49,8 @@ namespace DeformationMonitor
                 if (Adinfo.AdjustStatus == 1)
                 {
                     TimeSpan tsp = Adinfo.TimeToNextAdjust;
-                    // Only the hours, minutes and seconds parts are shown, so whole days drop out:
-                    // 1 day 2 h 5 min shows as 02:05:00.
-                    string ttna = tsp.Hours.ToString("00") + ":" + tsp.Minutes.ToString("00") + ":" + tsp.Seconds.ToString("00");
+                    // Whole days count into the hours: 1 day 2 h 5 min shows as 26:05:00.
+                    string ttna = ((int)tsp.TotalHours).ToString("00") + ":" + tsp.Minutes.ToString("00") + ":" + tsp.Seconds.ToString("00");
                     tbAdjustTimeSpan.Text = ttna;
                     tbLastAdjustTime.Text = Adinfo.LastAdjustTime.ToString();
                 }
@@ -85,7 +84,7 @@ namespace DeformationMonitor
                         dataGridView1.Rows[count].Cells[2].Value = "合格";
                     }
                     TimeSpan tsp = Adinfo.AjustInfoList[MoniID].AdjustFreeTimeSpan;
-                    string ttna = tsp.Hours.ToString("00") + ":" + tsp.Minutes.ToString("00") + ":" + tsp.Seconds.ToString("00");
+                    string ttna = ((int)tsp.TotalHours).ToString("00") + ":" + tsp.Minutes.ToString("00") + ":" + tsp.Seconds.ToString("00");
                     dataGridView1.Rows[count].Cells[3].Value = ttna;
 
                     // Metres to millimetres, matching the column headers: 0.00347 becomes 3.5.
