@@ -133,7 +133,7 @@ namespace EvteTro
                 String CreateTableString = "select * from sysobjects where id=object_id(@objName)";
 
                 SqlCommand creaTbCmd = new SqlCommand(CreateTableString, m_sqlcon);
-                creaTbCmd.Parameters.Add(TextParameter("@objName", m_dbName + ".dbo.Station" + _stationName));
+                creaTbCmd.Parameters.Add(TextParameter("@objName", m_dbName + ".dbo.[Station" + EscapeName(_stationName) + "]"));
 
                 try
                 {
