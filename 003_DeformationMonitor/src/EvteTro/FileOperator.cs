@@ -8,9 +8,10 @@ namespace EvteTro
     public class FileOperator
     {
         /// <summary>
-        /// This single instance serves only as the lock that serialises log writes.
+        /// This single instance serves only as the lock that serialises log writes. It is made
+        /// with the class, so threads that log at once all lock the same one.
         /// </summary>
-        private static FileOperator fo = null;
+        private static FileOperator fo = new FileOperator();
 
         //文件操作类的对象
         public static FileOperator GetFileOperator()
