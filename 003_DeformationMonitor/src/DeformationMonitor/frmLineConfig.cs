@@ -29,7 +29,7 @@ namespace DeformationMonitor
             {
                 listBase.Clear();
                 listMoni.Clear();
-                System.IO.FileStream open = new System.IO.FileStream((Document.WorkPath + Document.ProjectName + "/station.txt"), System.IO.FileMode.Open);
+                System.IO.FileStream open = new System.IO.FileStream((Document.WorkPath + Document.ProjectName + "/station.txt"), System.IO.FileMode.Open, System.IO.FileAccess.Read);
                 System.IO.StreamReader sr = new System.IO.StreamReader(open);
                 try
                 {
@@ -129,7 +129,7 @@ namespace DeformationMonitor
 
             if (System.IO.File.Exists(Document.WorkPath + Document.ProjectName + "/LineConfig.txt"))
             {
-                System.IO.FileStream open = new System.IO.FileStream((Document.WorkPath + Document.ProjectName + "/LineConfig.txt"), System.IO.FileMode.Open);
+                System.IO.FileStream open = new System.IO.FileStream((Document.WorkPath + Document.ProjectName + "/LineConfig.txt"), System.IO.FileMode.Open, System.IO.FileAccess.Read);
                 System.IO.StreamReader sr = new System.IO.StreamReader(open);
                 try
                 {
