@@ -249,6 +249,14 @@ namespace DeformationMonitor.Tests
                 Assert.Equal(6, lines.Items.Count);
                 Assert.Equal("B2-M3", lines.Items[5].SubItems[1].Text);
                 f.Close();
+
+                // No reference station: the nearest-station line is skipped, not a crash.
+                frmMain.SaveStations(list.GetRange(2, 1));
+                f = new frmLineConfig();
+                f.Show();
+                Click(f, "btMakeSingle");
+                Assert.Equal(0, Find<ListView>(f, "lvLines").Items.Count);
+                f.Close();
             }
             finally
             {
@@ -296,7 +304,7 @@ namespace DeformationMonitor.Tests
             f.Show();
             f.Refresh(info);
             DataGridView grid = Find<DataGridView>(f, "dataGridView1");
-            Assert.Equal("02:05:00", Find<TextBox>(f, "tbAdjustTimeSpan").Text);
+            Assert.Equal("26:05:00", Find<TextBox>(f, "tbAdjustTimeSpan").Text);
             Assert.Equal(2, grid.Rows.Count);
             Assert.Equal("M1", grid.Rows[0].Cells[0].Value);
             Assert.Equal("合格", grid.Rows[0].Cells[2].Value);

@@ -29,7 +29,7 @@ namespace DeformationMonitor
             {
                 listBase.Clear();
                 listMoni.Clear();
-                System.IO.FileStream open = new System.IO.FileStream((Document.WorkPath + Document.ProjectName + "/station.txt"), System.IO.FileMode.Open);
+                System.IO.FileStream open = new System.IO.FileStream((Document.WorkPath + Document.ProjectName + "/station.txt"), System.IO.FileMode.Open, System.IO.FileAccess.Read);
                 System.IO.StreamReader sr = new System.IO.StreamReader(open);
                 try
                 {
@@ -129,7 +129,7 @@ namespace DeformationMonitor
 
             if (System.IO.File.Exists(Document.WorkPath + Document.ProjectName + "/LineConfig.txt"))
             {
-                System.IO.FileStream open = new System.IO.FileStream((Document.WorkPath + Document.ProjectName + "/LineConfig.txt"), System.IO.FileMode.Open);
+                System.IO.FileStream open = new System.IO.FileStream((Document.WorkPath + Document.ProjectName + "/LineConfig.txt"), System.IO.FileMode.Open, System.IO.FileAccess.Read);
                 System.IO.StreamReader sr = new System.IO.StreamReader(open);
                 try
                 {
@@ -166,6 +166,11 @@ namespace DeformationMonitor
             for (int i = 0; i < listMoni.Count; i++)
             {
                 int index = findNearestStation(listMoni[i]);
+                // -1: there is no reference station to join, so no line is made.
+                if (index < 0)
+                {
+                    continue;
+                }
                 // Lines are numbered from 1 in monitoring-station order, replacing any list loaded
                 // from file.
                 ListViewItem item = new ListViewItem((i + 1).ToString()); //新建一个listview
@@ -180,7 +185,7 @@ namespace DeformationMonitor
             double minDis = double.MaxValue;
             int index = -1;
             // Starts at -1, so with no reference stations the loop never runs and -1 comes back;
-            // callers then index listBase with it.
+            // btMakeSingle_Click then makes no line for that station.
             for (int i = 0; i < listBase.Count; i++)
             {
                 // Plain planar distance on N and E. For XYZ rows these hold latitude and longitude

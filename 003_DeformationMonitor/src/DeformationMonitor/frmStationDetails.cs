@@ -737,8 +737,18 @@ namespace DeformationMonitor
       stName2 = tbstName2.Text;
       stComment = tbComment.Text;
       IP = tbIP.Text;
-      Port = int.Parse(tbPort.Text);
-      Port2 = int.Parse(tbPort2.Text);
+      // A port that does not parse is reported and the dialog stays open; the caller reads the
+      // fields only after OK.
+      try
+      {
+        Port = int.Parse(tbPort.Text);
+        Port2 = int.Parse(tbPort2.Text);
+      }
+      catch (Exception exp)
+      {
+        MessageBox.Show(exp.Message, Properties.Resources.strNotice);
+        return;
+      }
       
       // CoordType is saved in the same spelling that frmStations_Load tests for, so a round trip
       // keeps the chosen system.
@@ -747,11 +757,11 @@ namespace DeformationMonitor
         CoordType = "BLH";
 
         c1 = Coord.GetRadian(3, tbcoord1.Text.Trim(), true);
-        c2 = Coord.GetRadian(3, tbcoord2.Text.Trim(), true);
+        c2 = Coord.GetRadian(3, tbcoord2.Text.Trim(), false);
         c3 = MydoubleParse(tbcoord3.Text);
 
         c4 = Coord.GetRadian(3, tbcoord4.Text.Trim(), true);
-        c5 = Coord.GetRadian(3, tbcoord5.Text.Trim(), true);
+        c5 = Coord.GetRadian(3, tbcoord5.Text.Trim(), false);
         c6 = MydoubleParse(tbcoord6.Text);
       }
       else if (rbXYZ.Checked)
