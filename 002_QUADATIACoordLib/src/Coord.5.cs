@@ -844,7 +844,10 @@ namespace QUADATIA.CoordLib
             int flag = 1;
             double B;
             // A trailing S or W and a leading minus each flip the sign, so both together give a
-            // positive value. Null or empty text throws here, outside the try.
+            // positive value. Null or empty text, such as an empty box, returns 0 like malformed
+            // text.
+            if (string.IsNullOrEmpty(strDMS))
+                return 0;
             if (strDMS.Substring(strDMS.Length - 1) == "S" || strDMS.Substring(strDMS.Length - 1) == "s" || strDMS.Substring(strDMS.Length - 1) == "W" || strDMS.Substring(strDMS.Length - 1) == "w")
             {
                 flag = -flag;
