@@ -14,7 +14,7 @@ namespace DeformationMonitor.Tests
     {
         const double Deg = Math.PI / 180;
 
-        // ---- G1 GPStime ----
+        // ---- GPStime ----
         [Fact]
         public void GPStimeFromDateAndBack()
         {
@@ -66,7 +66,7 @@ namespace DeformationMonitor.Tests
             Assert.Same(a, k[0].starttime);
         }
 
-        // ---- G2 positions ----
+        // ---- positions ----
         [Fact]
         public void Wgs84PointRoundTripAndLocalPlane()
         {
@@ -131,7 +131,7 @@ namespace DeformationMonitor.Tests
             Assert.Equal(1, r3[2, 0] * j[0, 2] + r3[2, 1] * j[1, 2] + r3[2, 2] * j[2, 2], 9);
         }
 
-        // ---- G7 results ----
+        // ---- results ----
         [Fact]
         public void StatisticsAndLogOverThreeEpochs()
         {
@@ -157,7 +157,7 @@ namespace DeformationMonitor.Tests
             Assert.StartsWith("Average\t7\t", lines[6]);
         }
 
-        // ---- G8 antenna and receiver ----
+        // ---- antenna and receiver ----
         static string Label(string data, string label)
         {
             return data.PadRight(60) + label + "\n";
@@ -219,7 +219,7 @@ namespace DeformationMonitor.Tests
             Assert.False(r.GetTruePRPHeight(1, 1.534, out h));
         }
 
-        // ---- G9 serialization ----
+        // ---- serialization ----
         [Fact]
         public void ObsFileHeaderBinaryRoundTrip()
         {

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace DeformationMonitor.Tests
 {
-    // Orbits, atmosphere and observation processing (G3-G6). Expected values are the ICD formulas
+    // Orbits, atmosphere and observation processing. Expected values are the ICD formulas
     // worked out apart from the library (Python); all in one class as they share static lists.
     public class OrbitTests
     {
