@@ -38,22 +38,22 @@ namespace TropAndIon
         /// <summary>
         /// Hopfield: elevation (rad), station height (m).
         /// </summary>
-        private static double ComputeDelay(double first, double second)
+        private static double ComputeDelay(double ele, double height)
         {
             double T = temperature + 273.16, e = humidity / 100 * System.Math.Exp(-37.2465 + 0.213166 * T - 0.000256908 * T * T);
-            double kd = 155.2e-7 * pressure / T * (40136 + 148.72 * (T - 273.16) - second), kw = 155.2e-7 * 4810 * e / (T * T) * (11000 - second);
-            double E = first * 180 / System.Math.PI;
+            double kd = 155.2e-7 * pressure / T * (40136 + 148.72 * (T - 273.16) - height), kw = 155.2e-7 * 4810 * e / (T * T) * (11000 - height);
+            double E = ele * 180 / System.Math.PI;
             return kd / System.Math.Sin(System.Math.Sqrt(E * E + 6.25) * System.Math.PI / 180) + kw / System.Math.Sin(System.Math.Sqrt(E * E + 2.25) * System.Math.PI / 180);
         }
 
         /// <summary>
         /// Saastamoinen: elevation (rad), latitude (rad), station height (m).
         /// </summary>
-        private static double ComputeDelay(double first, double second, double third)
+        private static double ComputeDelay(double ele, double lat, double height)
         {
             double T = temperature + 273.15, e = 6.108 * humidity / 100 * System.Math.Exp((17.15 * T - 4684.0) / (T - 38.45));
-            double cz = System.Math.Sin(first);
-            return (0.0022768 * pressure / (1.0 - 0.00266 * System.Math.Cos(2 * second) - 0.00028 * third / 1e3) + 0.002277 * (1255.0 / T + 0.05) * e) / cz;
+            double cz = System.Math.Sin(ele);
+            return (0.0022768 * pressure / (1.0 - 0.00266 * System.Math.Cos(2 * lat) - 0.00028 * height / 1e3) + 0.002277 * (1255.0 / T + 0.05) * e) / cz;
         }
     }
 }
