@@ -35,9 +35,9 @@ namespace GPSData
             if (!geo)
                 return new SpatialPosition(X, Y, Z);
             // GEO: Rz(OmegaE*tk) * Rx(-5 deg)
-            double f = -5.0 * Math.PI / 180, z = omegaE * tk;
-            double yg = Y * Math.Cos(f) + Z * Math.Sin(f), zg = -Y * Math.Sin(f) + Z * Math.Cos(f);
-            return new SpatialPosition(X * Math.Cos(z) + yg * Math.Sin(z), -X * Math.Sin(z) + yg * Math.Cos(z), zg);
+            double tilt = -5.0 * Math.PI / 180, turn = omegaE * tk;
+            double yg = Y * Math.Cos(tilt) + Z * Math.Sin(tilt), zg = -Y * Math.Sin(tilt) + Z * Math.Cos(tilt);
+            return new SpatialPosition(X * Math.Cos(turn) + yg * Math.Sin(turn), -X * Math.Sin(turn) + yg * Math.Cos(turn), zg);
         }
     }
 }
