@@ -1418,7 +1418,7 @@ namespace GPSData
             EpochTime = rawobs.EpochTime;
             prnAll = new List<int>();
             List<double> ca = new List<double>(), cy = new List<double>(), l1 = new List<double>(), l2 = new List<double>();
-            Action<int, double, double, double, double> add = (prn, c1, p2, p1, p3) => { prnAll.Add(prn); ca.Add(c1); cy.Add(p2); l1.Add(p1); l2.Add(p3); };
+            Action<int, double, double, double, double> add = (prn, c1, p2, phase1, phase2) => { prnAll.Add(prn); ca.Add(c1); cy.Add(p2); l1.Add(phase1); l2.Add(phase2); };
             foreach (int sys in UsedSystem)
             {
                 if (sys == 0 && rawobs.Gps != null)
