@@ -11,7 +11,7 @@ using Xunit;
 namespace DeformationMonitor.Tests
 {
     /// <summary>
-    /// The dialogs of P2-P6 built from their .resx files, in Chinese (lang 0) and English (lang 1).
+    /// The dialogs built from their .resx files, in Chinese (lang 0) and English (lang 1).
     /// </summary>
     public class DialogTests
     {

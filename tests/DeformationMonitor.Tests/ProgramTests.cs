@@ -60,7 +60,7 @@ namespace DeformationMonitor.Tests
                         copied.Add(Path.Combine(exeDir, name));
                     }
                 }
-                // P8: a nav file beside the exe goes into the GPS library at start.
+                // A nav file beside the exe goes into the GPS library at start.
                 NavData nav = new NavData();
                 nav.ulPRN = 31; nav.lToe = 4321; nav.referenceTime = new GPStime(2449, 4321);
                 Document.SaveNavFile(new List<NavData> { nav });
