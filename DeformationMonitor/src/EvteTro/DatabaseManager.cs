@@ -130,14 +130,14 @@ namespace EvteTro
             lock (this)
             {
                 // object_id yields NULL for a missing object, so no row comes back.
-                String CreateTableString = "select * from sysobjects where id=object_id(@objName)";
+                String selectsql = "select * from sysobjects where id=object_id(@objName)";
 
-                SqlCommand creaTbCmd = new SqlCommand(CreateTableString, m_sqlcon);
-                creaTbCmd.Parameters.Add(TextParameter("@objName", m_dbName + ".dbo.[Station" + EscapeName(_stationName) + "]"));
+                SqlCommand selectCmd = new SqlCommand(selectsql, m_sqlcon);
+                selectCmd.Parameters.Add(TextParameter("@objName", m_dbName + ".dbo.[Station" + EscapeName(_stationName) + "]"));
 
                 try
                 {
-                    SqlDataReader sdr = creaTbCmd.ExecuteReader();
+                    SqlDataReader sdr = selectCmd.ExecuteReader();
 
                     if (sdr.Read())
                     {
@@ -367,13 +367,13 @@ namespace EvteTro
             lock (this)
             {
                 //检查是否存在表
-                String createTableSql = String.Format("select * from sysobjects where id=object_id('{0}.dbo.{1}')", m_dbName, "GPSINFO");
+                String selectsql = String.Format("select * from sysobjects where id=object_id('{0}.dbo.{1}')", m_dbName, "GPSINFO");
 
-                SqlCommand creaTbCmd = new SqlCommand(createTableSql, m_sqlcon);
+                SqlCommand selectCmd = new SqlCommand(selectsql, m_sqlcon);
 
                 try
                 {
-                    SqlDataReader sdr = creaTbCmd.ExecuteReader();
+                    SqlDataReader sdr = selectCmd.ExecuteReader();
 
                     if (sdr.Read())
                     {
@@ -456,13 +456,13 @@ namespace EvteTro
             lock (this)
             {
                 //检查是否存在表
-                String createTableSql = String.Format("select * from sysobjects where id=object_id('{0}.dbo.{1}')", m_dbName, "TEMPGPS");
+                String selectsql = String.Format("select * from sysobjects where id=object_id('{0}.dbo.{1}')", m_dbName, "TEMPGPS");
 
-                SqlCommand creaTbCmd = new SqlCommand(createTableSql, m_sqlcon);
+                SqlCommand selectCmd = new SqlCommand(selectsql, m_sqlcon);
 
                 try
                 {
-                    SqlDataReader sdr = creaTbCmd.ExecuteReader();
+                    SqlDataReader sdr = selectCmd.ExecuteReader();
 
                     if (sdr.Read())
                     {
