@@ -119,7 +119,7 @@ namespace EvteTro
         {
             // Null becomes an empty string so the parameter always carries a value; a null Value
             // would leave it unsupplied.
-            return new SqlParameter(_name, (object)(_value ?? String.Empty));
+            return new SqlParameter(_name, _value ?? String.Empty);
         }
 
         //监测站Station table是否存在
