@@ -116,12 +116,12 @@ namespace EvteTro
             {
                 try
                 {
-                    OleDbCommand dh;
+                    OleDbCommand cmd;
                     // lock(this) serialises commands on the shared connection.
                     lock (this)
                     {
-                        dh = new OleDbCommand(sql, mycon);
-                          retValue=  dh.ExecuteNonQuery();
+                        cmd = new OleDbCommand(sql, mycon);
+                          retValue=  cmd.ExecuteNonQuery();
                     }
                     return 0;
                 }
@@ -144,13 +144,13 @@ namespace EvteTro
             {
                 try
                 {
-                    OleDbDataAdapter dh;
+                    OleDbDataAdapter adp;
                     DataSet ds;
                     lock (this)
                     {
-                        dh = new OleDbDataAdapter(sql, mycon);
+                        adp = new OleDbDataAdapter(sql, mycon);
                         ds = new DataSet();
-                        dh.Fill(ds);
+                        adp.Fill(ds);
 
                         if (ds.Tables != null && ds.Tables.Count > 0)
                         {

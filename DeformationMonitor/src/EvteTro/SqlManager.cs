@@ -118,13 +118,13 @@ namespace EvteTro
             {
                 try
                 {
-                    SqlCommand dh;
+                    SqlCommand cmd;
                     // Commands run under lock(this) so threads sharing this instance do not use
                     // the connection at the same time.
                     lock (this)
                     {
-                        dh = new SqlCommand(sql, mycon);
-                          retValue=  dh.ExecuteNonQuery();
+                        cmd = new SqlCommand(sql, mycon);
+                          retValue=  cmd.ExecuteNonQuery();
                     }
                     return 0;
                 }
@@ -147,13 +147,13 @@ namespace EvteTro
             {
                 try
                 {
-                    SqlDataAdapter dh;
+                    SqlDataAdapter adp;
                     DataSet ds;
                     lock (this)
                     {
-                        dh = new SqlDataAdapter(sql, mycon);
+                        adp = new SqlDataAdapter(sql, mycon);
                         ds = new DataSet();
-                        dh.Fill(ds);
+                        adp.Fill(ds);
 
                         if (ds.Tables != null && ds.Tables.Count > 0)
                         {
