@@ -31,7 +31,7 @@ namespace DeformationMonitor
             cbFilterWindow.Text = Document.MoniFilerWindow.ToString();
             cbElevationMask.Text = Document.elevationmask.ToString();
             // SloveMode is stored 1-based and the combo is 0-based, so SloveMode 1 shows item 0.
-            // Line 101 adds the 1 back.
+            // btOk_Click adds the 1 back.
             cbUsingObserType.SelectedIndex = Document.SloveMode - 1;
             // Clamps the stored WeightModel to the last item. With two items, any value of 1 or
             // more shows index 1, and OK then saves that clamped index.
@@ -201,7 +201,7 @@ namespace DeformationMonitor
             cbPosChangeLimit.Text = "1.7E+308";
             cbMoniInfoWindow.Text = "6";
             rbrunmode1.Checked = true;
-            // Only the date survives on OK (see line 107).
+            // Only the date survives on OK (see btOk_Click).
             dateTimePicker1.Value = DateTime.UtcNow;
             cbWritedbinterval.Text = "30";
             cbWritedatabase.Text = "True";
