@@ -124,9 +124,9 @@ namespace DeformationMonitor
                 return "en";
         }
         /// <summary>
-        /// Only the ellipsoid list is set here; datum parameters come from LoadDatum.
+        /// The datum parameters come from LoadDatum.
         /// </summary>
-        public static void LoadEllipsoidnDatum(string szEllipseFile)
+        public static void LoadEllipsoids(string szEllipseFile)
         {
             myTempPar.pEllipser = DatumReader.ReadEllipses(szEllipseFile);
         }

@@ -36,7 +36,7 @@ namespace DeformationMonitor
 
             string appPath = System.IO.Path.GetDirectoryName(Application.ExecutablePath) + "/";
             Document.ReadAntType(appPath + "AntType.txt");
-            Document.LoadEllipsoidnDatum(appPath + "Ellipsoid.txt");
+            Document.LoadEllipsoids(appPath + "Ellipsoid.txt");
             Document.LoadDatum();
             Document.Apply2ProcessConfig();
 
