@@ -65,7 +65,6 @@ namespace DeformationMonitor
         public static double GapBetweenTwoStaticSlove = 24.0;//两次相邻静态解算最小时间间隔，单位小时
 
         //数据库显示设置
-        //数据库显示设置
         public static string dbIP = "192.168.0.5";
         public static string dbName = "MoniMsg";
 
