@@ -861,7 +861,7 @@ namespace QUADATIA.CoordLib
 					}
                     // Parameters are read back from the first nK entries of L, and only when the
                     // solver returns non-zero. A zero return leaves par as it was on entry.
-                    IFLAG = QUADATIA.CoordLib.Coord.SolveCholeskySystem(A, n1, n2, L, Lh);
+                    IFLAG = QUADATIA.CoordLib.Coord.SolveLeastSquares(A, n1, n2, L, Lh);
                 if (IFLAG != 0)
                 {
                     par.A = L[0];
@@ -876,7 +876,7 @@ namespace QUADATIA.CoordLib
                         A[m * nK + 2] = pXYZArray[m].Y;
                         L[m] = pXYZArray[m].Z - pXYZArray[m].Height;						
 					}
-                    IFLAG = QUADATIA.CoordLib.Coord.SolveCholeskySystem(A, n1, n2, L, Lh);
+                    IFLAG = QUADATIA.CoordLib.Coord.SolveLeastSquares(A, n1, n2, L, Lh);
                 if (IFLAG != 0)
                 {
                     par.A = L[0];
@@ -895,7 +895,7 @@ namespace QUADATIA.CoordLib
                         A[m * nK + 5] = pXYZArray[m].X * pXYZArray[m].Y;
 					    L[m]= pXYZArray[m].Z - pXYZArray[m].Height;
 				     }
-                IFLAG = QUADATIA.CoordLib.Coord.SolveCholeskySystem(A, n1, n2, L, Lh);
+                IFLAG = QUADATIA.CoordLib.Coord.SolveLeastSquares(A, n1, n2, L, Lh);
                 if (IFLAG != 0)
                 {
                     par.A = L[0];
@@ -958,7 +958,7 @@ namespace QUADATIA.CoordLib
 						// TGOHFixCalus negates its result to compensate.
 						observations[m1]= points[m1].Height - points[m1].Z;						
 			}
-            IFLAG = QUADATIA.CoordLib.Coord.SolveCholeskySystem(design, n1, n2, observations, normal);
+            IFLAG = QUADATIA.CoordLib.Coord.SolveLeastSquares(design, n1, n2, observations, normal);
 			if (IFLAG != 0)
 			{
                     par.H0 = observations[0];
@@ -1006,7 +1006,7 @@ namespace QUADATIA.CoordLib
             }
 
             // Parameters are taken from observations[0..2] only when the solver returns non-zero.
-            int flag = QUADATIA.CoordLib.Coord.SolveCholeskySystem(design, count, paramCount, observations, normal);
+            int flag = QUADATIA.CoordLib.Coord.SolveLeastSquares(design, count, paramCount, observations, normal);
 
             if (flag != 0)
             {

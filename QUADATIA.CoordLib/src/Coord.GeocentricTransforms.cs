@@ -952,7 +952,7 @@ namespace QUADATIA.CoordLib
             int N = 3;
             // A nonzero return takes the solved values from a. A zero return leaves X, Y and Z as
             // the shifted, unscaled values without the rotation removed.
-            int ret = SolveCholeskySystem(A, M, N, a, B);
+            int ret = SolveLeastSquares(A, M, N, a, B);
 
             if(ret != 0)
             {

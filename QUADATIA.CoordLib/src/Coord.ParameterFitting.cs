@@ -104,7 +104,7 @@ namespace QUADATIA.CoordLib
             int IsNum = nNum * 2, IsJ = 2;
             // fPar is filled only when the solver returns nonzero, and the translation is read
             // from the first two entries of L.
-            int i2 = SolveCholeskySystem(a, IsNum, IsJ, L, DaaTa_DaTaa);
+            int i2 = SolveLeastSquares(a, IsNum, IsJ, L, DaaTa_DaTaa);
             if (i2 != 0)
             {
                 fPar.TranslationX = L[0];
@@ -191,7 +191,7 @@ namespace QUADATIA.CoordLib
                 L[i * 2 + 1] = a[i].DY - (a[i].SY * Math.Cos(T) * K) - (a[i].SX * Math.Sin(T) * K);
             }
             int IsNum = f * 2, IsJ = 2;
-            int i2 = SolveCholeskySystem(a1, IsNum, IsJ, L, DaaTa_DaTaa);
+            int i2 = SolveLeastSquares(a1, IsNum, IsJ, L, DaaTa_DaTaa);
             if (i2 != 0)
             {
                 h.TranslationX = d_X;
@@ -465,7 +465,7 @@ namespace QUADATIA.CoordLib
             int IsJ1 = 7;
             // Parameters are written only when the solver returns nonzero, and the fit fails
             // otherwise.
-            int i2 = SolveCholeskySystem(a, k1, IsJ1, l, DaaTa_DaTaa);//计算转换参数
+            int i2 = SolveLeastSquares(a, k1, IsJ1, l, DaaTa_DaTaa);//计算转换参数
             if (i2 != 0)
             {
                 sevenPar.DX = l[0];
@@ -513,7 +513,7 @@ namespace QUADATIA.CoordLib
 
             int k1 = N * 3;
             int IsJ1 = 3;
-            int i2 = SolveCholeskySystem(a, k1, IsJ1, l, DaaTa_DaTaa);
+            int i2 = SolveLeastSquares(a, k1, IsJ1, l, DaaTa_DaTaa);
             if (i2 != 0)
             {
                 sevenPar.DX = l[0];
@@ -568,7 +568,7 @@ namespace QUADATIA.CoordLib
 
             int k1 = N * 3;
             int IsJ1 = 6;
-            int i2 = SolveCholeskySystem(a, k1, IsJ1, l, DaaTa_DaTaa);
+            int i2 = SolveLeastSquares(a, k1, IsJ1, l, DaaTa_DaTaa);
             if (i2 != 0)
             {
                 sevenPar.DX = l[0];

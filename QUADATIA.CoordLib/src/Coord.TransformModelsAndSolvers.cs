@@ -658,14 +658,14 @@ namespace QUADATIA.CoordLib
         /// <param name="b">输入向量，返回时前m个元素为解向量</param> 
         /// <param name="x">辅助矩阵</param> 
         /// <returns>返回标识求解是否成功</returns> 
-        private static int SolveCholeskySystem(double[] a, int n, int m, double[] b, double[] x)
+        private static int SolveLeastSquares(double[] a, int n, int m, double[] b, double[] x)
         {
             // a must be n-by-m with n >= m, b must hold n entries and x must hold n*n; a and b are
             // overwritten. Returns 0 without touching b when the factorization fails.
             int i, j;
             double temp;
             double[] r = new double[m];
-            i = CholeskyDecompose(a, n, m, x);
+            i = HouseholderDecompose(a, n, m, x);
             if (i == 0)
             {
                 return 0;
@@ -696,9 +696,9 @@ namespace QUADATIA.CoordLib
         /// 求最小二乘解的Householder方法 
         /// A是列满秩矩阵，n是矩阵的行数，m是矩阵的列数，u是结果矩阵（n行n列）
         /// </summary>
-        private static int CholeskyDecompose(double[] a, int n, int m, double[] u)
+        private static int HouseholderDecompose(double[] a, int n, int m, double[] u)
         {
-            // Despite the name this is a Householder QR factorization of the n-by-m row-major
+            // A Householder QR factorization of the n-by-m row-major
             // matrix a. On return a holds R in its upper triangle and u holds the n-by-n Q. It
             // returns 0 when n < m or when a column has no usable pivot.
             int k, j, l, ipr, i, mm;
