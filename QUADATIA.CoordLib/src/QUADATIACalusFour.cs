@@ -15,8 +15,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				double result = sx;
-				return result;
+				return sx;
 			}
 			set
 			{
@@ -28,8 +27,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				double result = sy;
-				return result;
+				return sy;
 			}
 			set
 			{
@@ -41,8 +39,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				double result = dx;
-				return result;
+				return dx;
 			}
 			set
 			{
@@ -54,8 +51,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				double result = dy;
-				return result;
+				return dy;
 			}
 			set
 			{

@@ -14,8 +14,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				double result = x;
-				return result;
+				return x;
 			}
 			set
 			{
@@ -27,8 +26,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				double result = y;
-				return result;
+				return y;
 			}
 			set
 			{
@@ -40,8 +38,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				double result = z;
-				return result;
+				return z;
 			}
 			set
 			{
@@ -53,8 +50,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				double result = height;
-				return result;
+				return height;
 			}
 			set
 			{

@@ -18,8 +18,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				double result = latitude;
-				return result;
+				return latitude;
 			}
 			set
 			{
@@ -31,8 +30,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				double result = longitude;
-				return result;
+				return longitude;
 			}
 			set
 			{
@@ -44,8 +42,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				double result = height;
-				return result;
+				return height;
 			}
 			set
 			{
@@ -57,8 +54,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				double result = x;
-				return result;
+				return x;
 			}
 			set
 			{
@@ -70,8 +66,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				double result = y;
-				return result;
+				return y;
 			}
 			set
 			{
@@ -83,8 +78,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				double result = zValue;
-				return result;
+				return zValue;
 			}
 			set
 			{

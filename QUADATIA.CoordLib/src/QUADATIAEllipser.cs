@@ -13,8 +13,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				string result = name;
-				return result;
+				return name;
 			}
 			set
 			{
@@ -26,8 +25,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				double result = semiMajorAxis;
-				return result;
+				return semiMajorAxis;
 			}
 			set
 			{
@@ -39,8 +37,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				double result = flattening;
-				return result;
+				return flattening;
 			}
 			set
 			{
@@ -50,8 +47,7 @@ namespace QUADATIA.CoordLib
 
 		public override string ToString()
 		{
-			string result = name;
-			return result;
+			return name;
 		}
 
 		public QUADATIAEllipser()

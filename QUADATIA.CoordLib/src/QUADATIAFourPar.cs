@@ -21,8 +21,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				PropertyList result = publicProperties;
-				return result;
+				return publicProperties;
 			}
 			set
 			{
@@ -119,16 +118,14 @@ namespace QUADATIA.CoordLib
 			text = text + Coord.myPadLeft(Resources.ICoCgxRjQ(), 60) + TranslationY.ToString() + "\r\n";
 			text = text + Coord.myPadLeft(Resources.SFTB2gouF(), 60) + Coord.Radian2DMS(3, Rotation, false, false) + "\r\n";
 			text = text + Coord.myPadLeft(Resources.bw(), 60) + Scale.ToString() + "\r\n";
-			string result = text;
-			return result;
+			return text;
 		}
 
 		public double TranslationX
 		{
 			get
 			{
-				double result = translationX;
-				return result;
+				return translationX;
 			}
 			set
 			{
@@ -140,8 +137,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				double result = translationY;
-				return result;
+				return translationY;
 			}
 			set
 			{
@@ -153,8 +149,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				double result = rotation;
-				return result;
+				return rotation;
 			}
 			set
 			{
@@ -166,8 +161,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				string result = Coord.Radian2DMS(3, rotation, false, true);
-				return result;
+				return Coord.Radian2DMS(3, rotation, false, true);
 			}
 			set
 			{
@@ -179,8 +173,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				double result = scale;
-				return result;
+				return scale;
 			}
 			set
 			{
@@ -210,15 +203,13 @@ namespace QUADATIA.CoordLib
 		public static bool operator ==(QUADATIAFourPar par1, QUADATIAFourPar par2)
 		{
 			if ((object)par1 == null || (object)par2 == null) return (object)par1 == (object)par2;
-			bool result = par1.translationX == par2.translationX && par1.translationY == par2.translationY && par1.scale == par2.scale && par1.rotation == par2.rotation;
-			return result;
+			return par1.translationX == par2.translationX && par1.translationY == par2.translationY && par1.scale == par2.scale && par1.rotation == par2.rotation;
 		}
 
 		public static bool operator !=(QUADATIAFourPar par1, QUADATIAFourPar par2)
 		{
 			if ((object)par1 == null || (object)par2 == null) return (object)par1 != (object)par2;
-			bool result = par1.translationX != par2.translationX || par1.translationY != par2.translationY || par1.scale != par2.scale || par1.rotation != par2.rotation;
-			return result;
+			return par1.translationX != par2.translationX || par1.translationY != par2.translationY || par1.scale != par2.scale || par1.rotation != par2.rotation;
 		}
 	}
 }

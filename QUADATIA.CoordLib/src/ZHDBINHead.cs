@@ -36,8 +36,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				PropertyList a = publicProperties;
-				return a;
+				return publicProperties;
 			}
 			set
 			{
@@ -49,8 +48,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				double a = minLatitude;
-				return a;
+				return minLatitude;
 			}
 		}
 
@@ -58,8 +56,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				string a = string.Format("{0:F1}", minLatitude);
-				return a;
+				return string.Format("{0:F1}", minLatitude);
 			}
 		}
 
@@ -67,8 +64,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				double a = minLongitude;
-				return a;
+				return minLongitude;
 			}
 		}
 
@@ -76,8 +72,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				string a = string.Format("{0:F1}", minLongitude);
-				return a;
+				return string.Format("{0:F1}", minLongitude);
 			}
 		}
 
@@ -85,8 +80,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				double a = latitudeStep;
-				return a;
+				return latitudeStep;
 			}
 		}
 
@@ -95,8 +89,7 @@ namespace QUADATIA.CoordLib
 			get
 			{
 				// Step is shown in minutes: a step of 0.5 prints as "30.0".
-				string a = string.Format("{0:F1}", latitudeStep * 60.0);
-				return a;
+				return string.Format("{0:F1}", latitudeStep * 60.0);
 			}
 		}
 
@@ -104,8 +97,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				double a = longitudeStep;
-				return a;
+				return longitudeStep;
 			}
 		}
 
@@ -113,8 +105,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				string a = string.Format("{0:F1}", longitudeStep * 60.0);
-				return a;
+				return string.Format("{0:F1}", longitudeStep * 60.0);
 			}
 		}
 
@@ -122,8 +113,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				int a = rowCount;
-				return a;
+				return rowCount;
 			}
 		}
 
@@ -131,8 +121,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				int a = columnCount;
-				return a;
+				return columnCount;
 			}
 		}
 
@@ -140,8 +129,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				int a = kind;
-				return a;
+				return kind;
 			}
 		}
 
@@ -149,8 +137,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				double a = maxLongitude;
-				return a;
+				return maxLongitude;
 			}
 		}
 
@@ -158,8 +145,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				string a = string.Format("{0:F1}", maxLongitude);
-				return a;
+				return string.Format("{0:F1}", maxLongitude);
 			}
 		}
 
@@ -167,8 +153,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				double a = maxLatitude;
-				return a;
+				return maxLatitude;
 			}
 		}
 
@@ -176,8 +161,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				string a = string.Format("{0:F1}", maxLatitude);
-				return a;
+				return string.Format("{0:F1}", maxLatitude);
 			}
 		}
 
@@ -185,8 +169,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				int a = model;
-				return a;
+				return model;
 			}
 			set
 			{
@@ -198,8 +181,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				int a = move;
-				return a;
+				return move;
 			}
 		}
 
@@ -207,8 +189,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				string a = name;
-				return a;
+				return name;
 			}
 		}
 
@@ -519,13 +500,12 @@ namespace QUADATIA.CoordLib
 			a.name = name;
 			a.rowCount = rowCount;
 			a.columnCount = columnCount;
-			ZHDBINHead result = a;
 			if (buffer != null)
 			{
 				a.buffer = new byte[buffer.Length];
 				Array.Copy(buffer, a.buffer, buffer.Length);
 			}
-			return result;
+			return a;
 		}
 
 		/// <summary>
@@ -535,15 +515,13 @@ namespace QUADATIA.CoordLib
 		public static bool operator ==(ZHDBINHead par1, ZHDBINHead par2)
 		{
 			if ((object)par1 == null || (object)par2 == null) return (object)par1 == (object)par2;
-			bool result = par1.buffer == par2.buffer && par1.FilePath == par2.FilePath && par1.latitudeStep == par2.latitudeStep && par1.longitudeStep == par2.longitudeStep && par1.minLatitude == par2.minLatitude && par1.maxLatitude == par2.maxLatitude && par1.minLongitude == par2.minLongitude && par1.maxLongitude == par2.maxLongitude && par1.kind == par2.kind && par1.model == par2.model && par1.move == par2.move && par1.name == par2.name && par1.rowCount == par2.rowCount && par1.columnCount == par2.columnCount;
-			return result;
+			return par1.buffer == par2.buffer && par1.FilePath == par2.FilePath && par1.latitudeStep == par2.latitudeStep && par1.longitudeStep == par2.longitudeStep && par1.minLatitude == par2.minLatitude && par1.maxLatitude == par2.maxLatitude && par1.minLongitude == par2.minLongitude && par1.maxLongitude == par2.maxLongitude && par1.kind == par2.kind && par1.model == par2.model && par1.move == par2.move && par1.name == par2.name && par1.rowCount == par2.rowCount && par1.columnCount == par2.columnCount;
 		}
 
 		public static bool operator !=(ZHDBINHead par1, ZHDBINHead par2)
 		{
 			if ((object)par1 == null || (object)par2 == null) return (object)par1 != (object)par2;
-			bool result = par1.buffer != par2.buffer || par1.FilePath != par2.FilePath || par1.latitudeStep != par2.latitudeStep || par1.longitudeStep != par2.longitudeStep || par1.minLatitude != par2.minLatitude || par1.maxLatitude != par2.maxLatitude || par1.minLongitude != par2.minLongitude || par1.maxLongitude != par2.maxLongitude || par1.kind != par2.kind || par1.model != par2.model || par1.move != par2.move || par1.name != par2.name || par1.rowCount != par2.rowCount || par1.columnCount != par2.columnCount;
-			return result;
+			return par1.buffer != par2.buffer || par1.FilePath != par2.FilePath || par1.latitudeStep != par2.latitudeStep || par1.longitudeStep != par2.longitudeStep || par1.minLatitude != par2.minLatitude || par1.maxLatitude != par2.maxLatitude || par1.minLongitude != par2.minLongitude || par1.maxLongitude != par2.maxLongitude || par1.kind != par2.kind || par1.model != par2.model || par1.move != par2.move || par1.name != par2.name || par1.rowCount != par2.rowCount || par1.columnCount != par2.columnCount;
 		}
 
 		public ZHDBINHead()

@@ -20,8 +20,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				PropertyList result = publicProperties;
-				return result;
+				return publicProperties;
 			}
 			set
 			{
@@ -83,16 +82,14 @@ namespace QUADATIA.CoordLib
 			text = text + Resources.ICoCgxRjQ() + TranslationY.ToString() + "\r\n";
 			text = text + Resources.SFTB2gouF() + Rotation.ToString() + "\r\n";
 			text = text + Resources.bw() + Scale.ToString() + "\r\n";
-			string result = text;
-			return result;
+			return text;
 		}
 
 		public double TranslationX
 		{
 			get
 			{
-				double result = translationX;
-				return result;
+				return translationX;
 			}
 			set
 			{
@@ -104,8 +101,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				double result = translationY;
-				return result;
+				return translationY;
 			}
 			set
 			{
@@ -117,8 +113,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				double result = rotation;
-				return result;
+				return rotation;
 			}
 			set
 			{
@@ -130,8 +125,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				string result = Coord.Radian2DMS(3, rotation, false, true);
-				return result;
+				return Coord.Radian2DMS(3, rotation, false, true);
 			}
 			set
 			{
@@ -143,8 +137,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				double result = scale;
-				return result;
+				return scale;
 			}
 			set
 			{
@@ -156,8 +149,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				double result = originX;
-				return result;
+				return originX;
 			}
 			set
 			{
@@ -169,8 +161,7 @@ namespace QUADATIA.CoordLib
 		{
 			get
 			{
-				double result = originY;
-				return result;
+				return originY;
 			}
 			set
 			{
@@ -199,15 +190,13 @@ namespace QUADATIA.CoordLib
 		public static bool operator ==(ZHDTGOFourPar par1, ZHDTGOFourPar par2)
 		{
 			if ((object)par1 == null || (object)par2 == null) return (object)par1 == (object)par2;
-			bool result = par1.translationX == par2.translationX && par1.translationY == par2.translationY && par1.scale == par2.scale && par1.rotation == par2.rotation && par1.originX == par2.originX && par1.originY == par2.originY;
-			return result;
+			return par1.translationX == par2.translationX && par1.translationY == par2.translationY && par1.scale == par2.scale && par1.rotation == par2.rotation && par1.originX == par2.originX && par1.originY == par2.originY;
 		}
 
 		public static bool operator !=(ZHDTGOFourPar par1, ZHDTGOFourPar par2)
 		{
 			if ((object)par1 == null || (object)par2 == null) return (object)par1 != (object)par2;
-			bool result = par1.translationX != par2.translationX || par1.translationY != par2.translationY || par1.scale != par2.scale || par1.rotation != par2.rotation || par1.originX != par2.originX || par1.originY != par2.originY;
-			return result;
+			return par1.translationX != par2.translationX || par1.translationY != par2.translationY || par1.scale != par2.scale || par1.rotation != par2.rotation || par1.originX != par2.originX || par1.originY != par2.originY;
 		}
 
 		/// <summary>
