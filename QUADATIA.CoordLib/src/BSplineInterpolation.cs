@@ -15,8 +15,7 @@ namespace QUADATIA.CoordLib
         public void doBSInterpolation(double[] ff, double[] az)
         {
             // The first four entries of aa hold the inner nodes az[6], az[7], az[10] and az[11].
-            int num = 17;
-            double[] aa = new double[num];
+            double[] aa = new double[17];
             /*
              B样条内插计算
              */

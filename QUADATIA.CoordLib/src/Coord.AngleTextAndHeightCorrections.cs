@@ -195,14 +195,12 @@ namespace QUADATIA.CoordLib
         /// </summary>
         public static double GetRadian(int nMode, string str, bool bLat)
         {
-            double hudu = DMSParser(nMode, str);
-            return hudu;
+            return DMSParser(nMode, str);
         }
         public static string RadianStrOut(int nMode, double hu, bool bLat)
         {
             // Output always uses direction letters (N/S/E/W) rather than a minus sign.
-            string str = Radian2DMS(nMode, hu, true, bLat);
-            return str;
+            return Radian2DMS(nMode, hu, true, bLat);
         }
         #endregion
         #endregion
@@ -264,8 +262,7 @@ namespace QUADATIA.CoordLib
         public static double TGOHFixCalus(ZHDTGOHFixPar par, double x, double y)
         {
             //单位统一
-            double dblHchange = -(par.H0 + par.Kb * 0.000001 * (x - par.N0) + par.Kl * 0.000001 * (y - par.E0));
-            return dblHchange;
+            return -(par.H0 + par.Kb * 0.000001 * (x - par.N0) + par.Kl * 0.000001 * (y - par.E0));
         }
         /// <summary>
         /// 计算高程异常值FreeHPar（内符合修正）
@@ -274,8 +271,7 @@ namespace QUADATIA.CoordLib
         {
             // dB/dL are radians taken relative to B0/L0. The coefficients were already negated
             // when fitted.
-            double dblHchange = par.H0 + par.Kb * (dB - par.B0) + par.Kl * (dL - par.L0);
-            return dblHchange;
+            return par.H0 + par.Kb * (dB - par.B0) + par.Kl * (dL - par.L0);
 
         }
         /// <summary>
@@ -452,7 +448,6 @@ namespace QUADATIA.CoordLib
         /// <returns></returns>
         private static float BilinearGridValue(ZHDBINHead head, double lat, double lon, int valueType, int component)
         {
-            float result = 0.0f;
             // Rounding to the nearest node and then stepping back when the point lies below it
             // gives the lower-left corner of the cell. For example, with GLAMN=30 and step 0.5,
             // lat 31.4 rounds to row 3 (node 31.5), which is above the point, so row becomes 2.
@@ -489,9 +484,7 @@ namespace QUADATIA.CoordLib
             double dLon = lon - (head.GLOMN + col * head.LongitudeStep);
             // Standard bilinear form with offsets measured from the lower-left node. At
             // dLat=dLon=0 it returns v00, and at full steps it returns v11.
-            result = (float)(v00 + (v01 - v00) * dLon / head.LongitudeStep + (v10 - v00) * dLat / head.LatitudeStep + (v00 - v01 - v10 + v11) * dLat * dLon / (head.LatitudeStep * head.LongitudeStep));
-            float value = result;
-            return value;
+            return (float)(v00 + (v01 - v00) * dLon / head.LongitudeStep + (v10 - v00) * dLat / head.LatitudeStep + (v00 - v01 - v10 + v11) * dLat * dLon / (head.LatitudeStep * head.LongitudeStep));
         }
         ///<summary>
         /// 九点二次插值
@@ -504,7 +497,6 @@ namespace QUADATIA.CoordLib
         /// <returns></returns>
         private static float Interpolate3x3GridValue(ZHDBINHead head, double lat, double lon, int valueType, int component)
         {
-            float result = 0.0f;
             int row = (int)((lat - head.GLAMN) / head.LatitudeStep + 0.5);
             int col = (int)((lon - head.GLOMN) / head.LongitudeStep + 0.5);
             double nodeLat = head.GLAMN + row * head.LatitudeStep;
@@ -549,9 +541,7 @@ namespace QUADATIA.CoordLib
             float row0 = InterpolateNewtonForward(tLon, v00, v01, v02);
             float row1 = InterpolateNewtonForward(tLon, v10, v11, v12);
             float row2 = InterpolateNewtonForward(tLon, v20, v21, v22);
-            result = InterpolateNewtonForward(tLat, row0, row1, row2);
-            float value = result;
-            return value;
+            return InterpolateNewtonForward(tLat, row0, row1, row2);
         }
         /// <summary>
         /// 样条内插
@@ -791,8 +781,7 @@ namespace QUADATIA.CoordLib
                 if (stream != null)
                     ((IDisposable)stream).Dispose();
             }
-            value = result;
-            return value;
+            return result;
         }
         #endregion
        # region 高程异常拟合

@@ -443,8 +443,7 @@ namespace QUADATIA.CoordLib
 			byte[] bsTmp2 = System.Text.Encoding.Default.GetBytes(MakeSpaces(rightLen ));
 			string rstr2 = System.Text.Encoding.Default.GetString(bsTmp2,0,rightLen );
 
-			string result = rstr1 +strTemp + rstr2;
-			return result;
+			return rstr1 +strTemp + rstr2;
 		}
 
 		/// <summary>
@@ -464,8 +463,7 @@ namespace QUADATIA.CoordLib
 			byte[] bsTmp2 = System.Text.Encoding.Default.GetBytes(MakeSpaces(rightLen ));
 			string rstr2 = System.Text.Encoding.Default.GetString(bsTmp2,0,rightLen);
 
-			string result = strTemp + rstr2;
-			return result;
+			return strTemp + rstr2;
 		}
 
 		/// <summary>
@@ -485,8 +483,7 @@ namespace QUADATIA.CoordLib
 			byte[] bsTmp1 = System.Text.Encoding.Default.GetBytes(MakeSpaces(leftLen));
 			string rstr1 = System.Text.Encoding.Default.GetString(bsTmp1,0,leftLen );
 
-			string result =rstr1 +strTemp;
-			return result;
+			return rstr1 +strTemp;
 		}
 
 		/// <summary>

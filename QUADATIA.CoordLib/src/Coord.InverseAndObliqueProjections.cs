@@ -524,7 +524,6 @@ namespace QUADATIA.CoordLib
         static int Sign(double  value)
         {
             int  result=0;
-            int  sign;
             if(value >  0 )
             {
                 result= 1;
@@ -536,75 +535,62 @@ namespace QUADATIA.CoordLib
                     result=  -1;
                 }
             }
-            sign=result;
-            return sign;
+            return result;
         }
         static double Sqrt(double  value)
         {
-            double  result=System.Math.Sqrt(value);
-            return  result;
+            return System.Math.Sqrt(value);
         }
         static double Pow(double  value, double  power)
         {
-            double  result=System.Math.Pow(value, power);
-            return  result;
+            return System.Math.Pow(value, power);
         }
         static double  Sin(double  value)
         {
-            double  result=System.Math.Sin(value);
-            return  result;
+            return System.Math.Sin(value);
         }
 
         static double Cos(double  value)
         {
-            double  result=System.Math.Cos(value);
-            return  result;
+            return System.Math.Cos(value);
         }
         static double  Tan(double  value)
         {
-            double  result=System.Math.Tan(value);
-            return  result;
+            return System.Math.Tan(value);
         }
         static double Asin(double  value)
         {
-            double  result=System.Math.Asin(value);
-            return  result;
+            return System.Math.Asin(value);
         }
         static double Atan(double  value)
         {
-            double  result=System.Math.Atan(value);
-            return  result;
+            return System.Math.Atan(value);
         }
         static double Abs(double  value)
         {
-            double  result=System.Math.Abs(value);
-            return  result;
+            return System.Math.Abs(value);
         }
         static double  Log10(double  value)
         {
-            double  result=System.Math.Log10(value);
-            return  result;
+            return System.Math.Log10(value);
         }
         /// <summary>
         /// ArcSin and ArcTan make the same calls as Asin and Atan.
         /// </summary>
         static double ArcSin(double  value)
         {
-            double  result=System.Math.Asin(value);
-            return  result;
+            return System.Math.Asin(value);
         }
         /// <summary>
         /// Natural logarithm, unlike the Log10 ratios used elsewhere.
         /// </summary>
         static double Ln(double  value)
         {
-            double  result=System.Math.Log(value);
-            return  result;
+            return System.Math.Log(value);
         }
         static double ArcTan(double  value)
         {
-            double  result=System.Math.Atan(value);
-            return  result;
+            return System.Math.Atan(value);
         }
     }
 }

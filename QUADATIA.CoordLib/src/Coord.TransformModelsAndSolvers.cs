@@ -396,16 +396,14 @@ namespace QUADATIA.CoordLib
         {
             // The latitude sought is a fixed point of this map. With w = 0 it returns pi/2 -
             // 2*atan(v) whatever x is, so the iteration settles at once.
-            double y = Math.PI / 2 - 2 * Math.Atan(v * Math.Pow((1 - w * Math.Sin(x)) / (1 + w * Math.Sin(x)), w / 2));
-            return y;
+            return Math.PI / 2 - 2 * Math.Atan(v * Math.Pow((1 - w * Math.Sin(x)) / (1 + w * Math.Sin(x)), w / 2));
         }
 
         private static double IsometricLatitudeResidual(double e, double w, double h)
         {
             // Zero when tan(pi/4 + h/2) times the e-dependent factor equals w. With e = 0 and h =
             // 0 it gives 1 - w.
-            double y = Math.Tan(Math.PI / 4 + h / 2) * Math.Pow((1 - e * Math.Sin(h)) / (1 + e * Math.Sin(h)), e / 2) - w;
-            return y;
+            return Math.Tan(Math.PI / 4 + h / 2) * Math.Pow((1 - e * Math.Sin(h)) / (1 + e * Math.Sin(h)), e / 2) - w;
         }
 
 
@@ -512,8 +510,7 @@ namespace QUADATIA.CoordLib
             double vM = Zd - Qv;
             double s = vM - p; //vM - h
             //计算(0,1)区间的scale 并按照公式计算插值
-            float XZ = (float)(ub + r * p + 0.5 * r * (r - 1) * s); //(l - 1)插入点的高度
-            return XZ;
+            return (float)(ub + r * p + 0.5 * r * (r - 1) * s); //(l - 1)插入点的高度
         }
 
         /// <summary>
