@@ -478,7 +478,7 @@ namespace QUADATIA.CoordLib
             finally
             {
                 if (stream != null)
-                    ((IDisposable)stream).Dispose();
+                    stream.Dispose();
             }
             double dLat = lat - (head.GLAMN + row * head.LatitudeStep);
             double dLon = lon - (head.GLOMN + col * head.LongitudeStep);
@@ -530,7 +530,7 @@ namespace QUADATIA.CoordLib
             finally
             {
                 if (stream != null)
-                    ((IDisposable)stream).Dispose();
+                    stream.Dispose();
             }
             // t is measured in grid steps from the first node of the 3×3 window. For example, 1.3
             // means 0.3 steps past the centre column.
@@ -779,7 +779,7 @@ namespace QUADATIA.CoordLib
             finally
             {
                 if (stream != null)
-                    ((IDisposable)stream).Dispose();
+                    stream.Dispose();
             }
             return result;
         }

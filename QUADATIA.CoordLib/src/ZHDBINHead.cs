@@ -306,7 +306,7 @@ namespace QUADATIA.CoordLib
 						binaryReader.BaseStream.Seek(136L, SeekOrigin.Begin);
 						num = binaryReader.ReadUInt16();
 						// Stored model is one-based and kept zero-based.
-						head.model = (int)(num - 1);
+						head.model = num - 1;
 						head.move = 0;
 						head.kind = 1;
 						binaryReader.BaseStream.Seek(146L, SeekOrigin.Begin);
@@ -324,8 +324,8 @@ namespace QUADATIA.CoordLib
 						head.kind = (int)binaryReader.ReadUInt32();
 						// The max corner is derived from the counts: min 30, 11 rows, step 0.5
 						// gives 30 + 10*0.5 = 35.
-						head.maxLatitude = head.GLAMN + (double)(head.RowCount - 1) * head.LatitudeStep;
-						head.maxLongitude = head.GLOMN + (double)(head.ColumnCount - 1) * head.LongitudeStep;
+						head.maxLatitude = head.GLAMN + (head.RowCount - 1) * head.LatitudeStep;
+						head.maxLongitude = head.GLOMN + (head.ColumnCount - 1) * head.LongitudeStep;
 						head.model = 2;
 						head.move = 0;
 						head.kind = 1;
@@ -435,8 +435,8 @@ namespace QUADATIA.CoordLib
 						head.longitudeStep = binaryReader.ReadDouble();
 						head.rowCount = (int)binaryReader.ReadUInt32();
 						head.columnCount = (int)binaryReader.ReadUInt32();
-						head.maxLatitude = head.GLAMN + (double)(head.RowCount - 1) * head.LatitudeStep;
-						head.maxLongitude = head.GLOMN + (double)(head.ColumnCount - 1) * head.LongitudeStep;
+						head.maxLatitude = head.GLAMN + (head.RowCount - 1) * head.LatitudeStep;
+						head.maxLongitude = head.GLOMN + (head.ColumnCount - 1) * head.LongitudeStep;
 						head.model = 2;
 						head.move = 0;
 						head.name = "GEOID99";
@@ -466,7 +466,7 @@ namespace QUADATIA.CoordLib
 				{
 					if (fileStream != null)
 					{
-						((IDisposable)fileStream).Dispose();
+						fileStream.Dispose();
 					}
 				}
 				head.FilePath = szGridFile;
