@@ -978,8 +978,8 @@ namespace QUADATIA.CoordLib
             // 3437.7467707849396 is 10800/π, so the mean is converted from radians to arc-minutes,
             // rounded to a whole minute and converted back. For example, a mean of 0.5 rad is
             // 1718.87′, which rounds to 1719′, giving a reference latitude of 0.500039 rad.
-            par.B0 = (int)(sumX * 3437.7467707849396 / count + 0.5) * 3.141592653589793 / 10800.0;
-            par.L0 = (int)(sumY * 3437.7467707849396 / count + 0.5) * 3.141592653589793 / 10800.0;
+            par.B0 = (int)(sumX * 3437.7467707849396 / count + 0.5) * Math.PI / 10800.0;
+            par.L0 = (int)(sumY * 3437.7467707849396 / count + 0.5) * Math.PI / 10800.0;
 
             int paramCount = 3;
             double[] design = new double[count * paramCount];
