@@ -168,13 +168,13 @@ namespace QUADATIA.CoordLib
 			// example, 7 rad becomes 7 - 2π ≈ 0.717.
 			if ((dL) > 0)
 			{
-				int num = (int)(dL / (2 * Math.PI));
-				dL -= (num) * 2 * Math.PI;
+				int turns = (int)(dL / (2 * Math.PI));
+				dL -= (turns) * 2 * Math.PI;
 			}
 			else
 			{
-				int num = (int)(dL / (-2 * Math.PI));
-				dL += (num) * 2 * Math.PI;
+				int turns = (int)(dL / (-2 * Math.PI));
+				dL += (turns) * 2 * Math.PI;
 			}
 
 			// This brings L - Lo within about ±π, so the projection series see the short way round
@@ -562,9 +562,9 @@ namespace QUADATIA.CoordLib
 
 			double dRdH = 0.0;
 
-			double RdBSum = 0.0;
+			double dA = 0.0;
 
-			double RdLSum = 0.0;
+			double dF = 0.0;
 
 
 			// A non-zero projection-plane height replaces a, f, B, L and H with values for the
@@ -586,16 +586,16 @@ namespace QUADATIA.CoordLib
 						EllipsoidExpand.Init(a,f,B0,L0,H0);
 						break;
 				}
-				RdBSum = EllipsoidExpand.GetDeltaA();
-				RdLSum = EllipsoidExpand.GetDeltaF();
+				dA = EllipsoidExpand.GetDeltaA();
+				dF = EllipsoidExpand.GetDeltaF();
 				// GetDeltaF is added to the flattening 1/f, not to the denominator, and f is then
 				// rebuilt as a denominator.
-				double RdLSum_ = 1/f+RdLSum;
-				a = a + RdBSum;
-				f = 1 /RdLSum_;
+				double flattening = 1/f+dF;
+				a = a + dA;
+				f = 1 /flattening;
 
-				double RdBSum1 = a * ((f - 1) / f);
-				e2 = (a * a - RdBSum1 * RdBSum1) / (a * a);
+				double b = a * ((f - 1) / f);
+				e2 = (a * a - b * b) / (a * a);
 				dRdB = EllipsoidExpand.GetDeltaB(B,L,H);
 				dRdL = EllipsoidExpand.GetDeltaL(B,L,H);
 				dRdH = EllipsoidExpand.GetDeltaH(B,L,H);
@@ -928,9 +928,9 @@ namespace QUADATIA.CoordLib
 				}
 			}
 
-			double dRdBSum = 0.0;
+			double dA = 0.0;
 
-			double dRdLSum = 0.0;
+			double dF = 0.0;
 
 			double dRdB = 0.0;
 
@@ -954,14 +954,14 @@ namespace QUADATIA.CoordLib
 						EllipsoidExpand.Init(a,f,Bc,L0,H0);
 						break;
 				}
-				dRdBSum = EllipsoidExpand.GetDeltaA();
-				dRdLSum = EllipsoidExpand.GetDeltaF();
-				double dRdLSum_ = 1/f+dRdLSum;
-				a = a + dRdBSum;
-				f = 1 /dRdLSum_;
+				dA = EllipsoidExpand.GetDeltaA();
+				dF = EllipsoidExpand.GetDeltaF();
+				double flattening = 1/f+dF;
+				a = a + dA;
+				f = 1 /flattening;
 
-				double dRdBSum1 = a * ((f - 1) / f);
-				e2 = (a * a - dRdBSum1 * dRdBSum1) / (a * a);
+				double b = a * ((f - 1) / f);
+				e2 = (a * a - b * b) / (a * a);
 			}
 
 			double c2		= 1.0/2 * (0.75 * e2 + 0.703125 * Math.Pow(e2, 2) + 0.68359375 * Math.Pow(e2, 3) + 0.67291259765625 * Math.Pow(e2, 4));
