@@ -84,14 +84,14 @@ namespace QUADATIA.CoordLib
             X_Q = Y_Q = Z_Q = 0;
             double tmp_h = H;
             h = H;
-            double HHH;
-            HHH = H;
+            double H_WGS;
+            H_WGS = H;
             double B_WGS, L_WGS;
             double b0, l0;
             B_WGS = B;
             L_WGS = L;
             b0 = l0 = 0;
-            Hellip = HHH;
+            Hellip = H_WGS;
 
             if (datumPar.IsEnableBGrid == 1 && datumPar.IsEnableLGrid == 1 && datumPar.BGridFile != "" && datumPar.LGridFile != "")
             {
@@ -143,7 +143,7 @@ namespace QUADATIA.CoordLib
                     datumPar.PPs, B, L, ref h, ref m_X, ref m_Y, datumPar.PPs.North, datumPar.PPs.Eath);
                 if (datumPar.ConvertModel != 3)
                 {
-                    double m_h = HHH;
+                    double m_h = H_WGS;
                     double m_u;
                     double m_v;
                     m_u = 0.0;
@@ -155,7 +155,7 @@ namespace QUADATIA.CoordLib
                         datumPar.PPs, B, L, ref m_h, ref m_u, ref m_v, datumPar.PPs.North, datumPar.PPs.Eath);
                     if (datumPar.ConvertModel == 1 || datumPar.ConvertModel == 2)
                     {
-                        BlhToXyz(tempPar.pEllipser[datumPar.SouceEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.SouceEllips].Flattening, B, L, HHH, ref X_Q, ref Y_Q, ref Z_Q);
+                        BlhToXyz(tempPar.pEllipser[datumPar.SouceEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.SouceEllips].Flattening, B, L, H_WGS, ref X_Q, ref Y_Q, ref Z_Q);
                         XtoX((ConvertEnum)datumPar.ConvertModel, datumPar.SPs, ref X_Q, ref Y_Q, ref Z_Q);
                         XyzToBlh(tempPar.pEllipser[datumPar.LocalEllips].SemiMajorAxis, tempPar.pEllipser[datumPar.LocalEllips].Flattening, X_Q, Y_Q, Z_Q, ref B, ref L, ref H);
                         h = H;
@@ -265,17 +265,17 @@ namespace QUADATIA.CoordLib
                             {
                                 if (File.Exists(datumPar.pXYGrid.FilePath) == true)
                                 {
-                                    double yy, yy2;
-                                    yy = 0;
-                                    yy2 = 0;
+                                    double dX, dY;
+                                    dX = 0;
+                                    dY = 0;
                                     // GridFixXY writes the y shift to its first ref argument and
                                     // the x shift to its second. A return of -1 means the point
                                     // has no correction, and x and y are left as they are.
-                                    double ret = GridFixXY(datumPar.pXYGrid, x, y, ref yy2, ref yy);
+                                    double ret = GridFixXY(datumPar.pXYGrid, x, y, ref dY, ref dX);
                                     if (ret != -1)
                                     {
-                                        x = x + yy;
-                                        y = y + yy2;
+                                        x = x + dX;
+                                        y = y + dY;
                                     }
 
                                 }
@@ -338,14 +338,14 @@ namespace QUADATIA.CoordLib
                 {
                     if (File.Exists(datumPar.pXYGrid2.FilePath) == true)
                     {
-                        double yy, yy2;
-                        yy = 0;
-                        yy2 = 0;
-                        double ret = GridFixXY(datumPar.pXYGrid2, x, y, ref yy2, ref yy);
+                        double dX, dY;
+                        dX = 0;
+                        dY = 0;
+                        double ret = GridFixXY(datumPar.pXYGrid2, x, y, ref dY, ref dX);
                         if (ret != -1)
                         {
-                            x = x + yy;
-                            y = y + yy2;
+                            x = x + dX;
+                            y = y + dY;
                         }
 
                     }
@@ -579,19 +579,19 @@ namespace QUADATIA.CoordLib
                 }
             }
 			double K;
-			double H1;
+			double Bprev;
             // Longitude is returned in the range -π to π.
             L = Atn180to180(Y, X);
             B = 0;
             // Latitude is found by fixed-point iteration starting at B = 0. It stops when
             // successive values differ by no more than 1e-14 rad.
             do{
-                    H1 = B;
+                    Bprev = B;
                     r = A * Math.Pow(1 - e1 * Math.Pow(Math.Sin(B), 2), -0.5);
                     // Atn90to90 keeps B within ±π/2. Its X argument, the distance from the axis,
                     // is never negative.
-                    B = Atn90to90(Z + r * e1 * Math.Sin(H1), Math.Pow(Math.Pow(X, 2) + Math.Pow(Y, 2), 0.5));
-                    K = Math.Abs(B - H1);
+                    B = Atn90to90(Z + r * e1 * Math.Sin(Bprev), Math.Pow(Math.Pow(X, 2) + Math.Pow(Y, 2), 0.5));
+                    K = Math.Abs(B - Bprev);
             } while (K > 0.00000000000001);
             r = A * Math.Pow(1 - e1 * Math.Pow(Math.Sin(B), 2), -0.5);
             // Height comes from the distance from the axis divided by cos B, minus N. This is
