@@ -359,16 +359,16 @@ namespace QUADATIA.CoordLib
         /// 迭代法求大地纬度
         /// </summary>
         /// <returns>剩余的迭代次数</returns>
-        private static int SolveLatitudeSecant(ref double h0, double e, int num, double v, double w)
+        private static int SolveLatitudeSecant(ref double latitude, double tolerance, int maxIterations, double v, double w)
         {
             // Fixed-point iteration on LatitudeIterationStep. Returns the iterations left; 0 means
             // the limit was reached, which also happens when convergence came on the last allowed
-            // pass. With num 0 h0 comes back unchanged.
+            // pass. With maxIterations 0 latitude comes back unchanged.
             int flag;//flag为1表示迭代条件满足
             int count = 0;//count表示迭代的次数
-            double B0 = h0; //B0 为迭代的初始值！
+            double B0 = latitude; //B0 为迭代的初始值！
             double B = B0;
-            for (flag = 0; flag == 0 && count != num; count++)
+            for (flag = 0; flag == 0 && count != maxIterations; count++)
             {
                 //第一步迭代求出近似值的下一个点
                  B = LatitudeIterationStep(v, w, B0);
@@ -376,7 +376,7 @@ namespace QUADATIA.CoordLib
                 double B1 = LatitudeIterationStep(v, w, B);
                 // Otherwise the next start is the Aitken extrapolation B1 - (B1 - B)^2 / (B1 - 2B
                 // + B0) from the three latest values.
-                if (Math.Abs(B - B1) < e)//达到精度退出循环
+                if (Math.Abs(B - B1) < tolerance)//达到精度退出循环
                 {
                     B0 = B1;
                     flag = 1;
@@ -387,65 +387,65 @@ namespace QUADATIA.CoordLib
                    B0 = B1 - (B1 - B) * (B1 - B) / (B1 - 2 * B + B0);//增加收敛速度
                 }
             }
-            h0 = B0;
-            count = num - count;
+            latitude = B0;
+            count = maxIterations - count;
             return count;
         }
 
-        private static double LatitudeIterationStep(double v, double w, double x)
+        private static double LatitudeIterationStep(double v, double w, double B)
         {
             // The latitude sought is a fixed point of this map. With w = 0 it returns pi/2 -
-            // 2*atan(v) whatever x is, so the iteration settles at once.
-            return Math.PI / 2 - 2 * Math.Atan(v * Math.Pow((1 - w * Math.Sin(x)) / (1 + w * Math.Sin(x)), w / 2));
+            // 2*atan(v) whatever B is, so the iteration settles at once.
+            return Math.PI / 2 - 2 * Math.Atan(v * Math.Pow((1 - w * Math.Sin(B)) / (1 + w * Math.Sin(B)), w / 2));
         }
 
-        private static double IsometricLatitudeResidual(double e, double w, double h)
+        private static double IsometricLatitudeResidual(double e, double w, double B)
         {
-            // Zero when tan(pi/4 + h/2) times the e-dependent factor equals w. With e = 0 and h =
+            // Zero when tan(pi/4 + B/2) times the e-dependent factor equals w. With e = 0 and B =
             // 0 it gives 1 - w.
-            return Math.Tan(Math.PI / 4 + h / 2) * Math.Pow((1 - e * Math.Sin(h)) / (1 + e * Math.Sin(h)), e / 2) - w;
+            return Math.Tan(Math.PI / 4 + B / 2) * Math.Pow((1 - e * Math.Sin(B)) / (1 + e * Math.Sin(B)), e / 2) - w;
         }
 
 
         /// <summary>
         /// 搜索投影方程等量纬度点
         /// </summary>
-        /// <param name="h">起始纬度</param>
-        /// <param name="m">终止纬度</param>
-        /// <param name="riit">搜索步长</param>
-        /// <param name="eS">最小精度</param>
-        /// <param name="e2">找到的纬度</param>
-        /// <param name="hh">最多找到的个数</param>
+        /// <param name="start">起始纬度</param>
+        /// <param name="end">终止纬度</param>
+        /// <param name="step">搜索步长</param>
+        /// <param name="tolerance">最小精度</param>
+        /// <param name="roots">找到的纬度</param>
+        /// <param name="maxRoots">最多找到的个数</param>
         /// <returns>找到的个数</returns>
-        private static int FindLatitudeRoots(double e, double w, double h, double m, double riit, double eS, double[] e2, int hh)
+        private static int FindLatitudeRoots(double e, double w, double start, double end, double step, double tolerance, double[] roots, int maxRoots)
         {
-            // Scans from h to m in steps of riit and stores each zero of IsometricLatitudeResidual
-            // in e2, up to hh of them; e2 needs at least hh entries. Only residuals below eS or
-            // sign changes between samples are caught, so two roots within one step are passed
-            // over.
+            // Scans from start to end by step and stores each zero of IsometricLatitudeResidual in
+            // roots, up to maxRoots of them; roots needs at least maxRoots entries. Only residuals
+            // below tolerance or sign changes between samples are caught, so two roots within one
+            // step are passed over.
             int index = 0;
             int i;
-            double tmp0 = h; //起始纬度
+            double tmp0 = start; //起始纬度
             double tmpK = IsometricLatitudeResidual(e, w, tmp0);//将初始纬度代入反解公式计算纬度，用得到的纬度作为循环的判据
-            while (tmp0 <= m + riit / 2 && index != hh)
+            while (tmp0 <= end + step / 2 && index != maxRoots)
             {
-                if (Math.Abs(tmpK) < eS)
+                if (Math.Abs(tmpK) < tolerance)
                 {
-                    e2[index] = tmp0;
+                    roots[index] = tmp0;
                     index++;
                     // Moving on half a step after a hit keeps the same root from being stored
                     // twice.
-                    tmp0 += riit / 2;
+                    tmp0 += step / 2;
                     tmpK = IsometricLatitudeResidual(e, w, tmp0);
                     continue;
                 }
-                double tmp1 = tmp0 + riit;
+                double tmp1 = tmp0 + step;
                 double tmpK1 = IsometricLatitudeResidual(e, w, tmp1);
-                if (Math.Abs(tmpK1) < eS)
+                if (Math.Abs(tmpK1) < tolerance)
                 {
-                    e2[index] = tmp1;
+                    roots[index] = tmp1;
                     index++;
-                    tmp0 = tmp1 + riit / 2;
+                    tmp0 = tmp1 + step / 2;
                     tmpK = IsometricLatitudeResidual(e, w, tmp0);//如果这次一找到了等量纬度圈，可以直接到下一个区间去寻找，减少不必要的迭代循环
                     continue;
                 }
@@ -456,16 +456,16 @@ namespace QUADATIA.CoordLib
                     tmp0 = tmp1;
                     continue;
                 }
-                // Bisection on [tmp0, tmp1]; eS serves as both the residual tolerance and the
+                // Bisection on [tmp0, tmp1]; tolerance serves as both the residual bound and the
                 // smallest bracket width.
                 for (i = 0; i == 0; )
                 {
                     //二分法缩小搜寻的区间，当区间长度小于精度时，认为已经找到了足够好的纬度
-                    if (Math.Abs(tmp1 - tmp0) < eS)
+                    if (Math.Abs(tmp1 - tmp0) < tolerance)
                     {
-                        e2[index] = (tmp1 + tmp0) / 2;
+                        roots[index] = (tmp1 + tmp0) / 2;
                         index++;
-                        tmp0 = tmp1 + riit / 2;//此时如果已经寻找到了等量纬度圈，则直接对后续的区间进行计算，减少了不必要的迭代次数
+                        tmp0 = tmp1 + step / 2;//此时如果已经寻找到了等量纬度圈，则直接对后续的区间进行计算，减少了不必要的迭代次数
                         tmpK = IsometricLatitudeResidual(e, w, tmp0);
                         i = 1;
                     }
@@ -475,12 +475,12 @@ namespace QUADATIA.CoordLib
                         double tmpA = (tmp1 + tmp0) / 2;
                         double tmpAK1 = IsometricLatitudeResidual(e, w, tmpA);
 
-                        if (Math.Abs(tmpAK1) < eS)
+                        if (Math.Abs(tmpAK1) < tolerance)
                         {
-                            e2[index] = tmpA;
+                            roots[index] = tmpA;
                             index++;
                             i = 1;
-                            tmp0 = tmpA + riit / 2;
+                            tmp0 = tmpA + step / 2;
                             tmpK = IsometricLatitudeResidual(e, w, tmp0);
                         }
                         else if (tmpK * tmpAK1 < 0)//判断两次的反解纬度值处于零纬度的两侧
