@@ -502,63 +502,63 @@ namespace QUADATIA.CoordLib
         /// <summary>
         /// 二次牛顿前向插值
         /// </summary>
-        private static float InterpolateNewtonForward(double r, float ub, float Qv, float Zd)
+        private static float InterpolateNewtonForward(double r, float y0, float y1, float y2)
         {
-            // Quadratic Newton forward interpolation through equally spaced values ub, Qv, Zd at r
+            // Quadratic Newton forward interpolation through equally spaced values y0, y1, y2 at r
             // = 0, 1, 2. For 0, 1, 4 and r = 1.5: p = 1, s = 2, result 1.5 + 0.75 = 2.25.
-            double p = Qv - ub;//h  //步长
-            double vM = Zd - Qv;
-            double s = vM - p; //vM - h
+            double p = y1 - y0;//h  //步长
+            double q = y2 - y1;
+            double s = q - p; //q - h
             //计算(0,1)区间的scale 并按照公式计算插值
-            return (float)(ub + r * p + 0.5 * r * (r - 1) * s); //(l - 1)插入点的高度
+            return (float)(y0 + r * p + 0.5 * r * (r - 1) * s); //(l - 1)插入点的高度
         }
 
         /// <summary>
         /// 计算节点处的二阶导数
         /// </summary>
-        private static void ComputeSplineSecondDerivatives(float[] a, float[] f, int j, double pG, double k1D, float[] yS)
+        private static void ComputeSplineSecondDerivatives(float[] a, float[] f, int j, double slope1, double slopeN, float[] y2)
         {
             // Cubic spline second derivatives over 1-based nodes 1..j; index 0 is unused and a
-            // must strictly increase. pG and k1D are the end slopes; values above 0.99e30 give a
-            // natural end with zero second derivative. yS needs j + 1 entries.
+            // must strictly increase. slope1 and slopeN are the end slopes; values above 0.99e30
+            // give a natural end with zero second derivative. y2 needs j + 1 entries.
             float[] df = new float[j];
             int i;//ii 完成二阶导数计算
-            if (pG > 0.99e+30)
+            if (slope1 > 0.99e+30)
             {
-                yS[1] = df[1] = 0.0f;
+                y2[1] = df[1] = 0.0f;
             }
             else
             {
-                yS[1] = -0.5f;
-                df[1] = (float)(3.0 / (a[2] - a[1]) * ((f[2] - f[1]) / (a[2] - a[1]) - pG));//迭代计算过程中最重要的数字量
+                y2[1] = -0.5f;
+                df[1] = (float)(3.0 / (a[2] - a[1]) * ((f[2] - f[1]) / (a[2] - a[1]) - slope1));//迭代计算过程中最重要的数字量
             }
-            // Forward sweep of the tridiagonal solve: yS holds the decomposition factors and df
+            // Forward sweep of the tridiagonal solve: y2 holds the decomposition factors and df
             // the modified right side.
             for (i = 2; i <= j - 1; i++)
             {
-                float mm0 = (a[i] - a[i - 1]) / (a[i + 1] - a[i - 1]);
-                float nY1 = (float)(mm0 * yS[i - 1] + 2.0);
-                yS[i] = (float)((mm0 - 1.0) / nY1);
+                float sig = (a[i] - a[i - 1]) / (a[i + 1] - a[i - 1]);
+                float p = (float)(sig * y2[i - 1] + 2.0);
+                y2[i] = (float)((sig - 1.0) / p);
                 df[i] = (f[i + 1] - f[i]) / (a[i + 1] - a[i]) - (f[i] - f[i - 1]) / (a[i] - a[i - 1]);
-                df[i] = (float)((6.0 * df[i] / (a[i + 1] - a[i - 1]) - mm0 * df[i - 1]) / nY1);
+                df[i] = (float)((6.0 * df[i] / (a[i + 1] - a[i - 1]) - sig * df[i - 1]) / p);
             }
             float qp;
             float qn;
-            if (k1D > 0.99e+30)
+            if (slopeN > 0.99e+30)
             {
                 qn = qp = 0.0f;
             }
             else
             {
                 qp = 0.5f;
-                qn = (float)(3.0 / (a[j] - a[j - 1]) * (k1D - (f[j] - f[j - 1]) / (a[j] - a[j - 1])));
+                qn = (float)(3.0 / (a[j] - a[j - 1]) * (slopeN - (f[j] - f[j - 1]) / (a[j] - a[j - 1])));
             }
 
-            yS[j] = (float)((qn - qp * df[j - 1] )/ (qp * yS[j - 1] + 1.0));
-            // Back substitution turns yS into the second derivatives.
+            y2[j] = (float)((qn - qp * df[j - 1] )/ (qp * y2[j - 1] + 1.0));
+            // Back substitution turns y2 into the second derivatives.
             for (int k = j - 1; k >= 1; k--)
             {
-                yS[k] = yS[k] * yS[k + 1] + df[k];
+                y2[k] = y2[k] * y2[k + 1] + df[k];
             }
         }
 
@@ -616,34 +616,34 @@ namespace QUADATIA.CoordLib
         /// <summary>
         /// x可自己设定的插值计算
         /// </summary>
-        private static void InterpolateSplineGrid(float[] X, float[] Y, float[,] dataM, float[,] Y2m, int datahei, int datawid, float mtby, float mlrd, ref float myYVal)
+        private static void InterpolateSplineGrid(float[] X, float[] Y, float[,] dataM, float[,] Y2m, int datahei, int datawid, float xAt, float yAt, ref float value)
         {
-            float myt;
+            float row;
             float[] Y1 = new float[datahei + 1];
             float[] Y3d = new float[datahei + 1];
             float[] Y2d = new float[datawid + 1];
             float[] Y4d = new float[datawid + 1];
-            // Each row is evaluated at mlrd, then a natural spline through those values along X is
-            // evaluated at mtby.
-            for (myt = 1; myt <= datahei; ++myt)
+            // Each row is evaluated at yAt, then a natural spline through those values along X is
+            // evaluated at xAt.
+            for (row = 1; row <= datahei; ++row)
             {
 
                 for (int i = 0; i < datawid + 1; i++)
                 {
-                    Y2d[i] = dataM[(int)myt, i];
-                    Y4d[i] = Y2m[(int)myt, i];
+                    Y2d[i] = dataM[(int)row, i];
+                    Y4d[i] = Y2m[(int)row, i];
 
                 }
-                EvaluateSplineSegment(Y, Y2d, Y4d, datawid, mlrd, ref Y3d[(int)myt]);
+                EvaluateSplineSegment(Y, Y2d, Y4d, datawid, yAt, ref Y3d[(int)row]);
                 for (int i = 0; i < datawid + 1; i++)
                 {
-                    dataM[(int)myt, i] = Y2d[i];
-                    Y2m[(int)myt, i] = Y4d[i];
+                    dataM[(int)row, i] = Y2d[i];
+                    Y2m[(int)row, i] = Y4d[i];
 
                 }
             }
             ComputeSplineSecondDerivatives(X, Y3d, datahei, 1.0e30, 1.0e30, Y1);
-            EvaluateSplineSegment(X, Y3d, Y1, datahei, mtby, ref myYVal);
+            EvaluateSplineSegment(X, Y3d, Y1, datahei, xAt, ref value);
         }
 
         /// <summary> 
