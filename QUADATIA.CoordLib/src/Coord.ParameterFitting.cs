@@ -92,7 +92,7 @@ namespace QUADATIA.CoordLib
             // holds what remains of each destination after rotating and scaling the uncentred
             // source, so the translation refers to the original origin.
             double[] a = new double[nNum * 2 * 2], L = new double[nNum * 2],
-                DaaTa_DaTaa = new double[nNum * 2 * nNum * 2];
+                Q = new double[nNum * 2 * nNum * 2];
             for (int i = 0; i < nNum; ++i)
             {
                 int k = 0;
@@ -101,11 +101,11 @@ namespace QUADATIA.CoordLib
                 L[i * 2] = pFourArray[i].DX - (pFourArray[i].SX * Math.Cos(T) * K) + (pFourArray[i].SY * Math.Sin(T) * K);
                 L[i * 2 + 1] = pFourArray[i].DY - (pFourArray[i].SY * Math.Cos(T) * K) - (pFourArray[i].SX * Math.Sin(T) * K);
             }
-            int IsNum = nNum * 2, IsJ = 2;
+            int nRows = nNum * 2, nCols = 2;
             // fPar is filled only when the solver returns nonzero, and the translation is read
             // from the first two entries of L.
-            int i2 = SolveLeastSquares(a, IsNum, IsJ, L, DaaTa_DaTaa);
-            if (i2 != 0)
+            int ret = SolveLeastSquares(a, nRows, nCols, L, Q);
+            if (ret != 0)
             {
                 fPar.TranslationX = L[0];
                 fPar.TranslationY = L[1];
@@ -128,38 +128,38 @@ namespace QUADATIA.CoordLib
             public double DeltaX, DeltaY, Rotation, Scale;
         }
         /// <summary>
-        /// Same rotation and scale as GetFourPar. Here h keeps the source centroid as origin and
-        /// the centroid difference as translation. h is written only when the solve returns
-        /// nonzero.
+        /// Same rotation and scale as GetFourPar. Here tPar keeps the source centroid as origin
+        /// and the centroid difference as translation. tPar is written only when the solve
+        /// returns nonzero.
         /// </summary>
-        private static bool FitTgoFourParameters(QUADATIACalusFour[] a, int f, ref ZHDTGOFourPar h)
+        private static bool FitTgoFourParameters(QUADATIACalusFour[] pFourArray, int nNum, ref ZHDTGOFourPar tPar)
         {
-            if (f < 2) return false;
-            QUADATIACalusFour[] pCalus = new QUADATIACalusFour[f];
+            if (nNum < 2) return false;
+            QUADATIACalusFour[] pCalus = new QUADATIACalusFour[nNum];
 
-            double SmallX = 0.0, SmallY = 0.0, SmallX0 = 0, SmallY0 = 0;
-            for (int i = 0; i < f; ++i)
+            double sx = 0.0, sy = 0.0, dx = 0, dy = 0;
+            for (int i = 0; i < nNum; ++i)
             {
-                SmallX += a[i].SX;
-                SmallY += a[i].SY;
-                SmallX0 += a[i].DX;
-                SmallY0 += a[i].DY;
+                sx += pFourArray[i].SX;
+                sy += pFourArray[i].SY;
+                dx += pFourArray[i].DX;
+                dy += pFourArray[i].DY;
             }
-            SmallX /= f;
-            SmallY /= f;
-            SmallX0 /= f;
-            SmallY0 /= f;
-            double X0 = SmallX, Y0 = SmallY, d_X = SmallX0 - SmallX, d_Y = SmallY0 - SmallY;
-            for (int i = 0; i < f; ++i)
+            sx /= nNum;
+            sy /= nNum;
+            dx /= nNum;
+            dy /= nNum;
+            double X0 = sx, Y0 = sy, d_X = dx - sx, d_Y = dy - sy;
+            for (int i = 0; i < nNum; ++i)
             {
-                pCalus[i].SX = a[i].SX - SmallX;
-                pCalus[i].SY = a[i].SY - SmallY;
-                pCalus[i].DX = a[i].DX - SmallX0;
-                pCalus[i].DY = a[i].DY - SmallY0;
+                pCalus[i].SX = pFourArray[i].SX - sx;
+                pCalus[i].SY = pFourArray[i].SY - sy;
+                pCalus[i].DX = pFourArray[i].DX - dx;
+                pCalus[i].DY = pFourArray[i].DY - dy;
             }
             double SdY_SdX = 0.0, SdX_SdY = 0.0, SdX_SdX = 0.0, SdY_SdY = 0.0,
                 SdY_SdX2 = 0, SdX_SdY2 = 0, FM = 0, FD = 0, S2 = 0;
-            for (int i = 0; i < f; ++i)
+            for (int i = 0; i < nNum; ++i)
             {
                 SdY_SdX += pCalus[i].DY * pCalus[i].SX;
                 SdX_SdY += pCalus[i].SY * pCalus[i].DX;
@@ -172,7 +172,7 @@ namespace QUADATIA.CoordLib
             FD = SdX_SdX + SdY_SdY;
             S2 = SdY_SdX2 + SdX_SdY2;
 
-            // A degenerate case returns false with h untouched.
+            // A degenerate case returns false with tPar untouched.
             if ((FD == 0 && FM == 0) || S2 == 0)
             {
                 return false;
@@ -180,26 +180,26 @@ namespace QUADATIA.CoordLib
             double T = Math.Atan2(FM, FD);
             double K = Math.Sqrt(FM * FM + FD * FD) / S2;
 
-            double[] a1 = new double[f * 2 * 2], L = new double[f * 2],
-                DaaTa_DaTaa = new double[f * 2 * f * 2];
-            for (int i = 0; i < f; ++i)
+            double[] a1 = new double[nNum * 2 * 2], L = new double[nNum * 2],
+                Q = new double[nNum * 2 * nNum * 2];
+            for (int i = 0; i < nNum; ++i)
             {
                 int k = 0;
                 a1[i * 4 + k * 2] = 1.0; a1[i * 4 + 1 + k * 2] = 0.0; k++;
                 a1[i * 4 + k * 2] = 0.0; a1[i * 4 + 1 + k * 2] = 1.0;
-                L[i * 2] = a[i].DX - (a[i].SX * Math.Cos(T) * K) + (a[i].SY * Math.Sin(T) * K);
-                L[i * 2 + 1] = a[i].DY - (a[i].SY * Math.Cos(T) * K) - (a[i].SX * Math.Sin(T) * K);
+                L[i * 2] = pFourArray[i].DX - (pFourArray[i].SX * Math.Cos(T) * K) + (pFourArray[i].SY * Math.Sin(T) * K);
+                L[i * 2 + 1] = pFourArray[i].DY - (pFourArray[i].SY * Math.Cos(T) * K) - (pFourArray[i].SX * Math.Sin(T) * K);
             }
-            int IsNum = f * 2, IsJ = 2;
-            int i2 = SolveLeastSquares(a1, IsNum, IsJ, L, DaaTa_DaTaa);
-            if (i2 != 0)
+            int nRows = nNum * 2, nCols = 2;
+            int ret = SolveLeastSquares(a1, nRows, nCols, L, Q);
+            if (ret != 0)
             {
-                h.TranslationX = d_X;
-                h.TranslationY = d_Y;
-                h.Rotation = T;
-                h.Scale = K;
-                h.OriginX = X0;
-                h.OriginY = Y0;
+                tPar.TranslationX = d_X;
+                tPar.TranslationY = d_Y;
+                tPar.Rotation = T;
+                tPar.Scale = K;
+                tPar.OriginX = X0;
+                tPar.OriginY = Y0;
             }
 
             return true;
@@ -210,37 +210,37 @@ namespace QUADATIA.CoordLib
         /// (100,200) gives -100,-200. These are set before the degeneracy check, even when T and K
         /// are not.
         /// </summary>
-        private static bool FitFreeFourParameters(QUADATIACalusFour[] a, int f, ref QUADATIAFreeFourPar h)
+        private static bool FitFreeFourParameters(QUADATIACalusFour[] pFourArray, int nNum, ref QUADATIAFreeFourPar fPar)
         {
-            if (f < 2) return false;
-            QUADATIACalusFour[] pCalus = new QUADATIACalusFour[f];
+            if (nNum < 2) return false;
+            QUADATIACalusFour[] pCalus = new QUADATIACalusFour[nNum];
 
-            double SmallX = 0.0, SmallY = 0.0, SmallX0 = 0, SmallY0 = 0;
-            for (int i = 0; i < f; ++i)
+            double sx = 0.0, sy = 0.0, dx = 0, dy = 0;
+            for (int i = 0; i < nNum; ++i)
             {
-                SmallX += a[i].SX;
-                SmallY += a[i].SY;
-                SmallX0 += a[i].DX;
-                SmallY0 += a[i].DY;
+                sx += pFourArray[i].SX;
+                sy += pFourArray[i].SY;
+                dx += pFourArray[i].DX;
+                dy += pFourArray[i].DY;
             }
-            SmallX /= f;
-            SmallY /= f;
-            SmallX0 /= f;
-            SmallY0 /= f;
-            h.DX = SmallX0;
-            h.DY = SmallY0;
-            h.X0 = -SmallX;
-            h.Y0 = -SmallY;
-            for (int i = 0; i < f; ++i)
+            sx /= nNum;
+            sy /= nNum;
+            dx /= nNum;
+            dy /= nNum;
+            fPar.DX = dx;
+            fPar.DY = dy;
+            fPar.X0 = -sx;
+            fPar.Y0 = -sy;
+            for (int i = 0; i < nNum; ++i)
             {
-                pCalus[i].SX = a[i].SX - SmallX;
-                pCalus[i].SY = a[i].SY - SmallY;
-                pCalus[i].DX = a[i].DX - SmallX0;
-                pCalus[i].DY = a[i].DY - SmallY0;
+                pCalus[i].SX = pFourArray[i].SX - sx;
+                pCalus[i].SY = pFourArray[i].SY - sy;
+                pCalus[i].DX = pFourArray[i].DX - dx;
+                pCalus[i].DY = pFourArray[i].DY - dy;
             }
             double SdY_SdX = 0.0, SdX_SdY = 0.0, SdX_SdX = 0.0, SdY_SdY = 0.0,
                 SdY_SdX2 = 0, SdX_SdY2 = 0, FM = 0, FD = 0, S2 = 0;
-            for (int i = 0; i < f; ++i)
+            for (int i = 0; i < nNum; ++i)
             {
                 SdY_SdX += pCalus[i].DY * pCalus[i].SX;
                 SdX_SdY += pCalus[i].SY * pCalus[i].DX;
@@ -259,8 +259,8 @@ namespace QUADATIA.CoordLib
             }
             double T = Math.Atan2(FM, FD);
             double K = Math.Sqrt(FM * FM + FD * FD) / S2;
-            h.T = T;
-            h.K = K;
+            fPar.T = T;
+            fPar.K = K;
             return true;
         }
         /// <summary>
@@ -459,14 +459,14 @@ namespace QUADATIA.CoordLib
                 l[i * 3 + 1] = pt2[i].Y - pt1[i].Y;
                 l[i * 3 + 2] = pt2[i].Z - pt1[i].Z;
             }
-            double[] DaaTa_DaTaa = new double[N * 3 * N * 3];
+            double[] Q = new double[N * 3 * N * 3];
 
-            int k1 = N * 3;
-            int IsJ1 = 7;
+            int nRows = N * 3;
+            int nCols = 7;
             // Parameters are written only when the solver returns nonzero, and the fit fails
             // otherwise.
-            int i2 = SolveLeastSquares(a, k1, IsJ1, l, DaaTa_DaTaa);//计算转换参数
-            if (i2 != 0)
+            int ret = SolveLeastSquares(a, nRows, nCols, l, Q);//计算转换参数
+            if (ret != 0)
             {
                 sevenPar.DX = l[0];
                 sevenPar.DY = l[1];
@@ -478,7 +478,7 @@ namespace QUADATIA.CoordLib
                 // becomes K 2.5.
                 sevenPar.K = l[6] * 1000000;
             }
-            return i2 != 0;
+            return ret != 0;
         }
         /// <summary>
         /// Identity rows per point, so a least-squares solution is the mean coordinate difference.
@@ -509,12 +509,12 @@ namespace QUADATIA.CoordLib
                 l[i * 3 + 2] = pt2[i].Z - pt1[i].Z;
             }
 
-            double[] DaaTa_DaTaa = new double[N * 3 * N * 3];
+            double[] Q = new double[N * 3 * N * 3];
 
-            int k1 = N * 3;
-            int IsJ1 = 3;
-            int i2 = SolveLeastSquares(a, k1, IsJ1, l, DaaTa_DaTaa);
-            if (i2 != 0)
+            int nRows = N * 3;
+            int nCols = 3;
+            int ret = SolveLeastSquares(a, nRows, nCols, l, Q);
+            if (ret != 0)
             {
                 sevenPar.DX = l[0];
                 sevenPar.DY = l[1];
@@ -524,7 +524,7 @@ namespace QUADATIA.CoordLib
                 sevenPar.WZ = 0;
                 sevenPar.K = 0;
             }
-            return i2 != 0;
+            return ret != 0;
         }
 
         /// <summary>
@@ -564,12 +564,12 @@ namespace QUADATIA.CoordLib
                 l[i * 3 + 1] = pt2[i].Y - pt1[i].Y;
                 l[i * 3 + 2] = pt2[i].Z - pt1[i].Z;
             }
-            double[] DaaTa_DaTaa = new double[N * 3 * N * 3];
+            double[] Q = new double[N * 3 * N * 3];
 
-            int k1 = N * 3;
-            int IsJ1 = 6;
-            int i2 = SolveLeastSquares(a, k1, IsJ1, l, DaaTa_DaTaa);
-            if (i2 != 0)
+            int nRows = N * 3;
+            int nCols = 6;
+            int ret = SolveLeastSquares(a, nRows, nCols, l, Q);
+            if (ret != 0)
             {
                 sevenPar.DX = l[0];
                 sevenPar.DY = l[1];
@@ -579,7 +579,7 @@ namespace QUADATIA.CoordLib
                 sevenPar.WZ = 0;
                 sevenPar.K = l[5] * 1000000;
             }
-            return i2 != 0;
+            return ret != 0;
         }
         #endregion
 
