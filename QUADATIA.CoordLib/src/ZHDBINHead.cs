@@ -252,7 +252,7 @@ namespace QUADATIA.CoordLib
 			BinaryReader binaryReader;
 			StringBuilder stringBuilder;
 			StringBuilder stringBuilder2;
-			ushort num;
+			ushort storedModel;
 			bool result;
 			try
 			{
@@ -304,9 +304,9 @@ namespace QUADATIA.CoordLib
 						head.rowCount = (int)binaryReader.ReadUInt32();
 						head.columnCount = (int)binaryReader.ReadUInt32();
 						binaryReader.BaseStream.Seek(136L, SeekOrigin.Begin);
-						num = binaryReader.ReadUInt16();
+						storedModel = binaryReader.ReadUInt16();
 						// Stored model is one-based and kept zero-based.
-						head.model = num - 1;
+						head.model = storedModel - 1;
 						head.move = 0;
 						head.kind = 1;
 						binaryReader.BaseStream.Seek(146L, SeekOrigin.Begin);
@@ -485,27 +485,27 @@ namespace QUADATIA.CoordLib
 		/// </summary>
 		public ZHDBINHead Clone()
 		{
-			ZHDBINHead a = new ZHDBINHead();
-			a.HeadOffset = HeadOffset;
-			a.FilePath = FilePath;
-			a.latitudeStep = latitudeStep;
-			a.longitudeStep = longitudeStep;
-			a.minLatitude = minLatitude;
-			a.maxLatitude = maxLatitude;
-			a.minLongitude = minLongitude;
-			a.maxLongitude = maxLongitude;
-			a.kind = kind;
-			a.model = model;
-			a.move = move;
-			a.name = name;
-			a.rowCount = rowCount;
-			a.columnCount = columnCount;
+			ZHDBINHead newHead = new ZHDBINHead();
+			newHead.HeadOffset = HeadOffset;
+			newHead.FilePath = FilePath;
+			newHead.latitudeStep = latitudeStep;
+			newHead.longitudeStep = longitudeStep;
+			newHead.minLatitude = minLatitude;
+			newHead.maxLatitude = maxLatitude;
+			newHead.minLongitude = minLongitude;
+			newHead.maxLongitude = maxLongitude;
+			newHead.kind = kind;
+			newHead.model = model;
+			newHead.move = move;
+			newHead.name = name;
+			newHead.rowCount = rowCount;
+			newHead.columnCount = columnCount;
 			if (buffer != null)
 			{
-				a.buffer = new byte[buffer.Length];
-				Array.Copy(buffer, a.buffer, buffer.Length);
+				newHead.buffer = new byte[buffer.Length];
+				Array.Copy(buffer, newHead.buffer, buffer.Length);
 			}
-			return a;
+			return newHead;
 		}
 
 		/// <summary>
