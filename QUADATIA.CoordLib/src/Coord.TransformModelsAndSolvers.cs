@@ -248,8 +248,7 @@ namespace QUADATIA.CoordLib
             // Right side is input - (DX, DY) - (1/K)·R·(X0, Y0), the forward form rearranged.
             double[] b ={x - fpar.DX - K * cosT * fpar.X0 - K * sinT * fpar.Y0, y - fpar.DY + K * sinT * fpar.X0 - K * cosT * fpar.Y0};
             int[] idx = new int[2];
-            bool isTrue = SolveGaussJordan(a, 2, b, idx);
-            if (isTrue)
+            if (SolveGaussJordan(a, 2, b, idx))
             {
                 x = b[0];
                 y = b[1];
